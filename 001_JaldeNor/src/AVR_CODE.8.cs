@@ -1,4 +1,3 @@
-using MahApps.Metro.Controls.Dialogs;
 using OTSMVVM;
 using System.Collections.Generic;
 using System.Linq;

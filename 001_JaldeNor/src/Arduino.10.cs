@@ -3,7 +3,7 @@ using System;
 
 namespace JaldeNor
 {
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Emits the assembly for one Modbus function 6 (write single register) block. Labels are

@@ -1,4 +1,3 @@
-using OTAFramework;
 using System.Windows;
 
 namespace JaldeNor

@@ -1,4 +1,3 @@
-using JaldeNor.Circuit_Component;
 
 
 namespace JaldeNor
@@ -9,7 +8,7 @@ namespace JaldeNor
     /// use the same name. All other labels are built from that name too, so it must be unique in
     /// the program.
     /// </summary>
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Loads six 16-bit operands into the fixed Variable_1a..Variable_6b slots and calls

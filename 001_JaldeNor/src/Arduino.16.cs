@@ -1,6 +1,6 @@
 namespace JaldeNor
 {
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Reads internal EEPROM into SRAM at Alamat_pada_SRAM_A. The EEPROM location is computed

@@ -3,7 +3,7 @@ using System;
 
 namespace JaldeNor
 {
-    public  class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Returns the assembly lines that set (nilai true) or clear the output numbered offset,

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace JaldeNor
 {
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Ingat IOUTL adalah gabungan dari Input + Setting Bit + OUTL

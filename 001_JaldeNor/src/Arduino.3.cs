@@ -8,7 +8,7 @@ namespace JaldeNor
     /// nama_komponen is used as a label prefix, so it must be unique in the program and valid as an
     /// assembler label.
     /// </summary>
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// One-shot on both edges. line_energy becomes 0xff only on the scan where the rung differs

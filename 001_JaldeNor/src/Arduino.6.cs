@@ -1,5 +1,4 @@
 using System;
-using JaldeNor.TI484;
 
 
 namespace JaldeNor

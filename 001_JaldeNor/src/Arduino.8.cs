@@ -1,5 +1,4 @@
 using OTSMVVM;
-using OTSMVVM.Binding;
 using System;
 
 #pragma warning disable 162

@@ -1,6 +1,6 @@
 namespace JaldeNor
 {
-    public class Arduino
+    public partial class Arduino
     {
         /// <summary>
         /// Returns only a line break and emits no instructions.

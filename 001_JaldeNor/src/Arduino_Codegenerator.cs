@@ -1,6 +1,3 @@
-using Obvovia.Hardware;
-using JaldeNor.Asistem;
-using JaldeNor.Hardware;
 using System;
 
 namespace JaldeNor

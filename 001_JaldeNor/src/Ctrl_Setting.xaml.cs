@@ -11,8 +11,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using AvalonDock.Layout;
 using Microsoft.Win32;
-using Skyscape;
-using Utils;
 
 namespace JaldeNor {
     public partial class Ctrl_Setting : UserControl {

@@ -1,10 +1,5 @@
 using AvalonDock.Layout;
 using Microsoft.Win32;
-using MVVM;
-using JaldeNor.Views;
-using JaldeNor.ViewModels;
-using JaldeNor.Models;
-using PropertyChanged;
 using System;
 using System.IO;
 using System.IO.Ports;
@@ -16,12 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
-using ZoomAndPan;
 using static JaldeNor.code;
-using static JaldeNor.SimDasar;
-using static JaldeNor.Metode_IO;
-using static JaldeNor.Simulasi_Variabel;
-using static JaldeNor.Hardware_Setting;
 using static JaldeNor.Diagram_Tangga;
 
 namespace JaldeNor

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Windows;
 using AvalonDock;
-using AvalonDock.Controls;
 using AvalonDock.Layout;
 using OTSMVVM;
 using System.IO.Compression;

@@ -1,8 +1,4 @@
 using OTSMVVM;
-using OTSMVVMVB;
-using OTSLogo;
-using JaldeNor.Model;
-using JaldeNor.UI;
 using System;
 using System.Security.Cryptography;
 using System.Windows;
@@ -11,7 +7,7 @@ using System.Windows.Controls;
 
 namespace JaldeNor
 {
-    public class Project
+    public partial class Project
     {
         /// <summary>
         /// Handles a drop from a DragContent onto the selected ladder element. DragData is a

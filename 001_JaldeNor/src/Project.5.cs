@@ -9,16 +9,7 @@ using OSTool;
 using AvalonDock;
 using AvalonDock.Layout;
 using System.Windows.Controls.Ribbon;
-using AvalonDock.Layout.Serialization;
 using OTSMVVM;
-using JaldeNor.Objects;
-using JaldeNor.Logic;
-using JaldeNor.Logic.Editor.Pengaturan_IW;
-using JaldeNor.Logic.Editor.Window_Input;
-using JaldeNor.Statement_and_Functions;
-using JaldeNor.Logic.Editor.Not_Supported_Yet;
-using JaldeNor.Functions;
-using JaldeNor.Statements;
 
 namespace JaldeNor
 {

@@ -7,9 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Threading;
 using AvalonDock.Layout;
-using OST;
 using System.Runtime.CompilerServices;
-using JaldeNor.Diagram;
 using System.Windows.Threading;
 using System.Windows.Controls.Ribbon;
 

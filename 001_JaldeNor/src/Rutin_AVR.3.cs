@@ -1,5 +1,4 @@
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using OTSMVVM;
 using System.IO.Ports;
 using System.Management;
@@ -12,7 +11,7 @@ namespace JaldeNor
     /// Holds the generator for the assembly text of the timing and counting routines that go into
     /// the firmware. It keeps no state, so calls can repeat and always give the same text.
     /// </summary>
-    public static class Rutin_AVR
+    public static partial class Rutin_AVR
     {
         /// <summary>
         /// Returns one text block with the subroutines spwm_Tick, TON_Tick, ROTON_Tick, RTO_Tick,

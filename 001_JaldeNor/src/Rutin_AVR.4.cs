@@ -1,12 +1,9 @@
-using OTSTool;
-using OTSTool.UI.Docking;
-using OTSTool.UI.TabControl;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace JaldeNor 
 {
-    public static class Rutin_AVR
+    public static partial class Rutin_AVR
     {
         #region Interupsi
         public static string Interupsi()

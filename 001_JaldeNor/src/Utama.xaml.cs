@@ -5,10 +5,7 @@ using System.Windows.Controls.Ribbon;
 using AvalonDock;
 using AvalonDock.Layout;
 using OTSMVVM;
-using OTS.TextEdit;
 using System.IO;
-using JaldeNor.GUITools;
-using ObvoviaToolBox;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using JaldeNor.Uploader.AVR;
@@ -17,7 +14,6 @@ using System.Threading;
 using MahApps.Metro.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using JaldeNor.Settings;
 
 #pragma warning disable 1591
 

@@ -1,6 +1,3 @@
-using OTSMVVM.Component;
-using OTSMVVM.Library;
-using OuSol;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,4 +1,3 @@
-using JaldeNor.Komponen;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

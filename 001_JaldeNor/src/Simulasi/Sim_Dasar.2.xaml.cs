@@ -3,12 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Project;
+using static JaldeNor.Project;
 using JaldeNor.Simulasi;
 using System.IO.Ports;
 using System.Text.RegularExpressions;
-using JaldeNor.Properties;
-using ZoomAndPan;
 
 namespace JaldeNor.Simulasi
 {
