@@ -433,9 +433,9 @@ namespace OSTool.Atmega.OSA
                             else
                             {
                                 // A literal goes into HexCode and ValidInstruction unchanged,
-                                // without the byte swap applied to computed words. Its character
-                                // order is therefore exactly the stored order.
-                                string hexIns = "9598";
+                                // without the byte swap applied to computed words, so it is
+                                // written low byte first (0x9598 as "9895").
+                                string hexIns = "9895";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1119,7 +1119,7 @@ namespace OSTool.Atmega.OSA
                             {
                                 // A fixed word, stored as written with no swap, like the other
                                 // literals.
-                                string hexIns = "9488";
+                                string hexIns = "8894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1136,7 +1136,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94D8";
+                                string hexIns = "D894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1153,7 +1153,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94F8";
+                                string hexIns = "F894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1170,7 +1170,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94A8";
+                                string hexIns = "A894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1209,7 +1209,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94C8";
+                                string hexIns = "C894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1226,7 +1226,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94E8";
+                                string hexIns = "E894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1243,7 +1243,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "94B8";
+                                string hexIns = "B894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1260,7 +1260,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "9498";
+                                string hexIns = "9894";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1504,7 +1504,7 @@ namespace OSTool.Atmega.OSA
                             else
                             {
                                 // A fixed word, stored as written with no swap.
-                                string hexIns = "9509";
+                                string hexIns = "0995";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
@@ -1521,7 +1521,7 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                string hexIns = "9409";
+                                string hexIns = "0994";
                                 aa.HexCode = hexIns;
                                 aa.JumlahByteHexCode = 2;
                                 ValidInstruction.Add(hexIns);
