@@ -1004,10 +1004,9 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                // R is formed as for the branches. The limits below accept only
-                                // 0..400000, so a label at or before this line gives a negative R
-                                // and is reported.
-                                int R = ada.Item3 - aa.ProgramCounter - 1;
+                                // R is the label's absolute word address, which CALL takes. The
+                                // limits below accept only 0..400000.
+                                int R = ada.Item3;
                                 if (R < 0 || R > 400000)
                                 {
                                     asm_error = true;
@@ -1585,9 +1584,9 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                // R is formed as in CALL and must lie in 0..400000, so a backward
-                                // target is reported.
-                                int R = ada.Item3 - aa.ProgramCounter - 1;
+                                // R is the label's absolute word address, as in CALL, and must
+                                // lie in 0..400000.
+                                int R = ada.Item3;
                                 if (R < 0 || R > 400000)
                                 {
                                     asm_error = true;
@@ -1713,7 +1712,7 @@ namespace OSTool.Atmega.OSA
                                 var hasil31 = hasil21.Substring(2, 2) + hasil21.Substring(0, 2);
 
                                 aa.HexCode = hasil3 + hasil31;
-                                aa.JumlahByteHexCode = 2;
+                                aa.JumlahByteHexCode = 4;
                                 // Two entries are added, the opcode word first.
                                 ValidInstruction.Add(hasil3);
                                 ValidInstruction.Add(hasil31);

@@ -274,13 +274,13 @@ namespace OSTool.Atmega.OSA
                         return return_value;
                     }
                 }
-                else if (baris.Instruksi == INSTRUKSI.LAIN || baris.Instruksi == INSTRUKSI.CALL)
+                else if (baris.Instruksi == INSTRUKSI.LAIN)
                 {
                     continue;
                 }
-                else if (baris.Instruksi == INSTRUKSI.JMP)
+                else if (baris.Instruksi == INSTRUKSI.JMP || baris.Instruksi == INSTRUKSI.CALL || baris.Instruksi == INSTRUKSI.LDS || baris.Instruksi == INSTRUKSI.STS)
                 {
-                    PC = PC + 5;
+                    PC = PC + 2;
                 }
                 else
                 {
