@@ -161,7 +161,7 @@ namespace OSTool.Atmega.OSA
                         }
                         else if (aa.Instruksi == INSTRUKSI.ANDI)
                         {
-                            var ada = Cek_Rd031_K0255(data);
+                            var ada = Cek_Rd1631_K0255(data);
                             if (ada.Item1 != string.Empty)
                             {
                                 asm_error = true;
@@ -1664,7 +1664,7 @@ namespace OSTool.Atmega.OSA
                         }
                         else if (aa.Instruksi == INSTRUKSI.LDI)
                         {
-                            var ada = Cek_Rd031_K0255(data);
+                            var ada = Cek_Rd1631_K0255(data);
                             if (ada.Item1 != string.Empty)
                             {
                                 asm_error = true;

@@ -17,7 +17,6 @@ namespace OSTool.Atmega.OSA
         public static (string, int, int) Cek_Rd(string data) => Satu_Operand(data, Register(0, 31));
         public static (string, int, int) Cek_Rd031(string data) => Satu_Operand(data, Register(0, 31));
         public static (string, int, int) Cek_Rd1631(string data) => Satu_Operand(data, Register(16, 31));
-        public static (string, int, int) Cek_Rd031_K0255(string data) => Dua_Operand(data, Register(0, 31), Angka(0, 255));
         public static (string, int, int) Cek_Rd1631_K0255(string data) => Dua_Operand(data, Register(16, 31), Angka(0, 255));
         public static (string, int, int) Cek_Rd_Rd_K(string data) => Dua_Operand(data, Pasangan(24, 30), Angka(0, 63));
         public static (string, int, int) Cek_Rd_Rd_Rs_Rs(string data) => Dua_Operand(data, Pasangan(0, 30), Pasangan(0, 30));
