@@ -2080,9 +2080,9 @@ namespace OSTool.Atmega.OSA
                                 // The offset counts from the next word, as for the conditional
                                 // branches.
                                 int R = ada.Item3 - aa.ProgramCounter - 1;
-                                // R is accepted from -2048 through 2048. Outside that range the
+                                // R is accepted from -2048 through 2047. Outside that range the
                                 // line is reported and gets no code.
-                                if (R < -2048 || R > 2048)
+                                if (R < -2048 || R > 2047)
                                 {
                                     asm_error = true;
                                     aa.Error_value = "Data diluar batas (-2K s/d +2K)";
@@ -2149,7 +2149,7 @@ namespace OSTool.Atmega.OSA
                             else
                             {
                                 int R = ada.Item3 - aa.ProgramCounter - 1;
-                                if (R < -2048 || R > 2048)
+                                if (R < -2048 || R > 2047)
                                 {
                                     asm_error = true;
                                     aa.Error_value = "Data diluar batas (-2K s/d +2K)";
