@@ -48,7 +48,7 @@ namespace OSTool.Atmega.OSA
         {
             public static string CEK(string data)
             {
-                return Penerjemah.Ambil_Angka(data, out int nilai) ? string.Empty : "Data tidak dikenali: " + data;
+                return Penerjemah.Ambil_Angka(data, out _) ? string.Empty : "Data tidak dikenali: " + data;
             }
 
             public static int VAL(string data)

@@ -31,7 +31,7 @@ namespace OSTool.Atmega.OSA
         public static (string, int, int) Cek_Rd031_K065535(string data) => Dua_Operand(data, Register(0, 31), Angka(0, 65535));
         public static (string, int, int) Cek_Rd031_XYZ(string data) => Dua_Operand(data, Register(0, 31), Penunjuk);
         public static (string, int, int) Cek_Rd031_YZ_Q(string data) => Dua_Operand(data, Register(0, 31), Geser);
-        public static (string, int, int) Cek_Rd031_Z(string data) => Dua_Operand(data, Register(0, 31), t => t == "Z" || t == "Z+" ? (string.Empty, t.Length - 1) : ("Harus Z atau Z+: " + t, 0));
+        public static (string, int, int) Cek_Rd031_Z(string data) => Dua_Operand(data, Register(0, 31), t => t == "Z" ? (string.Empty, 0) : t == "Z+" ? (string.Empty, 1) : ("Harus Z atau Z+: " + t, 0));
         // STS, ST dan STD membaca register di Item2, alamat atau penunjuk di Item3.
         public static (string, int, int) Cek_K065535_Rd031(string data) => Tukar(Dua_Operand(data, Angka(0, 65535), Register(0, 31)));
         public static (string, int, int) Cek_XYZ_Rd031(string data) => Tukar(Dua_Operand(data, Penunjuk, Register(0, 31)));

@@ -115,14 +115,14 @@ namespace OSTool.Atmega.OSA
             foreach (char c in digit)
             {
                 int n = "0123456789ABCDEF".IndexOf(c);
+                hasil = hasil * basis + n;
                 if (n < 0 || n >= basis || hasil > int.MaxValue)
                 {
                     return false;
                 }
-                hasil = hasil * basis + n;
             }
             nilai = (int)hasil;
-            return digit != string.Empty && hasil <= int.MaxValue;
+            return digit != string.Empty;
         }
 
         // Medan Rd di bit 4..8.
