@@ -5,8 +5,9 @@ namespace JaldeNor
     /// <summary>
     /// Plain data holder for one board's description. It does not implement change notification, so
     /// WPF bindings read values once and do not see later changes. Nothing validates the values:
-    /// negative or zero counts are stored as given, ints default to 0 and Name and Image_Source
-    /// start null.
+    /// negative or zero counts are stored as given. The memory areas start where STARTUP_AVR's
+    /// .dseg leaves page 3 (0x0300) free, the same on every board; Name and Image_Source start
+    /// null.
     /// </summary>
     public class Hardware
     {
@@ -29,7 +30,7 @@ namespace JaldeNor
             }
         }
         //--------------------------
-        private int _Switch;
+        private int _Switch = 512;
         /// <summary>
         /// The int properties from here on are stored exactly as assigned, with no bounds check. A
         /// caller that sizes lists or loops from them must reject negative values itself.
@@ -46,7 +47,7 @@ namespace JaldeNor
             }
         }
         //--------------------------
-        private int _Relay;
+        private int _Relay = 528;
         public int Relay
         {
             get { return _Relay; }
@@ -59,7 +60,7 @@ namespace JaldeNor
             }
         }
         //--------------------------
-        private int _Binary;
+        private int _Binary = 544;
         public int Binary
         {
             get { return _Binary; }
@@ -86,7 +87,7 @@ namespace JaldeNor
         
         }
         //--------------------------
-        private int _Timer;
+        private int _Timer = 832;
         public int Timer
         {
             get { return _Timer; }
@@ -100,7 +101,7 @@ namespace JaldeNor
         }
         //--------------------------
 
-        private int _Counter;
+        private int _Counter = 1024;
         public int Counter
         {
             get { return _Counter; }
@@ -113,7 +114,7 @@ namespace JaldeNor
             }
         }
         //--------------------------
-        private int _SPWM;
+        private int _SPWM = 1184;
         public int SPWM
         {
             get { return _SPWM; }
@@ -128,7 +129,7 @@ namespace JaldeNor
 
         //-------------------------
 
-        private int _Integer;
+        private int _Integer = 576;
         public int Integer
         {
             get { return _Integer; }
@@ -141,7 +142,7 @@ namespace JaldeNor
             }
         }
         //-------------------------
-        private int _Analog;
+        private int _Analog = 800;
         public int Analog
         {
             get { return _Analog; }
@@ -154,7 +155,7 @@ namespace JaldeNor
             }
         }
         //-------------------------
-        private int _DateTime;
+        private int _DateTime = 804;
         public int DateTime
         {
             get { return _DateTime; }
@@ -180,7 +181,7 @@ namespace JaldeNor
             }
         }
         //-------------------------
-        private int _Long;
+        private int _Long = 776;
         public int Long
         {
             get { return _Long; }
@@ -219,7 +220,7 @@ namespace JaldeNor
             }
         }
         //-------------------------
-        private int _Batas;
+        private int _Batas = 1248;
         /// <summary>
         /// Batas is kept as a plain int like the counts above. The code gives it no range or unit.
         /// </summary>

@@ -7,6 +7,7 @@ using System.Data;
 using System.Windows;
 using AvalonDock;
 using AvalonDock.Layout;
+using System.Runtime.CompilerServices;
 using OTSMVVM;
 using System.IO.Compression;
 using System.IO;
@@ -1101,7 +1102,7 @@ if (hasil.Length > 0)
         /// </summary>
         public static event EventHandler<PropertyChangedEventArgs> StaticPropertyChanged;
 
-        private static void NotifyStaticPropertyChanged(string propertyName)
+        private static void NotifyStaticPropertyChanged([CallerMemberName] string propertyName = null)
         {
             if (StaticPropertyChanged != null)
             {

@@ -45,15 +45,15 @@ namespace JaldeNor
         #region Hardware
 
         /// <summary>
-        /// The i/o/r/s/b counts differ per model. Mega V1, V2 and V3 share the same counts, while
-        /// Mega Slim V1 differs only in b (64 instead of 35).
+        /// Name is the key find_hardware matches when a project is opened; MCU picks the include
+        /// file, the routines and avrdude's part.
         /// </summary>
-        public static Hardware No_Hardware = new Hardware() { Id = "No_Hardware", i = 5, o = 5, r = 5, s = 5, b = 5 };
-        public static Hardware PLC_Nano_V5 = new Hardware() { Id = "ALV 1406 - PLC Nano V5", i = 5, o = 5, r = 15, s = 15, b = 30 };
-        public static Hardware PLC_Mega_V1 = new Hardware() { Id = "ALV 1200 - PLC Mega V1/Compact V1", i = 13, o = 13, r = 39, s = 40, b = 35 };
-        public static Hardware PLC_Mega_V2 = new Hardware() { Id = "ALV 1249 - PLC Mega V2/Compact V2", i = 13, o = 13, r = 39, s = 40, b = 35 };
-        public static Hardware Mega_Slim_V1 = new Hardware() { Id = "ALV 3001 - PLC Mega Slim V1", i = 13, o = 13, r = 39, s = 40, b = 64 };
-        public static Hardware PLC_Mega_V3 = new Hardware() { Id = "ALV 3100 - PLC Mega V3", i = 13, o = 13, r = 39, s = 40, b = 35 };
+        public static Hardware No_Hardware = new Hardware() { Name = "No_Hardware" };
+        public static Hardware PLC_Nano_V5 = new Hardware() { Name = "Nano V5", MCU = 328 };
+        public static Hardware PLC_Mega_V1 = new Hardware() { Name = "Mega V1/Compact", MCU = 128 };
+        public static Hardware PLC_Mega_V2 = new Hardware() { Name = "Mega V2/Compact", MCU = 128 };
+        public static Hardware Mega_Slim_V1 = new Hardware() { Name = "Mega Slim V1", MCU = 128 };
+        public static Hardware PLC_Mega_V3 = new Hardware() { Name = "Mega V3", MCU = 128 };
 
         #endregion
 

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class ADD : Komponen
+    {
+        public ADD(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+        }
+    }
+}

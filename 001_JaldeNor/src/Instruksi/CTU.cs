@@ -1,0 +1,14 @@
+namespace JaldeNor
+{
+    public class CTU : Komponen
+    {
+        public CTU(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+
+        public int NoCounter { get { return nomor[0]; } }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class DOTSYM7219 : Komponen
+    {
+        public DOTSYM7219(Tangga xDT) : base(xDT, "ABCDE", "A", "B", "C", "D", "E") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class EQU : Komponen
+    {
+        public EQU(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class MF5 : Komponen
+    {
+        public MF5(Tangga xDT) : base(xDT, "ABCDE", "A", "B", "C", "D", "E") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace JaldeNor
+{
+    public class OS : Komponen, IOneState
+    {
+        public OS(Tangga xDT) : base(xDT, "") { }
+
+        public int Alamat_pinstate_pada_SRAM { get; set; }
+        public byte bit_posisi_pinstate { get; set; }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+        }
+    }
+}

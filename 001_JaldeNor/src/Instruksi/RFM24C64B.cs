@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class RFM24C64B : Komponen
+    {
+        public RFM24C64B(Tangga xDT) : base(xDT, "ABCD", "A", "B", "C", "D") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class SET : Komponen
+    {
+        public SET(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeNor
+{
+    public class SPIW : Komponen
+    {
+        public SPIW(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+        }
+    }
+}
