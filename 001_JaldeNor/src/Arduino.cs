@@ -12,8 +12,8 @@ namespace JaldeNor
         }
 
         /// <summary>
-        /// Emits a sub-diagram: the prologue and epilogue bit operations on line_energy wrap the
-        /// inline code of every nested rung, and the block ends at a label named nama_komponen.
+        /// Emits a sub-diagram: the prologue saves line_energy and the epilogue restores it around
+        /// the inline code of every nested rung, and the block ends at a label named nama_komponen.
         /// </summary>
         public static string SUBDIAGRAM(Ikomponen ax, string nama_komponen)
         {
@@ -25,27 +25,19 @@ namespace JaldeNor
             // must stay the last line of this block.
             s += AVR_CODE.Cek_Signal(nama_komponen);
 
-            // sbrs and sbrc skip the next instruction when the register bit is set or clear, so
-            // each pair writes exactly one of the two following instructions depending on bit 0 of
-            // line_energy.
-            s += code.CrLF + "sbrs line_energy , 0";
-            s += code.CrLF + "cbr line_energy, 1";
-            s += code.CrLF + "sbrc line_energy , 0";
-            s += code.CrLF + "sbr line_energy, 1";
-            // Nested rungs are emitted in list order, and each one is preceded by the same
-            // line_energy instruction. An empty Daftar_Tangga emits only the prologue, the
+            // The caller's line_energy is kept on the stack: the nested rungs overwrite the
+            // whole register (ldi line_energy, 0), so no bit of it would survive them.
+            s += code.CrLF + "push line_energy";
+            // Nested rungs are emitted in list order, and each one starts powered, as a rung
+            // does in the main loop. An empty Daftar_Tangga emits only the prologue, the
             // epilogue and the label.
             foreach (var y in x.Sub_Diagram.Daftar_Tangga)
             {
-                s += code.CrLF + "sbr line_energy, 0";
+                s += code.CrLF + "ldi line_energy, 1";
                 s += code.CrLF + y.Kode();
             }
-            // The epilogue mirrors the prologue using bit 1 as the tested bit, so any change to
-            // the prologue must be matched here.
-            s += code.CrLF + "sbrs line_energy , 1";
-            s += code.CrLF + "cbr line_energy, 0";
-            s += code.CrLF + "sbrc line_energy , 1";
-            s += code.CrLF + "sbr line_energy, 0";
+            // The epilogue gives the caller's rung its state back.
+            s += code.CrLF + "pop line_energy";
 
             s += code.CrLF + nama_komponen + ":";
             

@@ -157,6 +157,18 @@ namespace JaldeNor
         }
 
         /// <summary>
+        /// As Periksa, for an operand that must be one bit: S, R or B, or a status bit of a timer,
+        /// counter or PWM block (T.n.DN ...).
+        /// </summary>
+        protected TitikKesalahan Periksa_bit(char h, string jenis)
+        {
+            TitikKesalahan e = Periksa(h, jenis);
+            if (e != null) return e;
+            string s = sumber[Indeks(h)];
+            return "SRB".Contains(s[0]) || (s.Split('.').Length == 3 && !Is_kata(h)) ? null : Salah(h, "bukan bit");
+        }
+
+        /// <summary>
         /// True when operand h is a whole word register (I, A, D, or a PRE/ACC/ON/OFF member).
         /// </summary>
         protected bool Is_kata(char h)

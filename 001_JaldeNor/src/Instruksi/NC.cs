@@ -1,12 +1,14 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Normally-closed contact: the power goes on while the bit is 0.
+    /// </summary>
     public class NC : KomponenBit
     {
-        public NC(Tangga xDT) : base(xDT, "?") { }
+        public NC(Tangga xDT) : base(xDT, "─┤/├─") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("The ladder works: editing, undo, text form, code, checks and simulation");
-        }
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
+
+        public override bool Simulate(ref bool signal) { return signal && !BacaBit('A'); }
     }
 }

@@ -1,12 +1,14 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Normally-open contact: the power goes on while the bit is 1.
+    /// </summary>
     public class NO : KomponenBit
     {
-        public NO(Tangga xDT) : base(xDT, "?") { }
+        public NO(Tangga xDT) : base(xDT, "─┤ ├─") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("The ladder works: editing, undo, text form, code, checks and simulation");
-        }
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
+
+        public override bool Simulate(ref bool signal) { return signal && BacaBit('A'); }
     }
 }

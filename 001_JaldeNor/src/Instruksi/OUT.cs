@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Coil: the bit follows the power.
+    /// </summary>
     public class OUT : KomponenBit
     {
-        public OUT(Tangga xDT) : base(xDT, "?") { }
+        public OUT(Tangga xDT) : base(xDT, "─( )─") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("The ladder works: editing, undo, text form, code, checks and simulation");
+            TulisBit('A', signal);
+            return signal;
         }
     }
 }
