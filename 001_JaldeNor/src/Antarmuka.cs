@@ -92,8 +92,9 @@ namespace JaldeNor
     }
 
     /// <summary>
-    /// Delimiters of an instruction's text form: [JENIS=A;B;...;Keterangan]. None of them is one of
-    /// Project's delimiters or the '.' inside operands.
+    /// Delimiters of the text form: an instruction [JENIS=A;B;...;Keterangan], the paths of a branch
+    /// split by '%', a diagram's title, size and rungs split by '$'. None of them is one of Project's
+    /// delimiters or the '.' inside operands.
     /// </summary>
     public static class Karakter
     {
@@ -102,7 +103,6 @@ namespace JaldeNor
         public const char komp_splitter = '=';
         public const char prop_splitter = ';';
         public const char jalur_splitter = '%';
-        public const char tangga_splitter = '@';
         public const char diagram_splitter = '$';
     }
 

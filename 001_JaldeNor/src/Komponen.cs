@@ -436,7 +436,7 @@ namespace JaldeNor
             ContextMenu.Items.Add(m2);
 
             AllowDrop = true;
-            PreviewMouseLeftButtonDown += (s, e) => { Tangga.Selected_Object = this; Keyboard.Focus(Project.WinUtama); };
+            PreviewMouseLeftButtonDown += (s, e) => { Tangga.Selected_Object = this; if (!(e.OriginalSource is TextBox)) Keyboard.Focus(Project.WinUtama); };
             MouseMove += (s, e) =>
             {
                 if (e.LeftButton == MouseButtonState.Pressed && !IsEdit && !Project.IsRunning())

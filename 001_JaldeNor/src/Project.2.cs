@@ -792,6 +792,8 @@ namespace JaldeNor
                         if (xbuff.Length > 10 && xbuff != null)
                         {
                             Is_berhasil_download = true;
+                            // The rate that answered becomes the project's rate and picks the combo item.
+                            Baudrate = baudr[i];
                             if (Baudrate == 9600)
                             {
                                 combo_baudrate.SelectedIndex = 0;
@@ -893,7 +895,7 @@ namespace JaldeNor
             SP.DiscardInBuffer();
             SP.DiscardOutBuffer();
 
-            byte kode1 = 1;
+            byte kode1 = 0;
             for (byte i = 1; i < 255; i++)
             {
                 SP.DiscardInBuffer();
@@ -980,11 +982,6 @@ namespace JaldeNor
             int Status_kode;//0 berhasil 1 terlindungi oleh password 2 hardware tidak merespon
             if (kode_program != String.Empty)
             {
-                // Close runs before the password check, so a protected program still leaves the
-                // editor closed with nothing loaded.
-                Close();
-                IsEmptyProject = false;
-
                 string[] Seluruh_data = kode_program.Split(Data_splitter);
                 string data_utama = Seluruh_data[0];
                 string data_diagram = Seluruh_data[1];
@@ -1005,12 +1002,17 @@ namespace JaldeNor
                     }
                     else
                     {
+                        // The open project is closed only when the read-back replaces it.
+                        Close();
+                        IsEmptyProject = false;
                         LoadData(kode_program);
                         Status_kode = 0;
                     }
                 }
                 else
                 {
+                    Close();
+                    IsEmptyProject = false;
                     LoadData(kode_program);
                     Status_kode = 0;
                 }
@@ -1168,8 +1170,8 @@ namespace JaldeNor
                 {
                     Zip.CompressStringToFile(Alamat, ToDataString());
                     MessageBox.Show("Tersimpan");
-                    HistoryFile = new RecentFileList();
                     HistoryFile.InsertFile( Alamat);
+                    HistoryFile = new RecentFileList();
                 }
                 catch
                 {

@@ -90,6 +90,8 @@ namespace JaldeNor
             {
                 if (_Selected_Object is Ikomponen lama) lama.IsSelected = false;
                 if (_Selected_Object is Tangga t) t.bingkai.BorderBrush = null;
+                if (_Selected_Object is Cabang.Jalur j0) j0.Tampilan.Background = Brushes.Transparent;
+                if (value is Cabang.Jalur j) j.Tampilan.Background = Brushes.LightBlue;
                 _Selected_Object = value;
                 if (value is Ikomponen baru)
                 {
