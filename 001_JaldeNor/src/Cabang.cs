@@ -52,11 +52,7 @@ namespace JaldeNor
             j.Daftar.CollectionChanged += (s, e) => Tangga.Gambar(j.Tampilan, j.Daftar);
             Tangga.Gambar(j.Tampilan, j.Daftar);
             j.Tampilan.MouseLeftButtonDown += (s, e) => { Tangga.Selected_Object = j; e.Handled = true; };
-            j.Tampilan.Drop += (s, e) =>
-            {
-                if (e.Handled || Project.IsRunning()) return;
-                if (e.Data.GetDataPresent("Instruksi")) { TanggaOrtu.Tambah_komponen((string)e.Data.GetData("Instruksi"), j.Daftar, j.Daftar.Count); e.Handled = true; }
-            };
+            j.Tampilan.Drop += (s, e) => { if (!e.Handled) e.Handled = TanggaOrtu.Terima_drop(e, null, j.Daftar); };
             Daftar_jalur.Add(j);
             return j;
         }
@@ -73,6 +69,14 @@ namespace JaldeNor
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// True when the series is one of this branch's paths, or lies inside one.
+        /// </summary>
+        public bool Memuat(ObservableCollection<Ikomponen> daftar)
+        {
+            return Daftar_jalur.Any(j => j.Daftar == daftar || j.Daftar.OfType<Cabang>().Any(c => c.Memuat(daftar)));
         }
 
         public IEnumerable<Ikomponen> Semua_komponen()

@@ -437,12 +437,14 @@ namespace JaldeNor
 
             AllowDrop = true;
             PreviewMouseLeftButtonDown += (s, e) => { Tangga.Selected_Object = this; if (!(e.OriginalSource is TextBox)) Keyboard.Focus(Project.WinUtama); };
+            // The click stays with the instruction, so the rung under it doesn't take the selection.
+            MouseLeftButtonDown += (s, e) => e.Handled = true;
             MouseMove += (s, e) =>
             {
                 if (e.LeftButton == MouseButtonState.Pressed && !IsEdit && !Project.IsRunning())
                     DragDrop.DoDragDrop(this, new DataObject("Komponen", this), DragDropEffects.Move);
             };
-            Drop += (s, e) => { Lewat = false; e.Handled = TanggaOrtu.Terima_drop(e, this); };
+            Drop += (s, e) => { Lewat = false; if (!e.Handled) e.Handled = TanggaOrtu.Terima_drop(e, this); };
             DragEnter += (s, e) => Lewat = Tangga.Selected_Object != this;
             DragLeave += (s, e) => Lewat = false;
         }

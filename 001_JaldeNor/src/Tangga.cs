@@ -171,12 +171,13 @@ namespace JaldeNor
 
         /// <summary>
         /// An instruction dropped from the toolbox ("Instruksi": its type name) or moved
-        /// ("Komponen") goes before the target, or at the rung's end when there is none.
+        /// ("Komponen") goes before the target, or at the end of the series (the rung's or a
+        /// branch path's) when there is none.
         /// </summary>
-        public bool Terima_drop(DragEventArgs e, Ikomponen sasaran)
+        public bool Terima_drop(DragEventArgs e, Ikomponen sasaran, ObservableCollection<Ikomponen> ke = null)
         {
             if (Project.IsRunning()) return false;
-            ObservableCollection<Ikomponen> tempat = sasaran == null ? Daftar_komponen : Tempat(sasaran);
+            ObservableCollection<Ikomponen> tempat = sasaran == null ? ke ?? Daftar_komponen : Tempat(sasaran);
             int indeks = sasaran == null ? tempat.Count : tempat.IndexOf(sasaran);
             if (e.Data.GetDataPresent("Instruksi"))
             {
@@ -185,7 +186,7 @@ namespace JaldeNor
             }
             if (!e.Data.GetDataPresent("Komponen")) return false;
             Ikomponen k = (Ikomponen)e.Data.GetData("Komponen");
-            if (k == sasaran || (k as Cabang)?.cari_posisi(sasaran) != null) return true;
+            if (k == sasaran || (k is Cabang c && c.Memuat(tempat))) return true;
             Tangga asal = k.TanggaOrtu;
             string lama1 = asal.ToDataString(), lama2 = ToDataString();
             ObservableCollection<Ikomponen> dari = asal.Tempat(k);
