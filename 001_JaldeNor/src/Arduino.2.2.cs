@@ -42,6 +42,7 @@ namespace JaldeNor
                 code += AVR_NEW.CrLF + "cpc ax3,ac3;";
                 code += AVR_NEW.CrLF + "cpc ax4,ac4;";
                 code += AVR_NEW.CrLF + "BRNE " + nama_komponen;
+                code += AVR_NEW.CrLF + "ldi line_energy, 0";//reset nilai energy line
             }
             else// jika 16 bit operasi
             {
@@ -52,8 +53,6 @@ namespace JaldeNor
                 code += AVR_NEW.CrLF + "cpc ax2,ac2;";
 
                 code += AVR_NEW.CrLF + "BRNE " + nama_komponen;
-                // This clear runs only in the 16-bit path, when A equals B. The 32-bit path never
-                // clears line_energy.
                 code += AVR_NEW.CrLF + "ldi line_energy, 0";//reset nilai energy line
             }
 
