@@ -1,12 +1,20 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Latch on a physical output (R.n): set while the power is on, and its pin driven at once.
+    /// </summary>
     public class IOUTL : KomponenBit
     {
-        public IOUTL(Tangga xDT) : base(xDT, "?") { }
+        public IOUTL(Tangga xDT) : base(xDT, "I─(L)─") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "R"); }
+
+        protected override string Jenis_operand(char h) { return string.Empty; }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            if (signal) TulisBit('A', true);
+            return signal;
         }
     }
 }

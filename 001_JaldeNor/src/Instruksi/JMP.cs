@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Jumps to an assembler label (A) while the power is on. The label lies outside the ladder,
+    /// so the simulation passes the power on.
+    /// </summary>
     public class JMP : Komponen
     {
-        public JMP(Tangga xDT) : base(xDT, "A", "A") { }
+        public JMP(Tangga xDT) : base(xDT, "A", "Label") { }
 
         public override TitikKesalahan CekKesalahan()
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            return string.IsNullOrEmpty(Source_A) || Source_A == "?" ? Salah('A', "kosong") : null;
         }
+
+        protected override string Jenis_operand(char h) { return string.Empty; }
     }
 }

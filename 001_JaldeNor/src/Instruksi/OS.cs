@@ -1,5 +1,8 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// One-shot on both edges: the power goes on for the one scan in which it changed.
+    /// </summary>
     public class OS : Komponen, IOneState
     {
         public OS(Tangga xDT) : base(xDT, "") { }
@@ -7,9 +10,18 @@ namespace JaldeNor
         public int Alamat_pinstate_pada_SRAM { get; set; }
         public byte bit_posisi_pinstate { get; set; }
 
-        public override TitikKesalahan CekKesalahan()
+        /// <summary>
+        /// The power of the previous scan, in simulation (on the board, its PinState bit).
+        /// </summary>
+        bool lama;
+
+        public override TitikKesalahan CekKesalahan() { return null; }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            bool hasil = signal != lama;
+            lama = signal;
+            return hasil;
         }
     }
 }

@@ -1,5 +1,8 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Falling-edge one-shot: the power goes on for the one scan in which it went off.
+    /// </summary>
     public class OSF : Komponen, IOneState
     {
         public OSF(Tangga xDT) : base(xDT, "") { }
@@ -7,9 +10,15 @@ namespace JaldeNor
         public int Alamat_pinstate_pada_SRAM { get; set; }
         public byte bit_posisi_pinstate { get; set; }
 
-        public override TitikKesalahan CekKesalahan()
+        bool lama;
+
+        public override TitikKesalahan CekKesalahan() { return null; }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            bool hasil = !signal && lama;
+            lama = signal;
+            return hasil;
         }
     }
 }

@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Inverted coil: the bit is the opposite of the power.
+    /// </summary>
     public class OUTN : KomponenBit
     {
-        public OUTN(Tangga xDT) : base(xDT, "?") { }
+        public OUTN(Tangga xDT) : base(xDT, "─(/)─") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            TulisBit('A', !signal);
+            return signal;
         }
     }
 }

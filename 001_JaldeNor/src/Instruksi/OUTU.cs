@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Unlatch: the bit is cleared while the power is on and kept otherwise.
+    /// </summary>
     public class OUTU : KomponenBit
     {
-        public OUTU(Tangga xDT) : base(xDT, "?") { }
+        public OUTU(Tangga xDT) : base(xDT, "─(U)─") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
+
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
+            if (signal) TulisBit('A', false);
+            return signal;
         }
     }
 }

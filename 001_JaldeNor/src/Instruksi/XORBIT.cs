@@ -1,12 +1,16 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// The power goes on while exactly one of the bits A and B is 1.
+    /// </summary>
     public class XORBIT : Komponen
     {
-        public XORBIT(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public XORBIT(Tangga xDT) : base(xDT, "AB", "Bit 1", "Bit 2") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: bits, coils, one-shots and flow");
-        }
+        public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP") ?? Periksa_bit('B', "SRBTCP"); }
+
+        protected override string Jenis_operand(char h) { return "SRBTCP"; }
+
+        public override bool Simulate(ref bool signal) { return signal && BacaBit('A') != BacaBit('B'); }
     }
 }
