@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class GEQ : Komponen
+    /// <summary>
+    /// The power goes on while A ≥ B.
+    /// </summary>
+    public class GEQ : Perbandingan
     {
-        public GEQ(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public GEQ(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override bool Cocok(int a, int b, int c) { return a >= b; }
     }
 }

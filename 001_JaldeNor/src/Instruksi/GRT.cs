@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class GRT : Komponen
+    /// <summary>
+    /// The power goes on while A > B.
+    /// </summary>
+    public class GRT : Perbandingan
     {
-        public GRT(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public GRT(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override bool Cocok(int a, int b, int c) { return a > b; }
     }
 }

@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class LEQ : Komponen
+    /// <summary>
+    /// The power goes on while A ≤ B.
+    /// </summary>
+    public class LEQ : Perbandingan
     {
-        public LEQ(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public LEQ(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override bool Cocok(int a, int b, int c) { return a <= b; }
     }
 }

@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class LIM : Komponen
+    /// <summary>
+    /// The power goes on while Bawah ≤ Nilai ≤ Atas.
+    /// </summary>
+    public class LIM : Perbandingan
     {
-        public LIM(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public LIM(Tangga xDT) : base(xDT, "ABC", "Nilai", "Bawah", "Atas") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override bool Cocok(int a, int b, int c) { return b <= a && a <= c; }
     }
 }
