@@ -171,6 +171,9 @@ namespace JaldeNor
                     {
                         hasil += AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_A + 1, AVR_Reg.ax2);
                         hasil += AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_A, AVR_Reg.ax1);
+                        // An 'L' destination stores ax3/ax4 too: the 16 bits go in with zero upper bytes.
+                        hasil += code.CrLF + "clr ax3";
+                        hasil += code.CrLF + "clr ax4";
                     }
                     else
                     {

@@ -1,12 +1,9 @@
 namespace JaldeNor
 {
-    public class ADD : Komponen
+    public class ADD : Aritmatika
     {
-        public ADD(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public ADD(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override int? Hitung(int a, int b) { return a + b; }
     }
 }

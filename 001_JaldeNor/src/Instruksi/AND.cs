@@ -1,15 +1,9 @@
 namespace JaldeNor
 {
-    public class AND : Komponen
+    public class AND : Logika
     {
-        public AND(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public AND(Tangga xDT) : base(xDT) { }
 
-        public new ushort Konstanta_A { get { return (ushort)konstanta[0]; } }
-        public new ushort Konstanta_B { get { return (ushort)konstanta[1]; } }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override int Hitung(int a, int b) { return a & b; }
     }
 }

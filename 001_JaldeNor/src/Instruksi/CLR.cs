@@ -1,12 +1,16 @@
 namespace JaldeNor
 {
-    public class CLR : Komponen
+    /// <summary>
+    /// Sets the word to 0.
+    /// </summary>
+    public class CLR : KomponenData
     {
-        public CLR(Tangga xDT) : base(xDT, "A", "A") { }
+        public CLR(Tangga xDT) : base(xDT, "A", new[] { "I" }, "Data") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+            if (signal) Tulis('A', 0);
+            return signal;
         }
     }
 }

@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class DIV : Komponen
+    /// <summary>
+    /// Pembagian32: the signed quotient, rounded toward zero.
+    /// </summary>
+    public class DIV : Aritmatika
     {
-        public DIV(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public DIV(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override int? Hitung(int a, int b) { return b == 0 ? (int?)null : (int)((long)a / b); }
     }
 }

@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class MUL : Komponen
+    /// <summary>
+    /// perkalian32s2 multiplies only the low words (ac1,ac2 × ac3,ac4), signed, to 32 bits.
+    /// </summary>
+    public class MUL : Aritmatika
     {
-        public MUL(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public MUL(Tangga xDT) : base(xDT) { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override int? Hitung(int a, int b) { return (short)a * (short)b; }
     }
 }

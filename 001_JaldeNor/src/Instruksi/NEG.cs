@@ -1,12 +1,16 @@
 namespace JaldeNor
 {
-    public class NEG : Komponen
+    /// <summary>
+    /// Hasil = −Masuk on 16-bit words (the two's complement, so −32768 stays −32768).
+    /// </summary>
+    public class NEG : KomponenData
     {
-        public NEG(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public NEG(Tangga xDT) : base(xDT, "AB", new[] { "TCPIAD#", "I" }, "Masuk", "Hasil") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+            if (signal) Tulis('B', (short)-(short)Baca('A'));
+            return signal;
         }
     }
 }

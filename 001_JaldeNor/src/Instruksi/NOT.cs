@@ -1,14 +1,9 @@
 namespace JaldeNor
 {
-    public class NOT : Komponen
+    public class NOT : Logika
     {
-        public NOT(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public NOT(Tangga xDT) : base(xDT, "AB") { }
 
-        public new ushort Konstanta_A { get { return (ushort)konstanta[0]; } }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
-        }
+        protected override int Hitung(int a, int b) { return ~a; }
     }
 }

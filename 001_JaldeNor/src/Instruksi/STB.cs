@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
-    public class STB : Komponen
+    /// <summary>
+    /// Band limiter: Keluar = Bawah when Masuk &lt; Bawah, Atas when Masuk &gt; Atas, otherwise
+    /// Masuk (signed 16-bit).
+    /// </summary>
+    public class STB : KomponenData
     {
-        public STB(Tangga xDT) : base(xDT, "ABCD", "A", "B", "C", "D") { }
+        public STB(Tangga xDT) : base(xDT, "ABCD", new[] { "I#", "I#", "I#", "I" }, "Masuk", "Bawah", "Atas", "Keluar") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+            short a = (short)Baca('A'), b = (short)Baca('B'), c = (short)Baca('C');
+            if (signal) Tulis('D', a < b ? b : a > c ? c : a);
+            return signal;
         }
     }
 }

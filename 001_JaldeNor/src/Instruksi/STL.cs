@@ -1,12 +1,16 @@
 namespace JaldeNor
 {
-    public class STL : Komponen
+    /// <summary>
+    /// Lower limiter: Keluar = the larger of Masuk and Batas (signed 16-bit).
+    /// </summary>
+    public class STL : KomponenData
     {
-        public STL(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public STL(Tangga xDT) : base(xDT, "ABC", new[] { "I#", "I#", "I" }, "Masuk", "Batas", "Keluar") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: move, arithmetic, logic, comparison, scaling and PID");
+            if (signal) Tulis('C', System.Math.Max((short)Baca('A'), (short)Baca('B')));
+            return signal;
         }
     }
 }
