@@ -339,11 +339,11 @@ namespace JaldeNor
             temp = temp + code.CrLF + "ldi ZL, low(" + (a.Alamat_pada_SRAM_A).ToString() + ")";
             temp = temp + code.CrLF + "ldi ZH, high(" + (a.Alamat_pada_SRAM_A).ToString() + ")";
             temp = temp + code.CrLF + "ldi ax1, 30";
-            temp = temp + code.CrLF + "copy_data_PID:";
+            temp = temp + code.CrLF + nama_komponen + "copy_data_PID:";
             temp = temp + code.CrLF + "LD ax2, Z+";
             temp = temp + code.CrLF + "ST Y+,ax2";
             temp = temp + code.CrLF + "dec ax1";
-            temp = temp + code.CrLF + "brne copy_data_PID";
+            temp = temp + code.CrLF + "brne " + nama_komponen + "copy_data_PID";
             // hitung_PID is called only after all 30 bytes have been copied into the work area.
             temp = temp + code.CrLF + "call hitung_PID";
             // 0x0258 - 0x0246 = 0x12 = 18. The 8 bytes copied back therefore land at offset 18 of
@@ -354,13 +354,13 @@ namespace JaldeNor
             temp = temp + code.CrLF + "ldi ZL, low(" + (a.Alamat_pada_SRAM_A + 18).ToString() + ")";
             temp = temp + code.CrLF + "ldi ZH, high(" + (a.Alamat_pada_SRAM_A + 18).ToString() + ")";
             temp = temp + code.CrLF + "ldi ax1, 8";
-            temp = temp + code.CrLF + "copy_data_PID2:";
+            temp = temp + code.CrLF + nama_komponen + "copy_data_PID2:";
             // The direction is reversed here: Y (work area) is the source and Z (component block)
             // the destination.
             temp = temp + code.CrLF + "LD ax2, Y+";
             temp = temp + code.CrLF + "ST Z+,ax2";
             temp = temp + code.CrLF + "dec ax1";
-            temp = temp + code.CrLF + "brne copy_data_PID2";
+            temp = temp + code.CrLF + "brne " + nama_komponen + "copy_data_PID2";
             //pid code
 
 
