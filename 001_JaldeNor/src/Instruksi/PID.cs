@@ -13,8 +13,9 @@ namespace JaldeNor
         {
             if (!signal) return signal;
             int waktu = Blok(24) + 10;
-            Blok(24, waktu < Blok(10) ? waktu : 0);
-            if (waktu < Blok(10)) return signal;
+            bool langkah = waktu >= Blok(10);
+            Blok(24, langkah ? 0 : waktu);
+            if (!langkah) return signal;
             int e = Blok(2) - Blok(0);
             int jumlah = System.Math.Max(-Blok(12), System.Math.Min(Blok(12), Blok(20) + e));
             long cv = (long)Blok(4) * e + (long)Blok(6) * jumlah + (long)Blok(8) * (e - Blok(22));
