@@ -276,10 +276,16 @@ namespace JaldeNor
         public virtual bool Simulate(ref bool signal) { return signal; }
 
         /// <summary>
+        /// A contact only reads: the live view runs its Simulate to show the power after it.
+        /// </summary>
+        protected virtual bool Kontak { get { return false; } }
+
+        /// <summary>
         /// The live view: each operand's value from the SRAM image, and the power out.
         /// </summary>
         public virtual bool update(ref bool signal)
         {
+            if (Kontak && CekKesalahan() == null) signal = Simulate(ref signal);
             for (int n = 0; n < huruf.Length; n++)
             {
                 char h = huruf[n];

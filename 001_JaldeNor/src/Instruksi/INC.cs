@@ -7,6 +7,8 @@ namespace JaldeNor
     {
         public INC(Tangga xDT) : base(xDT, "I─┤/├─") { }
 
+        protected override bool Kontak { get { return true; } }
+
         public override TitikKesalahan CekKesalahan()
         {
             return Periksa_bit('A', "S") ?? (Nomor_Komponen > 8 ? Salah('A', "di luar batas (1..8)") : null);

@@ -11,6 +11,8 @@ namespace JaldeNor
         /// <summary>
         /// The generator reads the pins of inputs 1..8 only and writes them to the first switch byte.
         /// </summary>
+        protected override bool Kontak { get { return true; } }
+
         public override TitikKesalahan CekKesalahan()
         {
             return Periksa_bit('A', "S") ?? (Nomor_Komponen > 8 ? Salah('A', "di luar batas (1..8)") : null);

@@ -7,6 +7,8 @@ namespace JaldeNor
     {
         public NC(Tangga xDT) : base(xDT, "─┤/├─") { }
 
+        protected override bool Kontak { get { return true; } }
+
         public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP"); }
 
         public override bool Simulate(ref bool signal) { return signal && !BacaBit('A'); }

@@ -7,6 +7,8 @@ namespace JaldeNor
     {
         public XORBIT(Tangga xDT) : base(xDT, "AB", "Bit 1", "Bit 2") { }
 
+        protected override bool Kontak { get { return true; } }
+
         public override TitikKesalahan CekKesalahan() { return Periksa_bit('A', "SRBTCP") ?? Periksa_bit('B', "SRBTCP"); }
 
         protected override string Jenis_operand(char h) { return "SRBTCP"; }

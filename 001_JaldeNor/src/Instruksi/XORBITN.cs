@@ -8,6 +8,8 @@ namespace JaldeNor
     {
         public XORBITN(Tangga xDT) : base(xDT, "AB", "Bit awal", "Jarak") { }
 
+        protected override bool Kontak { get { return true; } }
+
         public override TitikKesalahan CekKesalahan()
         {
             TitikKesalahan e = Periksa_bit('A', "SRBTCP") ?? Periksa('B', "#");
