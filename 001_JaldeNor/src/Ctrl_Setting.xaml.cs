@@ -145,8 +145,6 @@ namespace JaldeNor {
                 if (item.Header.ToString() == "Copy") {
                     // The copy is only made when the source diagram has an open document; with no
                     // open document nothing is added to the list.
-                    Project.UnDoObject.Hapus_Sub_diagram(dia); //undo:
-
                     if ((null != Utama.Cari_LayoutDocument(dia))) {
                         string new_name = Project.generate_copy_sub_diagram_name(dia.Judul);
                         Diagram_Tangga NewDia = new Diagram_Tangga() {Is_main = false, Judul = new_name};

@@ -559,7 +559,7 @@ namespace JaldeNor
         {
             RibbonRadioButton xRbtn = (RibbonRadioButton)sender;
 
-            if (Tombol_Instruksi == null || Tombol_Instruksi == null) return;
+            if (Tombol_Instruksi == null || Tombol_PungutData == null) return;
 
             if (xRbtn.Label == "Design")
             {
@@ -577,10 +577,14 @@ namespace JaldeNor
             }
             else
             {
-                // The Instruksi and Pungut Data states are saved before leaving Design, then both
-                // are switched off. Design restores them at the top of this method.
-                T_Instruksi_state = Tombol_Instruksi.IsChecked;
-                T_PickData_state = Tombol_PungutData.IsChecked;
+                // The Instruksi and Pungut Data states are saved before leaving Design (not on a
+                // switch between Online and Simulasi), then both are switched off. Design restores
+                // them at the top of this method.
+                if (!SIM.IsOnline)
+                {
+                    T_Instruksi_state = Tombol_Instruksi.IsChecked;
+                    T_PickData_state = Tombol_PungutData.IsChecked;
+                }
 
                 Tombol_Instruksi.IsChecked = false;
                 Tombol_PungutData.IsChecked = false;
@@ -593,12 +597,6 @@ namespace JaldeNor
                     if (Project.Baudrate == 9600 || Project.Baudrate == 14400 || Project.Baudrate == 19200 || Project.Baudrate == 38400)
                     {
                         MessageBox.Show("Baudrate terlalu lambat untuk online, coba baudrate PLC diubah menjadi 57600 atau 115200 saat upload ladder dan pilih baudrate yg sama saat online");
-                        T_Instruksi_state = Tombol_Instruksi.IsChecked;
-                        T_PickData_state = Tombol_PungutData.IsChecked;
-                        
-                        Tombol_Instruksi.IsChecked = false;
-                        Tombol_PungutData.IsChecked = false;
-
                         Tombol_Design.IsChecked = true;
                     }
                     else

@@ -356,7 +356,7 @@ namespace JaldeNor
             {
                 tinggi_sebelumnya = this.txt_Keterangan.ActualHeight;
                 this.Height = tinggi_keseluruhan + this.txt_Keterangan.ActualHeight;
-                PropertyChanged(this, new PropertyChangedEventArgs("Tinggi"));
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Tinggi"));
             }
         }
 
