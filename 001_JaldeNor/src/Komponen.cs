@@ -42,6 +42,8 @@ namespace JaldeNor
         }
 
         public static int Indeks(char h) { return h - 'A'; }
+        public string Huruf { get { return huruf; } }
+        public string[] Label { get { return label; } }
 
         #region Operand
         public string Source_A { get { return sumber[0]; } set { Set_sumber(0, value); } }

@@ -51,10 +51,7 @@ namespace JaldeNor
             List_of_Counter = Tabel_nomor("Counter");
             List_of_SPWM = Tabel_nomor("SPWM");
             CM_Data = new ContextMenu();
-            foreach (MenuItem m in new[] { bikin_tabel_bit("S", daftarswitch1), bikin_tabel_bit("R", daftarrelay1), bikin_tabel_Binary(32), bikin_tabel_Timer(32), bikin_tabel_Counter(25),
-                bikin_tabel_SPWM(8), bikin_tabel_Integer(100), bikin_tabel_Long(6), bikin_tabel_analog(2), bikin_tabel_datetime(7) })
-                CM_Data.Items.Add(m);
-            daftarbinary1.AddRange(((MenuItem)CM_Data.Items[2]).Items.OfType<StackPanel>().SelectMany(s => s.Children.OfType<DragContent>()));
+            foreach (MenuItem m in bikin_tabel_data(daftarswitch1, daftarrelay1, daftarbinary1)) CM_Data.Items.Add(m);
             alias_init();
             alias_clear();
             versi = 1;
@@ -69,6 +66,18 @@ namespace JaldeNor
             DataTable t = new DataTable();
             t.Columns.Add(kolom, typeof(int));
             return t;
+        }
+
+        /// <summary>
+        /// The data-picker tables S R B T C P I L A D (for CM_Data and the data-picker panel); their
+        /// S, R and B cells go into the lists flag_history colours.
+        /// </summary>
+        public static MenuItem[] bikin_tabel_data(List<DragContent> s, List<DragContent> r, List<DragContent> b)
+        {
+            MenuItem[] m = { bikin_tabel_bit("S", s), bikin_tabel_bit("R", r), bikin_tabel_Binary(32), bikin_tabel_Timer(32), bikin_tabel_Counter(25),
+                bikin_tabel_SPWM(8), bikin_tabel_Integer(100), bikin_tabel_Long(6), bikin_tabel_analog(2), bikin_tabel_datetime(7) };
+            b.AddRange(m[2].Items.OfType<StackPanel>().SelectMany(x => x.Children.OfType<DragContent>()));
+            return m;
         }
 
         /// <summary>
