@@ -155,6 +155,10 @@ namespace JaldeNor
         public MahApps.Metro.Controls.Flyout fl_upload;
         public ArduinoUploader Arduino_Uploader;
         TestPage xTestPage = new TestPage();
+        /// <summary>
+        /// The Project instance whose commands the ribbon runs.
+        /// </summary>
+        readonly Project proyek = new Project();
         private void CetakCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true;
@@ -229,6 +233,7 @@ namespace JaldeNor
             fl_rtf = Flayout_code;
             fl_setting = Flayout_setting;
             fl_upload = Flayout_Upload;
+            Tombol_Simpan.Command = proyek.Cmd_simpan;
 
             Project.WinUtama = this;
 
@@ -627,6 +632,40 @@ namespace JaldeNor
             }
         }
 
+
+        /// <summary>
+        /// The Project tab's buttons, each to its Project job (Simpan runs Cmd_simpan); Setting
+        /// opens and closes the Setting flyout.
+        /// </summary>
+        private async void Tombol_Project_Klik(object sender, RoutedEventArgs e)
+        {
+            switch (((RibbonButton)sender).Label)
+            {
+                case "Buka": Project.Open(); break;
+                case "Simpan Sebagai": Project.SaveAs(); break;
+                case "Import Ladder": Project.Import_Ladder(); break;
+                case "Cetak": Project.Print(); break;
+                case "Test": await Project.Test(); break;
+                case "Upload": await Project.Upload(); break;
+                case "Download": await Project.Download(); break;
+                case "Setting": fl_setting.IsOpen = !fl_setting.IsOpen; break;
+            }
+        }
+
+        /// <summary>
+        /// A Tampilan toggle, clicked or switched by a mode change, shows or hides its pane (Pungut
+        /// Data and Komentar are bound to their Project properties).
+        /// </summary>
+        private void Tombol_Tampilan_Berubah(object sender, RoutedEventArgs e)
+        {
+            bool v = ((RibbonToggleButton)sender).IsChecked == true;
+            if (sender == Tombol_Instruksi && Jendela_Toolbox.IsVisible != v) proyek.Cmd_Ganti_Instruksi.Execute(null);
+            else if (sender == Tombol_Live_Data) Jendela_Register.IsVisible = v;
+            else if (sender == Tombol_Variabel) Jendela_Variabel.IsVisible = v;
+            else if (sender == Tombol_Jendela_Simulasi) Jendela_Simulasi.IsVisible = v;
+            else if (sender == Tombol_Jendela_edit) Jendela_Editor.IsVisible = v;
+            else if (sender == Tombol_Jendela_DM) Jendela_DM.IsVisible = v;
+        }
 
         private void MenuItem_Click_3(object sender, RoutedEventArgs e)
         {
