@@ -641,6 +641,7 @@ namespace JaldeNor
         {
             switch (((RibbonButton)sender).Label)
             {
+                case "Baru": Project.New("Project Baru", Project.PLC_Mega_V3); break;
                 case "Buka": Project.Open(); break;
                 case "Simpan Sebagai": Project.SaveAs(); break;
                 case "Import Ladder": Project.Import_Ladder(); break;
