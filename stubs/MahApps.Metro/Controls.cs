@@ -1,6 +1,7 @@
 // Stand-in for the MahApps.Metro library (not served by NuGet here): a MetroWindow is a Window
 // that shows its Flyouts over its content, and a Flyout shows its Header and content at its
-// Position while IsOpen. Only the members the program uses.
+// Position while IsOpen, with a button that closes it; unpinned, a click outside closes it too.
+// Only the members the program uses.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -28,6 +29,12 @@ namespace MahApps.Metro.Controls
             if (isi != null) g.Children.Add(isi);
             g.Children.Add(Flyouts);
             Content = g;
+            // An unpinned flyout closes when the window is clicked outside it.
+            PreviewMouseDown += (s, a) =>
+            {
+                foreach (object o in Flyouts.Items)
+                    if (o is Flyout f && f.IsOpen && !f.IsPinned && !f.IsMouseOver) f.IsOpen = false;
+            };
         }
     }
 
@@ -69,6 +76,18 @@ namespace MahApps.Metro.Controls
             BorderBrush = Brushes.Gray;
             BorderThickness = new Thickness(1);
             Padding = new Thickness(6);
+            // The header is its text with a button that closes the flyout.
+            FrameworkElementFactory baris = new FrameworkElementFactory(typeof(DockPanel));
+            FrameworkElementFactory tutup = new FrameworkElementFactory(typeof(Button));
+            tutup.SetValue(ContentProperty, "X");
+            tutup.SetValue(DockPanel.DockProperty, Dock.Right);
+            tutup.AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, new RoutedEventHandler((s, e) => IsOpen = false));
+            FrameworkElementFactory teks = new FrameworkElementFactory(typeof(TextBlock));
+            teks.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding());
+            teks.SetValue(TextBlock.FontWeightProperty, FontWeights.Bold);
+            baris.AppendChild(tutup);
+            baris.AppendChild(teks);
+            HeaderTemplate = new DataTemplate { VisualTree = baris };
         }
     }
 }
