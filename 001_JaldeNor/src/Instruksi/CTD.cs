@@ -1,14 +1,15 @@
 namespace JaldeNor
 {
-    public class CTD : Komponen
+    /// <summary>
+    /// Down counter: each rising edge of the power takes 1 from ACC; DN while ACC >= PRE
+    /// (Count_Down). B is not used.
+    /// </summary>
+    public class CTD : KomponenBlok
     {
-        public CTD(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public CTD(Tangga xDT) : base(xDT, 'C', "C", "ABC", "Counter", "", "Preset") { }
 
         public int NoCounter { get { return nomor[0]; } }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
-        }
+        protected override int Tick(int s, bool on) { return Hitung(s, on, 2, -1); }
     }
 }

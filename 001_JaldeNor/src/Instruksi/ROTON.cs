@@ -1,15 +1,19 @@
 namespace JaldeNor
 {
-    public class ROTON : Komponen
+    /// <summary>
+    /// Retriggered timer: each rising edge of the power loads ACC with PRE, which then counts
+    /// down to 0 whatever the power (TT); DN when it is done (ROTON_Tick).
+    /// </summary>
+    public class ROTON : KomponenBlok
     {
-        public ROTON(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public ROTON(Tangga xDT) : base(xDT, 'T', "C", "ABC", "Timer", "Basis ms", "Preset") { }
 
         public int NoTimer { get { return nomor[0]; } }
-        public int timebase;
 
-        public override TitikKesalahan CekKesalahan()
+        protected override int Tick(int s, bool on)
         {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+            if (!Tepi(ref s, on) && on) ACC = PRE;
+            return Turun(s, 2, 4);
         }
     }
 }

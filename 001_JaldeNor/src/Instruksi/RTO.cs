@@ -1,17 +1,20 @@
 namespace JaldeNor
 {
-    public class RTO : Komponen, ITimer
+    /// <summary>
+    /// Retentive timer: ACC counts up to PRE while the power stays on and keeps its value when
+    /// the power goes off, until RST (RTO_Tick).
+    /// </summary>
+    public class RTO : KomponenBlok, ITimer
     {
-        public RTO(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public RTO(Tangga xDT) : base(xDT, 'T', "C", "ABC", "Timer", "Basis ms", "Preset") { }
 
         public int NoTimer { get { return nomor[0]; } }
-        public int timebase;
 
         public int No_Timer { get { return NoTimer; } }
 
-        public override TitikKesalahan CekKesalahan()
+        protected override int Tick(int s, bool on)
         {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+            return Tepi(ref s, on) && on ? Naik(s) : s & ~6;
         }
     }
 }

@@ -1,17 +1,25 @@
 namespace JaldeNor
 {
-    public class TOF : Komponen, ITimer
+    /// <summary>
+    /// Off-delay timer: DN is on while the power is on and, after it goes off, while ACC counts
+    /// down from PRE to 0 (TOF_Tick).
+    /// </summary>
+    public class TOF : KomponenBlok, ITimer
     {
-        public TOF(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public TOF(Tangga xDT) : base(xDT, 'T', "C", "ABC", "Timer", "Basis ms", "Preset") { }
 
         public int NoTimer { get { return nomor[0]; } }
-        public int timebase;
 
         public int No_Timer { get { return NoTimer; } }
 
-        public override TitikKesalahan CekKesalahan()
+        protected override int Tick(int s, bool on)
         {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+            if (Tepi(ref s, on) || on)
+            {
+                ACC = PRE;
+                return s & ~2 | 4;
+            }
+            return Turun(s, 6, 0);
         }
     }
 }
