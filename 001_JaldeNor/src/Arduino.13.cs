@@ -252,15 +252,9 @@ namespace JaldeNor
 
             //minute
             temp = temp + code.CrLF + "lds ac1, Variable_2a";
-            // Minutes use the same compare and wrap, with 60 added to E when B > E. The borrow
-            // carried in ac4 from the seconds stage is applied next.
+            // Minutes use the same compare and wrap, with 60 added to E when B > E; the borrow
+            // carried in ac4 from the seconds stage is taken from E first (so are the hours).
             temp = temp + code.CrLF + "lds ac3, Variable_5a";
-            temp = temp + code.CrLF + "cp ac1,ac3 ";
-            temp = temp + code.CrLF + "BREQ " + nama_komponen + "_selisih_menit_tidak_minus";
-            temp = temp + code.CrLF + "BRLO " + nama_komponen + "_selisih_menit_tidak_minus";
-            temp = temp + code.CrLF + "ldi ax1,60";
-            temp = temp + code.CrLF + "add ac3,ax1";
-            temp = temp + code.CrLF + nama_komponen + "_selisih_menit_tidak_minus:";
             // When a borrow is pending, one minute is taken from E. A value of 0 becomes 59 rather
             // than wrapping to 255, and the borrow is passed on to the hour stage.
             temp = temp + code.CrLF + "cpi ac4, 0xff";
@@ -273,8 +267,15 @@ namespace JaldeNor
             temp = temp + code.CrLF + "RJMP " + nama_komponen + "_menit_tidak_minus1";
             temp = temp + code.CrLF + nama_komponen + "_menit_minus_minus1:";
             temp = temp + code.CrLF + "subi ac3,1";
-            temp = temp + code.CrLF + "ldi ac4, 0xff";
             temp = temp + code.CrLF + nama_komponen + "_menit_tidak_minus1:";
+            // Only then is E compared with B: the wrap by 60 passes a borrow on to the hours.
+            temp = temp + code.CrLF + "cp ac1,ac3 ";
+            temp = temp + code.CrLF + "BREQ " + nama_komponen + "_selisih_menit_tidak_minus";
+            temp = temp + code.CrLF + "BRLO " + nama_komponen + "_selisih_menit_tidak_minus";
+            temp = temp + code.CrLF + "ldi ax1,60";
+            temp = temp + code.CrLF + "add ac3,ax1";
+            temp = temp + code.CrLF + "ldi ac4, 0xff";
+            temp = temp + code.CrLF + nama_komponen + "_selisih_menit_tidak_minus:";
             // ac3 now holds the minute difference, E (adjusted) minus B.
             temp = temp + code.CrLF + "sub ac3,ac1";
             //minute
@@ -283,13 +284,6 @@ namespace JaldeNor
             // Hours reuse ax1. Its earlier use as the constant 60 is finished by this point, so
             // overwriting it here is fine.
             temp = temp + code.CrLF + "lds ax1, Variable_4a";
-            temp = temp + code.CrLF + "cp ac1,ax1";
-            temp = temp + code.CrLF + "BREQ " + nama_komponen + "_selisih_jam_tidak_minus";
-            temp = temp + code.CrLF + "BRLO " + nama_komponen + "_selisih_jam_tidak_minus";
-            // Hours wrap by 24 instead of 60. Example: A=22, D=3 gives 3+24-22 = 5.
-            temp = temp + code.CrLF + "ldi ax2,24";
-            temp = temp + code.CrLF + "add ax1,ax2";
-            temp = temp + code.CrLF + nama_komponen + "_selisih_jam_tidak_minus:";
             temp = temp + code.CrLF + "cpi ac4, 0xff";
             temp = temp + code.CrLF + "BRNE " + nama_komponen + "_jam_tidak_minus1";
             temp = temp + code.CrLF + "ldi ac4, 0x00";
@@ -302,6 +296,13 @@ namespace JaldeNor
             temp = temp + code.CrLF + nama_komponen + "_jam_minus_minus1:";
             temp = temp + code.CrLF + "subi ax1,1";
             temp = temp + code.CrLF + nama_komponen + "_jam_tidak_minus1:";
+            temp = temp + code.CrLF + "cp ac1,ax1";
+            temp = temp + code.CrLF + "BREQ " + nama_komponen + "_selisih_jam_tidak_minus";
+            temp = temp + code.CrLF + "BRLO " + nama_komponen + "_selisih_jam_tidak_minus";
+            // Hours wrap by 24 instead of 60. Example: A=22, D=3 gives 3+24-22 = 5.
+            temp = temp + code.CrLF + "ldi ax2,24";
+            temp = temp + code.CrLF + "add ax1,ax2";
+            temp = temp + code.CrLF + nama_komponen + "_selisih_jam_tidak_minus:";
             temp = temp + code.CrLF + "sub ax1,ac1";
 
             //hour
