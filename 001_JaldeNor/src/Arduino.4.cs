@@ -51,15 +51,15 @@ namespace JaldeNor
                 }
                 else
                 {
-                    // A long in SRAM keeps its low byte at the highest address, so A + 3 is read
-                    // first to send the top byte first.
-                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D + 3, AVR_Reg.ac1);
-                    hasil += code.CrLF + "call TWIPUT_MT_DATA_ACK";
-                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D + 2, AVR_Reg.ac1);
+                    // A long in SRAM keeps its top byte at the lowest address, so D is read first
+                    // to send the top byte first, as the constant path does.
+                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D, AVR_Reg.ac1);
                     hasil += code.CrLF + "call TWIPUT_MT_DATA_ACK";
                     hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D + 1, AVR_Reg.ac1);
                     hasil += code.CrLF + "call TWIPUT_MT_DATA_ACK";
-                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D, AVR_Reg.ac1);
+                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D + 2, AVR_Reg.ac1);
+                    hasil += code.CrLF + "call TWIPUT_MT_DATA_ACK";
+                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register(x.Alamat_pada_SRAM_D + 3, AVR_Reg.ac1);
                     hasil += code.CrLF + "call TWIPUT_MT_DATA_NACK";
                 }
                 hasil += code.CrLF + "call TWISTOP_NW";
