@@ -1,12 +1,18 @@
 namespace JaldeNor
 {
+    /// <summary>
+    /// Sets pulse output channel A (1: Timer1, 2: Timer3) to frequency B (Hz) and duty C (per
+    /// mille); on the PC it passes the power on.
+    /// </summary>
     public class SETPWM : Komponen
     {
-        public SETPWM(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public SETPWM(Tangga xDT) : base(xDT, "ABC", "Kanal", "Frek Hz", "Duty ‰") { }
+
+        protected override string Jenis_operand(char h) { return h == 'A' ? string.Empty : "I"; }
 
         public override TitikKesalahan CekKesalahan()
         {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+            return Periksa('A', "#") ?? (konstanta[0] != 1 && konstanta[0] != 2 ? Salah('A', "harus 1 atau 2") : null) ?? Periksa('B', "I#") ?? Periksa('C', "I#");
         }
     }
 }

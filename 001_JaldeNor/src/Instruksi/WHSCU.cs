@@ -1,12 +1,17 @@
 namespace JaldeNor
 {
-    public class WHSCU : Komponen
+    /// <summary>
+    /// Sets the high-speed count (Timer1's, and the ACC of counter block A) to B while the power
+    /// is on.
+    /// </summary>
+    public class WHSCU : KomponenBlok
     {
-        public WHSCU(Tangga xDT) : base(xDT, "AB", "A", "B") { }
+        public WHSCU(Tangga xDT) : base(xDT, 'C', "B", "AB", "Counter", "Nilai") { }
 
-        public override TitikKesalahan CekKesalahan()
+        public override bool Simulate(ref bool signal)
         {
-            throw new System.NotImplementedException("Instructions: timers, counters, PWM, time and high-speed inputs");
+            if (signal) ACC = (short)Baca('B');
+            return signal;
         }
     }
 }
