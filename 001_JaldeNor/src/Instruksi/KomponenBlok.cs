@@ -67,7 +67,7 @@ namespace JaldeNor
         int Selisih()
         {
             int t = Environment.TickCount, satuan = timebase == 10 ? 10 : 1000;
-            if (t - dipanggil > 1000) terakhir = t;
+            if ((uint)(t - dipanggil) > 1000) terakhir = t;
             dipanggil = t;
             int n = (t - terakhir) / satuan;
             terakhir += n * satuan;
