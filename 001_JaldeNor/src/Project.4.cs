@@ -1390,6 +1390,15 @@ namespace JaldeNor
                     ob.Ubah_Property(xdc.DragData, ob.Source_B, ob.Source_C, ob.Source_D, ob.Source_E, ob.Source_F, ob.Source_H, ob.Source_I, ob.Source_J, ob.Keterangan);
                 }
             }
+            else if (Tangga.Selected_Object is HSCFREQ)
+            {
+                HSCFREQ ob = Tangga.Selected_Object as HSCFREQ;
+                // Its only operand, the destination, takes an "I" register, stored whole.
+                if (xdc.DragData.Split('.')[0] == "I")
+                {
+                    ob.Ubah_Property(xdc.DragData, ob.Keterangan);
+                }
+            }
             else if (Tangga.Selected_Object is PID)
             {
                 PID ob = Tangga.Selected_Object as PID;
