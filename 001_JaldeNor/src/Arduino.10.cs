@@ -170,32 +170,33 @@ namespace JaldeNor
             hasil += code.CrLF + "sbrs ac3, UDRE1";
             hasil += code.CrLF + "rjmp " + nama_komponen + "Modbus_send_ready";
 
-            if (t.Konstanta_E == 0)
+            // The hold follows the baud index D, as in MF1_128..MF4_128; E holds the exception code.
+            if (t.Konstanta_D == 0)
             {
                 hasil += code.CrLF + "ldi ax1, 14";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 1)
+            else if (t.Konstanta_D == 1)
             {
                 hasil += code.CrLF + "ldi ax1, 10";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 2)
+            else if (t.Konstanta_D == 2)
             {
                 hasil += code.CrLF + "ldi ax1, 7";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 3)
+            else if (t.Konstanta_D == 3)
             {
                 hasil += code.CrLF + "ldi ax1, 4";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 4)
+            else if (t.Konstanta_D == 4)
             {
                 hasil += code.CrLF + "ldi ax1, 3";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 5)
+            else if (t.Konstanta_D == 5)
             {
                 hasil += code.CrLF + "ldi ax1, 2";
                 hasil += code.CrLF + "ldi ax2, 255;";
@@ -205,7 +206,7 @@ namespace JaldeNor
             // Busy-wait after the last byte. UDRE1 only means the data register is free while the
             // final byte may still be shifting out, so the line is held in transmit a little
             // longer. ax2 starts at 255 and then wraps to 0, so later inner passes run 256 times.
-            // For ax1 = 14 that is 13 * 256 + 255 = 3583 inner iterations. Any Konstanta_E outside
+            // For ax1 = 14 that is 13 * 256 + 255 = 3583 inner iterations. Any Konstanta_D outside
             // 0..5 emits no load, so ax1 and ax2 keep whatever they held.
             hasil += code.CrLF + nama_komponen + "_y: dec ax2";
             hasil += code.CrLF + "wdr";
@@ -520,14 +521,16 @@ namespace JaldeNor
                 hasil += code.CrLF + "st Y+, ax2";
             }
 
-            if (t.Konstanta_D % 8 != 0 && (t.Nomor_KomponenC - 1) % 8 != 0)
+            // A multiple of 8 coils fills the last data byte. Otherwise its unused high bits are
+            // cleared; it is the byte at 0x0706 + jumlah_address, just before the CRC.
+            if (t.Konstanta_D % 8 == 0)
             {
                 hasil += code.CrLF + ";  ====== kelipatan 8";
             }
             else
             {
                 hasil += code.CrLF + "ldi YH, 7"; // Penerimaan data bit penerimaan;
-                hasil += code.CrLF + "ldi YL," + (7 + jumlah_address).ToString(); // Penerimaan data bit penerimaan
+                hasil += code.CrLF + "ldi YL," + (6 + jumlah_address).ToString(); // Penerimaan data bit penerimaan
 
                 hasil += code.CrLF + "ld ax1, Y";
 

@@ -53,7 +53,6 @@ namespace JaldeNor
 				val = val + code.CrLF + "sts UBRR1L, ac1";
 			}
 			int value = mF.Konstanta_C;
-			System.Windows.MessageBox.Show(value.ToString());
 			// This is the number of data bytes needed to hold Konstanta_C bits, rounded up. For
 			// example, 10 bits gives 2 bytes and 16 bits gives 2 bytes.
 			int num = value / 8;

@@ -104,33 +104,34 @@ namespace JaldeNor
             calc += code.CrLF + @"rjmp " + nama_komponen + "Modbus_send_ready";
 
             // A lower speed index gets a longer hold before the driver is switched off. For
-            // example, index 0 runs 14 outer passes.
-            if (komponen.Konstanta_E == 0)
+            // example, index 0 runs 14 outer passes. The index is the baud rate's, D, as in
+            // MF1_128..MF4_128; E holds the exception code.
+            if (komponen.Konstanta_D == 0)
             {// 1ms
                 calc += code.CrLF + @"ldi ax1, 14";
                 calc += code.CrLF + @"ldi ax2, 255;";
             }
-            else if (komponen.Konstanta_E == 1)
+            else if (komponen.Konstanta_D == 1)
             {
                 calc += code.CrLF + @"ldi ax1, 10";
                 calc += code.CrLF + @"ldi ax2, 255;";
             }
-            else if (komponen.Konstanta_E == 2)
+            else if (komponen.Konstanta_D == 2)
             {
                 calc += code.CrLF + @"ldi ax1, 7";
                 calc += code.CrLF + @"ldi ax2, 255;";
             }
-            else if (komponen.Konstanta_E == 3)
+            else if (komponen.Konstanta_D == 3)
             {
                 calc += code.CrLF + @"ldi ax1, 4";
                 calc += code.CrLF + @"ldi ax2, 255;";
             }
-            else if (komponen.Konstanta_E == 4)
+            else if (komponen.Konstanta_D == 4)
             {
                 calc += code.CrLF + @"ldi ax1, 3";
                 calc += code.CrLF + @"ldi ax2, 255;";
             }
-            else if (komponen.Konstanta_E == 5)
+            else if (komponen.Konstanta_D == 5)
             {
                 calc += code.CrLF + @"ldi ax1, 2";
                 calc += code.CrLF + @"ldi ax2, 255;";

@@ -1,12 +1,19 @@
 namespace JaldeNor
 {
-    public class MF2 : Komponen
+    /// <summary>
+    /// Modbus master, function 2 (read discrete inputs): C inputs of slave A from address B into
+    /// the bits from D on (up to B.128), at baud E; F is the reply timeout (Nano) or the exception
+    /// code (Mega).
+    /// </summary>
+    public class MF2 : KomponenLuar
     {
-        public MF2(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
+        public MF2(Tangga xDT) : base(xDT, "ABCDEF", "Slave", "Alamat", "Jumlah", "Tujuan", "Baud", "Waktu/Galat") { }
 
         public override TitikKesalahan CekKesalahan()
         {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+            return Modbus('E', 'F') ?? Angka('C', 1, 2000) ?? Periksa_bit('D', "B") ?? (nomor[3] > 128 ? Salah('D', "di luar batas (1..128)") : null);
         }
+
+        protected override string Jenis_operand(char h) { return h == 'D' ? "B" : h == 'F' ? "I" : string.Empty; }
     }
 }
