@@ -171,15 +171,15 @@ namespace JaldeNor
             data_hasil += code.CrLF + "LDI YH, HIGH(" + hasil.Alamat_pada_SRAM_D.ToString() + ")";
             data_hasil += code.CrLF + "LDI YL, LOW(" + hasil.Alamat_pada_SRAM_D.ToString() + ")";
 
-            // ac3 counts the bytes read and ac4 holds 2*Konstanta_C. The loop body runs before the
-            // compare, so at least one ACK read always happens.
-            data_hasil += code.CrLF + "ldi ac3,0;";
+            // ac3 counts the bytes read, from 1, and ac4 holds 2*Konstanta_C. The loop body runs
+            // before the compare, so at least one ACK read always happens.
+            data_hasil += code.CrLF + "ldi ac3,1;";
             data_hasil += code.CrLF + "lds ac4, data_module3";
             data_hasil += code.CrLF + nama_komponen + "_Simpan_ke_tujuan:";
 
             // Every byte except the last is acknowledged so the memory keeps sending. With ac4 = N
-            // (N at least 1), N bytes are read here and one more after the loop. Konstanta_C = 3
-            // gives ac4 = 6 and stores seven bytes from Alamat_pada_SRAM_D onward.
+            // (N at least 2), N - 1 bytes are read here and the last one after the loop, so
+            // Konstanta_C = 3 stores six bytes from Alamat_pada_SRAM_D onward.
             data_hasil += code.CrLF + "   call TWIGETACK_MR";
             data_hasil += code.CrLF + "   st Y+, ac1;";
             data_hasil += code.CrLF + "   inc ac3;";
@@ -406,14 +406,14 @@ namespace JaldeNor
             }
             else
             {
-                // Source_C[0] needs a non-empty name. A name starting with 'L' takes its two bytes
-                // from offsets 3 and 2; otherwise offset 0 supplies the high byte and offset 1 the
-                // low byte.
+                // Source_C[0] needs a non-empty name. A name starting with 'L' takes its low word:
+                // offset 2 the high byte and offset 3 the low byte; otherwise offset 0 supplies the
+                // high byte and offset 1 the low byte.
                 if(hasil.Source_C[0] == 'L')
                 {
-                    data_hasil += AVR_CODE.Baca_SRAM_menuju_Register(hasil.Alamat_pada_SRAM_C+3, AVR_Reg.ac1);
-                    data_hasil += code.CrLF + "sts data_module3, ac1";
                     data_hasil += AVR_CODE.Baca_SRAM_menuju_Register(hasil.Alamat_pada_SRAM_C+2, AVR_Reg.ac1);
+                    data_hasil += code.CrLF + "sts data_module3, ac1";
+                    data_hasil += AVR_CODE.Baca_SRAM_menuju_Register(hasil.Alamat_pada_SRAM_C+3, AVR_Reg.ac1);
                     data_hasil += code.CrLF + "sts data_module4, ac1";
                 }
                 else

@@ -372,16 +372,17 @@ namespace JaldeNor
             data += code.CrLF + "sts data_module5, ac1";
 
             // data_module6 tells the write routine whether data_module3/4 hold a constant value
-            // (0xff) or the SRAM address of the data (zero).
+            // (0xff) or the SRAM address of the data (zero). Tulis_twi sends a constant's
+            // data_module3 (its low byte) and, for 2 bytes, data_module4 (its high byte).
             if (iomod.Is_Source_C_Konstant == true)
             {
                 data += code.CrLF + "ldi ac1,0xff";
                 data += code.CrLF + "sts data_module6, ac1";
 
-                data += code.CrLF + "ldi ac1, HIGH(" + iomod.Konstanta_C.ToString() + ")";
+                data += code.CrLF + "ldi ac1, LOW(" + iomod.Konstanta_C.ToString() + ")";
                 data += code.CrLF + "sts data_module3, ac1";
 
-                data += code.CrLF + "ldi ac1, LOW(" + iomod.Konstanta_C.ToString() + ")";
+                data += code.CrLF + "ldi ac1, HIGH(" + iomod.Konstanta_C.ToString() + ")";
                 data += code.CrLF + "sts data_module4, ac1";
             }
             else
@@ -458,6 +459,7 @@ namespace JaldeNor
             data += code.CrLF;
 
             SPIW iomod = ax as SPIW;
+            data += AVR_CODE.Cek_Signal(nama_komponen);
 
             // Source_A has to be in the form "port.index". If it has no dot, pin[1] fails, and if
             // the index is not a number, byte.Parse throws.

@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class SETPCA9685 : Komponen
+    /// <summary>
+    /// Sets up the PCA9685 PWM driver at A (7-bit address): prescale B, outputs C normal or inverted.
+    /// </summary>
+    public class SETPCA9685 : KomponenLuar
     {
-        public SETPCA9685(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public SETPCA9685(Tangga xDT) : base(xDT, "ABC", "Alamat", "Prescale", "Keluaran") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Angka('A', 0, 127) ?? Angka('B', 0, 255) ?? Pilihan('C', "Normal", "Terbalik (inverted)"); }
     }
 }

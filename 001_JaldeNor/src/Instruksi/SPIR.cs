@@ -1,12 +1,12 @@
 namespace JaldeNor
 {
-    public class SPIR : Komponen
+    /// <summary>
+    /// SPI read (mode 0, chip select B.2): B bytes into the bytes from C on.
+    /// </summary>
+    public class SPIR : KomponenLuar
     {
-        public SPIR(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public SPIR(Tangga xDT) : base(xDT, "ABC", "-", "Jumlah", "Tujuan") { Tak_dipakai("A"); }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Angka('B', 1, 255) ?? Periksa('C', "I"); }
     }
 }

@@ -1,12 +1,14 @@
 namespace JaldeNor
 {
-    public class SPIW : Komponen
+    /// <summary>
+    /// SPI write (mode 0, MSB first): B bytes from C on, with output A as chip select.
+    /// </summary>
+    public class SPIW : KomponenLuar
     {
-        public SPIW(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
+        public SPIW(Tangga xDT) : base(xDT, "ABCDEF", "CS", "Jumlah", "Sumber", "-", "-", "-") { Tak_dipakai("DEF"); }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Pin('A') ?? Angka('B', 1, 255) ?? Periksa('C', "I"); }
+
+        protected override string Jenis_operand(char h) { return h == 'C' ? "I" : string.Empty; }
     }
 }

@@ -1,12 +1,14 @@
 namespace JaldeNor
 {
-    public class TWIR : Komponen
+    /// <summary>
+    /// I2C read: B bytes from device A (7-bit address) into the bytes from C on, at D kHz.
+    /// </summary>
+    public class TWIR : KomponenLuar
     {
-        public TWIR(Tangga xDT) : base(xDT, "ABCD", "A", "B", "C", "D") { }
+        public TWIR(Tangga xDT) : base(xDT, "ABCD", "Alamat", "Jumlah", "Tujuan", "kHz") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Angka('A', 0, 127) ?? Angka('B', 1, 255) ?? Periksa('C', "I") ?? Pilihan('D', "100", "400"); }
+
+        protected override string Jenis_operand(char h) { return h == 'C' ? "I" : string.Empty; }
     }
 }

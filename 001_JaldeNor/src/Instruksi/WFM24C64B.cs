@@ -1,12 +1,15 @@
 namespace JaldeNor
 {
-    public class WFM24C64B : Komponen
+    /// <summary>
+    /// Writes C words from D on into the I2C memory A (7-bit address) from word B on; a bus error
+    /// clears the power.
+    /// </summary>
+    public class WFM24C64B : KomponenLuar
     {
-        public WFM24C64B(Tangga xDT) : base(xDT, "ABCD", "A", "B", "C", "D") { }
+        public WFM24C64B(Tangga xDT) : base(xDT, "ABCD", "Perangkat", "Alamat", "Jumlah", "Sumber") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Angka('A', 0, 127) ?? Angka('B', 0, 127) ?? Angka('C', 1, 127) ?? Periksa('D', "I"); }
+
+        protected override string Jenis_operand(char h) { return h == 'D' ? "I" : string.Empty; }
     }
 }
