@@ -1,12 +1,21 @@
+using System.Globalization;
+using System.Linq;
+
 namespace JaldeNor
 {
-    public class DOTSYM7219 : Komponen
+    /// <summary>
+    /// Shows the symbol C (8 hex row bytes joined by '.', the first the top row) on the 8x8 MAX7219
+    /// dot module with chip select A, SPI at D MHz; E is the number of modules. Mega only.
+    /// </summary>
+    public class DOTSYM7219 : KomponenLuar
     {
-        public DOTSYM7219(Tangga xDT) : base(xDT, "ABCDE", "A", "B", "C", "D", "E") { }
+        public DOTSYM7219(Tangga xDT) : base(xDT, "ABCDE", "CS", "-", "Simbol", "MHz", "Modul") { Tak_dipakai("B"); }
 
         public override TitikKesalahan CekKesalahan()
         {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
+            string[] baris = (Source_C ?? string.Empty).Split('.');
+            bool benar = baris.Length >= 8 && baris.Take(8).All(b => byte.TryParse(b, NumberStyles.HexNumber, CultureInfo.CurrentCulture, out _));
+            return Hanya_Mega() ?? Pin('A') ?? (benar ? null : Salah('C', "harus 8 bait heksa (3C.42.81.81.81.81.42.3C)")) ?? Clock('D') ?? Angka('E', 1, 8);
         }
     }
 }
