@@ -1,12 +1,15 @@
 namespace JaldeNor
 {
-    public class EAI : Komponen
+    /// <summary>
+    /// Reads the two analog values of an I/O module (TWI slave address A, board B) into the words
+    /// C and C+1. A bad reply clears the power.
+    /// </summary>
+    public class EAI : KomponenLuar
     {
-        public EAI(Tangga xDT) : base(xDT, "ABC", "A", "B", "C") { }
+        public EAI(Tangga xDT) : base(xDT, "ABC", "Modul", "Board", "Analog") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Modul() ?? Periksa('C', "AI"); }
+
+        protected override string Jenis_operand(char h) { return h == 'C' ? "AI" : string.Empty; }
     }
 }

@@ -1,12 +1,14 @@
 namespace JaldeNor
 {
-    public class SETMQTT : Komponen
+    /// <summary>
+    /// MQTT set-up: the tree holds nothing to build its code from, so it is not supported yet.
+    /// </summary>
+    public class SETMQTT : KomponenLuar
     {
         public SETMQTT(Tangga xDT) : base(xDT, "ABCDEFGH", "A", "B", "C", "D", "E", "F", "G", "H") { }
 
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public override TitikKesalahan CekKesalahan() { return Kesalahan("belum didukung"); }
+
+        protected override string Jenis_operand(char h) { return h == 'A' ? "SRBTCPILAD" : string.Empty; }
     }
 }
