@@ -101,4 +101,28 @@ namespace JaldeNor
         /// </summary>
         protected TitikKesalahan Hanya_Mega() { return Mega ? null : Kesalahan("tidak didukung pada board ini"); }
     }
+
+    /// <summary>
+    /// The Modbus master's reads (functions 1..4): C coils, inputs or registers of slave A from
+    /// address B into tujuan D on (bits up to B.128, where the generators stop writing, or words),
+    /// at baud E; F is the reply timeout (Nano) or the exception code (Mega).
+    /// </summary>
+    public abstract class KomponenModbusBaca : KomponenLuar
+    {
+        readonly long batas;
+        readonly string tujuan;
+
+        protected KomponenModbusBaca(Tangga xDT, long xbatas, string xtujuan) : base(xDT, "ABCDEF", "Slave", "Alamat", "Jumlah", "Tujuan", "Baud", "Waktu/Galat")
+        {
+            batas = xbatas;
+            tujuan = xtujuan;
+        }
+
+        public override TitikKesalahan CekKesalahan()
+        {
+            return Modbus('E', 'F') ?? Angka('C', 1, batas) ?? (tujuan == "B" ? Periksa_bit('D', "B") ?? (nomor[3] > 128 ? Salah('D', "di luar batas (1..128)") : null) : Periksa('D', tujuan));
+        }
+
+        protected override string Jenis_operand(char h) { return h == 'D' ? tujuan : h == 'F' ? "I" : string.Empty; }
+    }
 }
