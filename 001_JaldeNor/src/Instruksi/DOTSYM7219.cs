@@ -4,8 +4,9 @@ using System.Linq;
 namespace JaldeNor
 {
     /// <summary>
-    /// Shows the symbol C (8 hex row bytes joined by '.', the first the top row) on the 8x8 MAX7219
-    /// dot module with chip select A, SPI at D MHz; E is the number of modules. Mega only.
+    /// Shows the symbol C (8 hex row bytes joined by '.', the first the top row) on the first 8x8
+    /// MAX7219 dot module with chip select A, SPI at D MHz (the generator only asks E >= 1). Mega
+    /// only.
     /// </summary>
     public class DOTSYM7219 : KomponenLuar
     {

@@ -17,7 +17,7 @@ namespace JaldeNor
         protected static bool Mega { get { return Project.Hardware_Used.MCU == 128; } }
 
         /// <summary>
-        /// Operands the generator does not read (the SPI bit order and mode it fixes): shown as "-".
+        /// Operands the generator does not read: shown as "-".
         /// </summary>
         protected void Tak_dipakai(string xhuruf)
         {
