@@ -1,12 +1,10 @@
 namespace JaldeNor
 {
-    public class MF1 : Komponen
+    /// <summary>
+    /// Modbus master, function 1 (read coils).
+    /// </summary>
+    public class MF1 : KomponenModbusBaca
     {
-        public MF1(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public MF1(Tangga xDT) : base(xDT, 2000, "B") { }
     }
 }

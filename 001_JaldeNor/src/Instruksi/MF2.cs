@@ -1,12 +1,10 @@
 namespace JaldeNor
 {
-    public class MF2 : Komponen
+    /// <summary>
+    /// Modbus master, function 2 (read discrete inputs).
+    /// </summary>
+    public class MF2 : KomponenModbusBaca
     {
-        public MF2(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public MF2(Tangga xDT) : base(xDT, 2000, "B") { }
     }
 }

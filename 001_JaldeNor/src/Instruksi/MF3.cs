@@ -1,12 +1,10 @@
 namespace JaldeNor
 {
-    public class MF3 : Komponen
+    /// <summary>
+    /// Modbus master, function 3 (read holding registers).
+    /// </summary>
+    public class MF3 : KomponenModbusBaca
     {
-        public MF3(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public MF3(Tangga xDT) : base(xDT, 125, "I") { }
     }
 }

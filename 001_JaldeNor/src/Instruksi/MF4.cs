@@ -1,12 +1,10 @@
 namespace JaldeNor
 {
-    public class MF4 : Komponen
+    /// <summary>
+    /// Modbus master, function 4 (read input registers).
+    /// </summary>
+    public class MF4 : KomponenModbusBaca
     {
-        public MF4(Tangga xDT) : base(xDT, "ABCDEF", "A", "B", "C", "D", "E", "F") { }
-
-        public override TitikKesalahan CekKesalahan()
-        {
-            throw new System.NotImplementedException("Instructions: Modbus master, I2C, SPI, memories, clocks, displays and extended I/O");
-        }
+        public MF4(Tangga xDT) : base(xDT, 125, "IA") { }
     }
 }
