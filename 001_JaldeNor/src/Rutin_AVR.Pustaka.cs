@@ -10,7 +10,6 @@ namespace JaldeNor
         public static string SCALE() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
         public static string Aritmatika() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
         public static string PID() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
-        public static string MODBUS() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
         public static string EEPROM() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
         public static string Lain() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
         public static string CRC() { throw new NotImplementedException("The AVR routines: the generated program assembles, compiles and uploads"); }
