@@ -715,11 +715,13 @@ namespace JaldeNor
         //perintah 3 Baca SRAM
         public static async Task Baca_SRAM_Async()
         {
-            // Reads with command 3 and writes byte 5 of the reply into the Switch area, so the
-            // reply must hold at least 6 bytes. Online_Status flips on every completed read.
+            // Reads SRAM page 3 on: byte 5 of the reply is the Switch byte, and the rest follows
+            // it into the image. Online_Status flips on every completed read.
             byte[] Buffer = await code.BacaPaketSRAM(3, Project.Hardware_Used);
+            if (Buffer == null) return;
 
-            code.Tulis_SRAM_Byte(PetaMemori.Switch, Buffer[5]);
+            for (int i = 5; i < Buffer.Length; i++)
+                code.Tulis_SRAM_Byte(PetaMemori.Switch + i - 5, Buffer[i]);
 
             Online_Status = !Online_Status;
         }

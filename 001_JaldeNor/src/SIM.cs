@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
 using System.Windows.Threading;
 
 namespace JaldeNor
@@ -63,8 +65,10 @@ namespace JaldeNor
 
         static void Atur()
         {
+            // The ribbon sets IsSimulasiAktif first: from Online to Simulasi the link stops there,
+            // before IsOnlineSaja goes off.
             bool simulasi = IsOnline && IsSimulasiAktif;
-            bool online = IsOnline && IsOnlineSaja;
+            bool online = IsOnline && IsOnlineSaja && !IsSimulasiAktif;
             if (simulasi && !TimerSimulasi.IsEnabled)
             {
                 Project.cek_kesalahan();
@@ -94,19 +98,86 @@ namespace JaldeNor
             foreach (Diagram_Tangga d in Project.Semua_Diagram()) d.Perbarui();
         }
 
+        /// <summary>
+        /// Opens the port as Project.Baca_hardware_kode does (8N1 are the SerialPort defaults) and
+        /// starts polling; the operands are resolved first, for the instructions' live values.
+        /// </summary>
         static void Mulai_online()
         {
-            throw new NotImplementedException("Simulation and online mode");
+            Project.cek_kesalahan();
+            try
+            {
+                SERIALPORT.PortName = Project.COMPort_String;
+                SERIALPORT.BaudRate = Project.Baudrate;
+                SERIALPORT.Open();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(Project.Baca_kamus("COMPORTtidakterdeteksi"), Project.Baca_kamus("Permasalahan_koneksi"));
+                return;
+            }
+            TimerBacaSRAM.Start();
         }
 
         static void Henti_online()
         {
             TimerBacaSRAM.Stop();
+            SERIALPORT.Close();
         }
 
-        static void TimerBacaSRAM_Tick(object sender, EventArgs e)
+        static bool sibuk;
+
+        /// <summary>
+        /// One exchange at a time (see Rutin_AVR.Modbus.cs): a write from the panel, else the
+        /// clock, else the image, after which the instructions show the new values. A closed or
+        /// lost port only ends this tick's exchange.
+        /// </summary>
+        static async void TimerBacaSRAM_Tick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("Simulation and online mode");
+            if (sibuk) return;
+            sibuk = true;
+            try
+            {
+                if (HMI_request)
+                {
+                    HMI_request = false;
+                    await Tanya(HMI_Modbus, 8);
+                }
+                else if (Selaras_RTC)
+                {
+                    Selaras_RTC = false;
+                    foreach (byte[] p in Perintah_RTC(Project.modbus_slave_add, DateTime.Now)) await Tanya(p, 8);
+                }
+                else
+                {
+                    await Project.Baca_SRAM_Async();
+                    foreach (Diagram_Tangga d in Project.Semua_Diagram()) d.Perbarui();
+                }
+            }
+            catch (Exception) { }
+            finally { sibuk = false; }
+        }
+
+        /// <summary>
+        /// Sends a request on SERIALPORT and waits for jumlah bytes of reply (see Terima).
+        /// </summary>
+        public static Task<byte[]> Tanya(byte[] perintah, int jumlah)
+        {
+            SERIALPORT.DiscardInBuffer();
+            SERIALPORT.Write(perintah, 0, perintah.Length);
+            return Terima(jumlah);
+        }
+
+        /// <summary>
+        /// Waits until jumlah bytes have come or a second has passed, and returns what came.
+        /// </summary>
+        public static async Task<byte[]> Terima(int jumlah)
+        {
+            int akhir = Environment.TickCount + 1000;
+            while (SERIALPORT.BytesToRead < jumlah && Environment.TickCount < akhir) await Task.Delay(5);
+            byte[] b = new byte[Math.Min(jumlah, SERIALPORT.BytesToRead)];
+            SERIALPORT.Read(b, 0, b.Length);
+            return b;
         }
 
         /// <summary>
@@ -140,6 +211,34 @@ namespace JaldeNor
         public static byte[] Perintah_modbus_data(byte slave, int fungsi, int alamatH, int alamatL, int jumlahH, int jumlahL)
         {
             return Bingkai(slave, (byte)fungsi, (byte)alamatH, (byte)alamatL, (byte)jumlahH, (byte)jumlahL);
+        }
+
+        /// <summary>
+        /// The function that streams the board's SRAM (Rutin_AVR.Modbus.cs).
+        /// </summary>
+        public const byte Baca_SRAM = 121;
+
+        /// <summary>
+        /// True when a reply to function 121 from page halaman came whole: slave, 121, start high,
+        /// start low, n, then n blocks of 64 bytes.
+        /// </summary>
+        public static bool Paket_SRAM_utuh(byte[] b, byte slave, int halaman)
+        {
+            return b.Length >= 5 && b[0] == slave && b[1] == Baca_SRAM && b[2] == halaman && b[3] == 0 && b.Length == 5 + 64 * b[4];
+        }
+
+        /// <summary>
+        /// The two requests that set the board's clock (functions 122 and 123, BCD): second,
+        /// minute, hour, day of week (Sunday 1), then date, month and year of the century.
+        /// </summary>
+        public static byte[][] Perintah_RTC(byte slave, DateTime t)
+        {
+            Func<int, int> bcd = n => n / 10 << 4 | n % 10;
+            return new[]
+            {
+                Perintah_modbus_data(slave, 122, bcd(t.Second), bcd(t.Minute), bcd(t.Hour), (int)t.DayOfWeek + 1),
+                Perintah_modbus_data(slave, 123, bcd(t.Day), bcd(t.Month), bcd(t.Year % 100), 0)
+            };
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace JaldeNor
@@ -81,9 +82,17 @@ namespace JaldeNor
             return (ushort)baca_SRAM_short(alamat);
         }
 
-        public static Task<byte[]> BacaPaketSRAM(int perintah, Hardware hardware)
+        /// <summary>
+        /// The board's SRAM from page perintah (3: 0x0300, the Switch area) to 0x06FF, streamed
+        /// on function 121 (Rutin_AVR.Modbus.cs): slave, 121, start high, start low, n, then n
+        /// blocks of 64 bytes, so byte 5 is the first SRAM byte. Null when the reply is not whole.
+        /// </summary>
+        public static async Task<byte[]> BacaPaketSRAM(int perintah, Hardware hardware)
         {
-            throw new NotImplementedException("Simulation and online mode");
+            byte slave = Project.modbus_slave_add;
+            byte[] b = await SIM.Tanya(SIM.Perintah_modbus_data(slave, SIM.Baca_SRAM, perintah, 0, 0, 0), 5);
+            if (b.Length == 5) b = b.Concat(await SIM.Terima(64 * b[4])).ToArray();
+            return SIM.Paket_SRAM_utuh(b, slave, perintah) ? b : null;
         }
         #endregion
 
