@@ -266,11 +266,12 @@ namespace JaldeNor.Simulasi
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             int a=0, b=0, c=0;
-            // Only a value that fails to parse shows a message. Hours, minutes or seconds above
-            // range are ignored without a message, and the simulated time stays unchanged.
+            // Only a value that fails to parse shows a message. Hours, minutes or seconds out of
+            // range (negative ones too) are ignored without a message, and the simulated time
+            // stays unchanged.
             if (int.TryParse(txtjam.Text, out a) && int.TryParse(txtmenit.Text, out b) && int.TryParse(txtdetik.Text, out c))
             {
-                if (int.Parse(txtjam.Text) < 24 && int.Parse(txtmenit.Text) < 60 && int.Parse(txtdetik.Text) < 60)
+                if (a >= 0 && b >= 0 && c >= 0 && int.Parse(txtjam.Text) < 24 && int.Parse(txtmenit.Text) < 60 && int.Parse(txtdetik.Text) < 60)
                 {
                     // The date part comes from datepicker1, which must have a date selected,
                     // because SelectedDate.Value throws when it is null.
@@ -292,8 +293,9 @@ namespace JaldeNor.Simulasi
         {
             byte[] data = new byte[6];
             MBQuery = new byte[8];
-            data[0] =  (byte)1;
-            MBQuery[0] =  (byte)1;
+            // The slave given (Project.modbus_slave_add), as the register frame does.
+            data[0] =  (byte)slave;
+            MBQuery[0] =  (byte)slave;
             data[1] = (byte)5;
             MBQuery[1] = (byte)5;
             // The coil address is the index plus 127, split high byte first. Index 1 gives 128
@@ -449,9 +451,6 @@ namespace JaldeNor.Simulasi
                         // to byte keeps only the low 8 bits of the pointer.
                         byte lokasi = (byte)code.ambil_pointer_register_2(txt_sumber1.Text);
                         byte[] b = null;
-                        // Drops any bytes already received on the port before the new request is
-                        // handed over through HMI_request and HMI_Modbus.
-                        SIM.SERIALPORT.DiscardInBuffer();
                         BikinQuery_Kontrol_register(Project.modbus_slave_add, ref b, (byte)(lokasi-1), (short)dec);
                         SIM.HMI_request = true;
                         SIM.HMI_Modbus = b;
@@ -485,7 +484,6 @@ namespace JaldeNor.Simulasi
                 // Tag must hold the coil index as text from 0 to 255, or byte.Parse throws.
                 byte index = byte.Parse(c.Tag.ToString());
                 byte[] b = null;
-                SIM.SERIALPORT.DiscardInBuffer();
                 BikinQuery_ControlBit(Project.modbus_slave_add, ref b, index, true);
                 SIM.HMI_request = true;
                 SIM.HMI_Modbus = b;
@@ -505,7 +503,6 @@ namespace JaldeNor.Simulasi
                 // set on the device.
                 byte index = byte.Parse(c.Tag.ToString());
                 byte[] b = null;
-                SIM.SERIALPORT.DiscardInBuffer();
                 BikinQuery_ControlBit(Project.modbus_slave_add, ref b, index, false);
                 SIM.HMI_request = true;
                 SIM.HMI_Modbus = b;
@@ -541,7 +538,6 @@ namespace JaldeNor.Simulasi
                 // Tag must hold the coil index as text from 0 to 255, or byte.Parse throws.
                 byte index = byte.Parse(c.Tag.ToString());
                 byte[] b = null;
-                SIM.SERIALPORT.DiscardInBuffer();
                 BikinQuery_ControlBit(Project.modbus_slave_add, ref b, index, !c.IsChecked.Value);
                
                 SIM.HMI_request = true;

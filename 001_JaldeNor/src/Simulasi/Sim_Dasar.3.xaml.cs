@@ -40,9 +40,6 @@ namespace JaldeNor.Simulasi
                     {
                         byte pointer = (byte)code.ambil_pointer_register_2(txt_sumber2.Text);
                         byte[] query = null;
-                        // Drops bytes already received on the port before the new request is
-                        // built.
-                        SIM.SERIALPORT.DiscardInBuffer();
                         // The Modbus address is zero-based, so register 1 is sent as 0.
                         BikinQuery_Kontrol_register(Project.modbus_slave_add, ref query, (byte)(pointer - 1), (short)nilai);
                         // The query is not written to the port here; it is handed over through

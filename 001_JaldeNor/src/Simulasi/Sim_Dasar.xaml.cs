@@ -58,15 +58,16 @@ namespace JaldeNor.Simulasi
                 txt_waktu.Text = SIM.waktu_simulasi.ToLongTimeString();
 
                 // Seven 16-bit slots at 2-byte steps from PetaMemori.DateTime: for 14:05:09,
-                // second 9 goes at +0, minute 5 at +2, hour 14 at +4; DayOfWeek is cast so Sunday
-                // is 0.
+                // second 9 goes at +0, minute 5 at +2, hour 14 at +4. Day of week and year are
+                // as the board's DS3231 holds them (SIM.Perintah_RTC): Sunday 1, year of the
+                // century.
                 code.Tulis_SRAM_Short((int)PetaMemori.DateTime, (short)SIM.waktu_simulasi.Second);
                 code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 2, (short)SIM.waktu_simulasi.Minute);
                 code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 4, (short)SIM.waktu_simulasi.Hour);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 6, (short)SIM.waktu_simulasi.DayOfWeek);
+                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 6, (short)(SIM.waktu_simulasi.DayOfWeek + 1));
                 code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 8, (short)SIM.waktu_simulasi.Day);
                 code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 10, (short)SIM.waktu_simulasi.Month);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 12, (short)SIM.waktu_simulasi.Year);
+                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 12, (short)(SIM.waktu_simulasi.Year % 100));
             }
         }
 
