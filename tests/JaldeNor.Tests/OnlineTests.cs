@@ -49,11 +49,13 @@ namespace JaldeNor.Tests
         {
             string asm = code.BacaResource(inc, "AVR") + STARTUP_AVR.Definisi_Register() + STARTUP_AVR.BOOKING_SRAM() + Rutin_AVR.MODBUS()
                 + "\r\nUpdate_CRC: ret\r\nRutin_Seting_Date_Time: ret\r\nDiagramData: .db 2, 0, 0x12, 0x34\r\n";
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, asm);
-            Process p = Process.Start(new ProcessStartInfo("avra", "-fI -o " + file + ".hex " + file) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "m.asm"), asm);
+            Process p = Process.Start(new ProcessStartInfo("avra", "-fI -o m.hex m.asm") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             string keluaran = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
             p.WaitForExit();
+            Directory.Delete(dir, true);
             Assert.True(p.ExitCode == 0, keluaran);
         }
     }
