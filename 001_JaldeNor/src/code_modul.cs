@@ -409,7 +409,7 @@ HSC2D:		.byte	1	; acc, 255
 	 ; halaman 3
 
  .org 0x0600
-// The index is added to the buffer base to locate or add data. Test cnt => size.
+; The index is added to the buffer base to locate or add data. Test cnt => size.
 i2c_buffer_in_cnt:		.BYTE	1
 i2c_buffer_in:			.BYTE	I2C_BUFFER_SIZE
 in_XL:					.BYTE	1
@@ -468,35 +468,35 @@ i2c_status:				.BYTE	1			; I2C status byte.
 
 ; TWI Slave Receiver staus codes
 
-.equ	TWI_SRX_ADR_ACK				= 0x60  // Own SLA+W has been received ACK has been returned
-.equ	TWI_SRX_ADR_ACK_M_ARB_LOST	= 0x68  // Own SLA+W has been received; ACK has been returned
-.equ	TWI_SRX_GEN_ACK				= 0x70  // General call address has been received; ACK has been returned
-.equ	TWI_SRX_GEN_ACK_M_ARB_LOST	= 0x78  // General call address has been received; ACK has been returned
-.equ	TWI_SRX_ADR_DATA_ACK		= 0x80  // Previously addressed with own SLA+W; data has been received; ACK has been returned
-.equ	TWI_SRX_ADR_DATA_NACK		= 0x88  // Previously addressed with own SLA+W; data has been received; NOT ACK has been returned
-.equ	TWI_SRX_GEN_DATA_ACK		= 0x90  // Previously addressed with general call; data has been received; ACK has been returned
-.equ	TWI_SRX_GEN_DATA_NACK		= 0x98  // Previously addressed with general call; data has been received; NOT ACK has been returned
-.equ	TWI_SRX_STOP_RESTART		= 0xA0  // A STOP condition or repeated START condition has been received while still addressed as Slave
+.equ	TWI_SRX_ADR_ACK				= 0x60  ; Own SLA+W has been received ACK has been returned
+.equ	TWI_SRX_ADR_ACK_M_ARB_LOST	= 0x68  ; Own SLA+W has been received; ACK has been returned
+.equ	TWI_SRX_GEN_ACK				= 0x70  ; General call address has been received; ACK has been returned
+.equ	TWI_SRX_GEN_ACK_M_ARB_LOST	= 0x78  ; General call address has been received; ACK has been returned
+.equ	TWI_SRX_ADR_DATA_ACK		= 0x80  ; Previously addressed with own SLA+W; data has been received; ACK has been returned
+.equ	TWI_SRX_ADR_DATA_NACK		= 0x88  ; Previously addressed with own SLA+W; data has been received; NOT ACK has been returned
+.equ	TWI_SRX_GEN_DATA_ACK		= 0x90  ; Previously addressed with general call; data has been received; ACK has been returned
+.equ	TWI_SRX_GEN_DATA_NACK		= 0x98  ; Previously addressed with general call; data has been received; NOT ACK has been returned
+.equ	TWI_SRX_STOP_RESTART		= 0xA0  ; A STOP condition or repeated START condition has been received while still addressed as Slave
 
 ; TWI Slave Transmitter staus codes
-.equ	TWI_STX_ADR_ACK				= 0xA8  // Own SLA+R has been received; ACK has been returned
-.equ	TWI_STX_ADR_ACK_M_ARB_LOST	= 0xB0  // Own SLA+R has been received; ACK has been returned
-.equ	TWI_STX_DATA_ACK			= 0xB8  // Data byte in TWDR has been transmitted; ACK has been received
-.equ	TWI_STX_DATA_NACK			= 0xC0  // Data byte in TWDR has been transmitted; NOT ACK has been received
-.equ	TWI_STX_DATA_ACK_LAST_BYTE	= 0xC8  // Last byte in TWDR has been transmitted (TWEA = 0); ACK has been received
+.equ	TWI_STX_ADR_ACK				= 0xA8  ; Own SLA+R has been received; ACK has been returned
+.equ	TWI_STX_ADR_ACK_M_ARB_LOST	= 0xB0  ; Own SLA+R has been received; ACK has been returned
+.equ	TWI_STX_DATA_ACK			= 0xB8  ; Data byte in TWDR has been transmitted; ACK has been received
+.equ	TWI_STX_DATA_NACK			= 0xC0  ; Data byte in TWDR has been transmitted; NOT ACK has been received
+.equ	TWI_STX_DATA_ACK_LAST_BYTE	= 0xC8  ; Last byte in TWDR has been transmitted (TWEA = 0); ACK has been received
 
 ; TWI Miscellaneous status codes
-.equ	TWI_NO_STATE				= 0xF8  // No relevant state information available; TWINT = 0
-.equ	TWI_BUS_ERROR				= 0x00  // Bus error due to an illegal START or STOP condition
+.equ	TWI_NO_STATE				= 0xF8  ; No relevant state information available; TWINT = 0
+.equ	TWI_BUS_ERROR				= 0x00  ; Bus error due to an illegal START or STOP condition
 
-// I2C Error values
-.equ	I2C_ERROR_NONE			= 0x00		// No errors
-.equ	I2C_ERROR_OV			= 0x01		// Overflow on input buffer.
+; I2C Error values
+.equ	I2C_ERROR_NONE			= 0x00		; No errors
+.equ	I2C_ERROR_OV			= 0x01		; Overflow on input buffer.
 
-// I2C Status values
+; I2C Status values
 .equ	I2C_STATUS_IDLE			= 0x00
 .equ	I2C_STATUS_RECEIVING	= 0x01
-.equ	I2C_STATUS_MSG_RCVD		= 0x02		// Recd message in buffer. Blocks until read out.
+.equ	I2C_STATUS_MSG_RCVD		= 0x02		; Recd message in buffer. Blocks until read out.
 .equ	I2C_STATUS_SENDING		= 0x11
 
 
@@ -1668,139 +1668,9 @@ ii_exit:
 
 
 
-;  ========================= Update_CRC ===================
- 
- ; y = Alamat awal
- ; ax3 = CRC_Jumlah_Data;
- 
- Update_CRC:
- push ac1;
- push ac2;
- push ac3;
- push ac4; index
- push ax1; CRCHi
- push ax2; CRCLo
- push ax3; panjang pesan
-
- push ZH
- push ZL
- push YH
- push YL
- in ax1, SREG
- push ax1
-			 ser ax1; byte CRCHi = 0xFF;
-			 ser ax2; byte CRCLo = 0xFF;
-			 
-			 lds ax3, CRC_Jumlah_Data;
-		
-			 
-			 ; Alamat awal
-			 lds YH, CRC_ALAMAT_DATA_H ; 
-			 lds YL, CRC_ALAMAT_DATA_L ; 
-			 
-			 iterasi_hitung_crc:				
-					 mov ac1, ax1			
-					; mov YL, ax4
-					 ld ac2, Y+
-					 eor ac1,ac2
-					 mov ac4, ac1
-					 mov ac1, ax2
-					 ldi ZL, low(crc_high << 1)
-					 ldi ZH, high(crc_high << 1)
-					 add ZL, ac4
-					 adc ZH, reg_zero
-					 lpm ac2, Z
-					 eor ac1, ac2
-					 mov ax1, ac1
-					 ldi ZL, low(crc_low << 1)
-					 ldi ZH, high(crc_low << 1)
-					 add ZL, ac4
-					 adc ZH, reg_zero
-					 lpm ax2, Z
-				
-					 dec ax3;
-					 tst ax3
-			 brne iterasi_hitung_crc
-			 
-			 sts CRC_Hasil_Hi, ax1
-			 sts CRC_Hasil_Lo, ax2
- pop ax1
- out SREG, ax1
- pop YL
- pop YH
- pop ZL
- pop ZH
-
- pop ax3
- pop ax2
- pop ax1
- pop ac4
- pop ac3
- pop ac2
- pop ac1
- ret
-
-
-Wait10ms:
-	ldi ac1, 208;
-	ldi ac2, 202;
-	wait_belum_10ms:;
-	dec ac2;
-	brne wait_belum_10ms;
-	dec ac1;
-	brne wait_belum_10ms;
-ret	
-
-Wait1ms:
-	ldi ac1, 21;
-	ldi ac2, 199;
-	wait_belum_1ms:;
-	dec ac2;
-	brne wait_belum_1ms;
-	dec ac1;
-	brne wait_belum_1ms;
-ret
-
-
-
+" + Update_CRC() + Tunggu() + @"
  INT_TIDAK_TERPAKAI:	reti
- 
-;  ========================= Tabel CRC ===================
 
- crc_high:
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40, 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41
-.db 0x00, 0xC1, 0x81, 0x40, 0x01, 0xC0, 0x80, 0x41, 0x01, 0xC0, 0x80, 0x41, 0x00, 0xC1, 0x81, 0x40
-crc_low:
-.db 0x00, 0xC0, 0xC1, 0x01, 0xC3, 0x03, 0x02, 0xC2, 0xC6, 0x06, 0x07, 0xC7, 0x05, 0xC5, 0xC4, 0x04
-.db 0xCC, 0x0C, 0x0D, 0xCD, 0x0F, 0xCF, 0xCE, 0x0E, 0x0A, 0xCA, 0xCB, 0x0B, 0xC9, 0x09, 0x08, 0xC8
-.db 0xD8, 0x18, 0x19, 0xD9, 0x1B, 0xDB, 0xDA, 0x1A, 0x1E, 0xDE, 0xDF, 0x1F, 0xDD, 0x1D, 0x1C, 0xDC
-.db 0x14, 0xD4, 0xD5, 0x15, 0xD7, 0x17, 0x16, 0xD6, 0xD2, 0x12, 0x13, 0xD3, 0x11, 0xD1, 0xD0, 0x10
-.db 0xF0, 0x30, 0x31, 0xF1, 0x33, 0xF3, 0xF2, 0x32, 0x36, 0xF6, 0xF7, 0x37, 0xF5, 0x35, 0x34, 0xF4
-.db 0x3C, 0xFC, 0xFD, 0x3D, 0xFF, 0x3F, 0x3E, 0xFE, 0xFA, 0x3A, 0x3B, 0xFB, 0x39, 0xF9, 0xF8, 0x38
-.db 0x28, 0xE8, 0xE9, 0x29, 0xEB, 0x2B, 0x2A, 0xEA, 0xEE, 0x2E, 0x2F, 0xEF, 0x2D, 0xED, 0xEC, 0x2C
-.db 0xE4, 0x24, 0x25, 0xE5, 0x27, 0xE7, 0xE6, 0x26, 0x22, 0xE2, 0xE3, 0x23, 0xE1, 0x21, 0x20, 0xE0
-.db 0xA0, 0x60, 0x61, 0xA1, 0x63, 0xA3, 0xA2, 0x62, 0x66, 0xA6, 0xA7, 0x67, 0xA5, 0x65, 0x64, 0xA4
-.db 0x6C, 0xAC, 0xAD, 0x6D, 0xAF, 0x6F, 0x6E, 0xAE, 0xAA, 0x6A, 0x6B, 0xAB, 0x69, 0xA9, 0xA8, 0x68
-.db 0x78, 0xB8, 0xB9, 0x79, 0xBB, 0x7B, 0x7A, 0xBA, 0xBE, 0x7E, 0x7F, 0xBF, 0x7D, 0xBD, 0xBC, 0x7C
-.db 0xB4, 0x74, 0x75, 0xB5, 0x77, 0xB7, 0xB6, 0x76, 0x72, 0xB2, 0xB3, 0x73, 0xB1, 0x71, 0x70, 0xB0
-.db 0x50, 0x90, 0x91, 0x51, 0x93, 0x53, 0x52, 0x92, 0x96, 0x56, 0x57, 0x97, 0x55, 0x95, 0x94, 0x54
-.db 0x9C, 0x5C, 0x5D, 0x9D, 0x5F, 0x9F, 0x9E, 0x5E, 0x5A, 0x9A, 0x9B, 0x5B, 0x99, 0x59, 0x58, 0x98
-.db 0x88, 0x48, 0x49, 0x89, 0x4B, 0x8B, 0x8A, 0x4A, 0x4E, 0x8E, 0x8F, 0x4F, 0x8D, 0x4D, 0x4C, 0x8C
-.db 0x44, 0x84, 0x85, 0x45, 0x87, 0x47, 0x46, 0x86, 0x82, 0x42, 0x43, 0x83, 0x41, 0x81, 0x80, 0x40
 
 alamat_atas:   .db     3,3,3,3,3,3,3,3,4,4,4,4,4,4,4,4,5,5,5,5,5,5,5,5
 alamat_bawah:  .db     0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224
@@ -1814,8 +1684,8 @@ alamat_bawah:  .db     0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224,0,3
         /// Holds the same routines as rutin_modul128, but ADCSRA, ADMUX, ADCL and ADCH sit in
         /// extended I/O space here and are reached with lds/sts. This version also clears TWAMR so
         /// every address bit is compared, and it keeps the old sample in ac1/ac2 instead of
-        /// ax3/ax4. A change to the CRC, the TWI handler, the tables or the wait loops has to be
-        /// made in both versions.
+        /// ax3/ax4. A change to the TWI handler has to be made in both versions (the CRC, its
+        /// tables and the wait loops are shared: Update_CRC, Tunggu).
         /// </summary>
         public static string rutin_modul328()
         {
@@ -2248,6 +2118,25 @@ ii_exit:
 
 
 
+" + Update_CRC() + Tunggu() + @"
+ INT_TIDAK_TERPAKAI:	reti
+
+
+alamat_atas:   .db     3,3,3,3,3,3,3,3,4,4,4,4,4,4,4,4,5,5,5,5,5,5,5,5
+alamat_bawah:  .db     0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224
+
+
+
+" + code.CrLF + " ; == rutin_modul ===";
+        }
+        /// <summary>
+        /// Update_CRC (the Modbus CRC16 of CRC_Jumlah_Data bytes from CRC_ALAMAT_DATA_H:L into
+        /// CRC_Hasil_Hi, the byte sent first, and CRC_Hasil_Lo; every register kept) and its
+        /// tables, shared by the module firmware and the PLC program (Rutin_AVR.CRC).
+        /// </summary>
+        public static string Update_CRC()
+        {
+            return code.CrLF + @"
 ;  ========================= Update_CRC ===================
  
  ; y = Alamat awal
@@ -2320,31 +2209,6 @@ ii_exit:
  pop ac1
  ret
 
-
-Wait10ms:
-	ldi ac1, 208;
-	ldi ac2, 202;
-	wait_belum_10ms:;
-	dec ac2;
-	brne wait_belum_10ms;
-	dec ac1;
-	brne wait_belum_10ms;
-ret	
-
-Wait1ms:
-	ldi ac1, 21;
-	ldi ac2, 199;
-	wait_belum_1ms:;
-	dec ac2;
-	brne wait_belum_1ms;
-	dec ac1;
-	brne wait_belum_1ms;
-ret
-
-
-
- INT_TIDAK_TERPAKAI:	reti
- 
 ;  ========================= Tabel CRC ===================
 
  crc_high:
@@ -2381,14 +2245,37 @@ crc_low:
 .db 0x9C, 0x5C, 0x5D, 0x9D, 0x5F, 0x9F, 0x9E, 0x5E, 0x5A, 0x9A, 0x9B, 0x5B, 0x99, 0x59, 0x58, 0x98
 .db 0x88, 0x48, 0x49, 0x89, 0x4B, 0x8B, 0x8A, 0x4A, 0x4E, 0x8E, 0x8F, 0x4F, 0x8D, 0x4D, 0x4C, 0x8C
 .db 0x44, 0x84, 0x85, 0x45, 0x87, 0x47, 0x46, 0x86, 0x82, 0x42, 0x43, 0x83, 0x41, 0x81, 0x80, 0x40
-
-alamat_atas:   .db     3,3,3,3,3,3,3,3,4,4,4,4,4,4,4,4,5,5,5,5,5,5,5,5
-alamat_bawah:  .db     0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224,0,32,64,96,128,160,192,224
-
-
-
-" + code.CrLF + " ; == rutin_modul ===";
+";
         }
+
+        /// <summary>
+        /// Busy waits of about 10 ms and 1 ms at 16 MHz (ac1, ac2 used), shared like Update_CRC.
+        /// </summary>
+        public static string Tunggu()
+        {
+            return code.CrLF + @"
+Wait10ms:
+	ldi ac1, 208;
+	ldi ac2, 202;
+	wait_belum_10ms:;
+	dec ac2;
+	brne wait_belum_10ms;
+	dec ac1;
+	brne wait_belum_10ms;
+ret	
+
+Wait1ms:
+	ldi ac1, 21;
+	ldi ac2, 199;
+	wait_belum_1ms:;
+	dec ac2;
+	brne wait_belum_1ms;
+	dec ac1;
+	brne wait_belum_1ms;
+ret
+";
+        }
+
         /// <summary>
         /// current_1ms_last is updated before the compare, so each call measures from the previous
         /// call. The subtraction is 8-bit, so a wrap of the counter still gives the right
