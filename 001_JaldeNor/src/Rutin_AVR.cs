@@ -133,11 +133,13 @@ pwm1_hitung_ICR:
 ;========== Pembagian32:
 ;========== C = A/B
 ;========== A = ac1,ac2,ac3,ac4
-;========== B = ax1,ax2
+;========== B = ax1,ax2,ax3,ax4
 ;========== C = ac1,ac2,ac3,ac4
 
 lds ax1,freq1L
 lds ax2,freq1H
+clr ax3
+clr ax4
 call Pembagian32 ;
 
 out ICR1H, ac2
@@ -160,6 +162,8 @@ mov ac4,ax4
 
 ldi ax1,LOW(1000)
 ldi ax2,HIGH(1000)
+clr ax3
+clr ax4
 
 call Pembagian32 ;
 
@@ -269,11 +273,13 @@ pwm2_hitung_ICR:
 ;========== Pembagian32:
 ;========== C = A/B
 ;========== A = ac1,ac2,ac3,ac4
-;========== B = ax1,ax2
+;========== B = ax1,ax2,ax3,ax4
 ;========== C = ac1,ac2,ac3,ac4
 
 lds ax1,freq2L
 lds ax2,freq2H
+clr ax3
+clr ax4
 call Pembagian32 ;
 
 sts ICR3H, ac2
@@ -296,6 +302,8 @@ mov ac4,ax4
 
 ldi ax1,LOW(1000)
 ldi ax2,HIGH(1000)
+clr ax3
+clr ax4
 
 call Pembagian32 ;
 
@@ -325,8 +333,8 @@ ret
         public static string rutin_waktu()
         {
             // GABUNG_DS_DATA turns packed BCD in ac1 into binary, using ac2, ax1 and r0. Example:
-            // 0x59 becomes 5*10+9 = 59. BYTE2BCD subtracts 10 at most once, so its result is
-            // correct only for inputs 0 to 19; 15 gives 0x15. Rutin_Seting_Date_Time writes the S_
+            // 0x59 becomes 5*10+9 = 59. BYTE2BCD subtracts 10 until less than 10 is left, for
+            // inputs 0 to 99; 45 gives 0x45. Rutin_Seting_Date_Time writes the S_
             // bytes as they are, starting at clock register 0, so they must already be in BCD.
             // They go in the chip's register order: seconds, minutes, hours, day of week, date,
             // month, year.
@@ -350,10 +358,12 @@ BYTE2BCD:
 ; register tambahan = ac2
 
 ldi ac2,0
+BYTE2BCD_ulang:
 cpi ac1,10
 brlo sudah_kurang_dari_10
 inc ac2
 subi ac1,10
+rjmp BYTE2BCD_ulang
 sudah_kurang_dari_10:
 
 andi ac1,0b00001111
