@@ -40,6 +40,10 @@ namespace JaldeNor
         {
             var tcs = new TaskCompletionSource<int>();
             process.Start();
+            // The redirected output is drained, so a tool that writes more than the pipe holds
+            // (avrdude -v, a long error list) cannot block before it exits.
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             Task.Factory.StartNew(() =>
             {
                 Thread.Sleep(15000);

@@ -47,7 +47,8 @@ namespace JaldeNor
 
         /// <summary>
         /// Builds the assembly for the whole PLC program and compiles it. Returns 2 when the ladder
-        /// check finds errors, in which case nothing is compiled, and 0 after compiling.
+        /// check finds errors, in which case nothing is compiled, and otherwise the assembler's exit
+        /// code (0 = Hasil.hex written; else the header says "Gagal").
         /// </summary>
         public static async Task<int> compile_avr(string tujuan,int parameter)
         {           
@@ -429,14 +430,15 @@ if (hasil.Length > 0)
             // order matters, as noted above.
             code.adds(ref alamatoutput, data);
             code.adds(ref alamatoutput, datafinal);
-            await AVR_CODE.compile(alamatoutput);
+            int hasil_rakit = await AVR_CODE.compile(alamatoutput);
+            if (hasil_rakit != 0) Header_Kesalahan = Baca_kamus("Gagal");
             #endregion
-            return 0;
+            return hasil_rakit;
         }
 
         /// <summary>
         /// Builds the firmware for a board used as an I2C slave module at slave_add, instead of the
-        /// ladder program. This version has no error check and returns 0 after compiling.
+        /// ladder program. This version has no error check and returns the assembler's exit code.
         /// </summary>
         public static async Task<int> compile_modul(byte slave_add)
         {
@@ -490,8 +492,9 @@ if (hasil.Length > 0)
             //add. buffer code
             if (Hardware_Used == PLC_Nano_V5)
             {
-                // Sets the output buffer count for I2C: 7 on the Nano V5 and Mega Slim V1, and 8
-                // on the other Mega boards. A board not listed here adds no load before the store.
+                // Sets the output buffer count for I2C: 7 on the Nano V5 (main_code_nano_V5) and 8
+                // on the Mega boards (main_code_mega). A board not listed here adds no load before
+                // the store.
                 datafinal.Add("ldi ac1, 7");
             }
             else if (Hardware_Used == PLC_Mega_V1)
@@ -508,7 +511,7 @@ if (hasil.Length > 0)
             }
             else if (Hardware_Used == Mega_Slim_V1)
             {
-                datafinal.Add("ldi ac1, 7");
+                datafinal.Add("ldi ac1, 8");
             }
             datafinal.Add("sts i2c_buffer_out_cnt, ac1");
 
@@ -704,9 +707,8 @@ if (hasil.Length > 0)
             #region <--COMPILE CODE-->
             
             code.adds(ref alamatoutput, datafinal);
-            await AVR_CODE.compile_module(alamatoutput);
             #endregion
-            return 0;
+            return await AVR_CODE.compile_module(alamatoutput);
         }
 
         /// <summary>
@@ -715,16 +717,16 @@ if (hasil.Length > 0)
         /// </summary>
         public static async Task Test()
         {
-            // compile_avr has already set the header on a return of 2. The header is set again
-            // here only when the error list is not empty.
+            // compile_avr has already set the header (the error count on 2, "Gagal" when the
+            // assembler failed). The header is set again here only when the error list is not empty.
             if (await compile_avr("PLC",0) != 0)
             {
                 if (Daftar_Kesalahan.Count != 0)
                 {
                     Header_Kesalahan = Baca_kamus("Terdapat") + " (" + Daftar_Kesalahan.Count.ToString() + ") " + Baca_kamus("kesalahan");
-                    WinUtama.fl_kesalahan.IsPinned = true;
-                    WinUtama.fl_kesalahan.IsOpen = true;
                 }
+                WinUtama.fl_kesalahan.IsPinned = true;
+                WinUtama.fl_kesalahan.IsOpen = true;
             }
             else
             {
@@ -735,19 +737,20 @@ if (hasil.Length > 0)
         }
 
         /// <summary>
-        /// Compiles and then uploads. When the compile returns 2, the upload is not attempted.
+        /// Compiles and then uploads. When the compile fails (2 or the assembler's code), the upload
+        /// is not attempted, so an old Hasil.hex is never sent.
         /// </summary>
         public static async Task Upload()            
         {               
             int hasil = await compile_avr("PLC", 0);
-            if (hasil == 2)
+            if (hasil != 0)
             {
                 if (Daftar_Kesalahan.Count != 0)
                 {
                     Header_Kesalahan = Baca_kamus("Terdapat") + " (" + Daftar_Kesalahan.Count.ToString() + ") " + Baca_kamus("kesalahan");
-                    WinUtama.fl_kesalahan.IsPinned = true;
-                    WinUtama.fl_kesalahan.IsOpen = true;
                 }
+                WinUtama.fl_kesalahan.IsPinned = true;
+                WinUtama.fl_kesalahan.IsOpen = true;
                 return;
             }
             
@@ -787,20 +790,16 @@ if (hasil.Length > 0)
 
         /// <summary>
         /// Same flow as Upload, but for the I2C module firmware at TWI_SLAVE. A failed compile
-        /// shows the "Gagal" text instead of an error count.
+        /// (the assembler's non-zero code) shows the "Gagal" text instead of an error count.
         /// </summary>
         public static async Task Upload_Module()
         {
             int hasil = await compile_modul(TWI_SLAVE);
-            if (hasil == 2)
+            if (hasil != 0)
             {
-                if (Daftar_Kesalahan.Count != 0)
-                {
-                    Header_Kesalahan = Baca_kamus("Gagal");
-                    WinUtama.fl_kesalahan.IsPinned = true;
-                    WinUtama.fl_kesalahan.IsOpen = true;                        
-
-                }
+                Header_Kesalahan = Baca_kamus("Gagal");
+                WinUtama.fl_kesalahan.IsPinned = true;
+                WinUtama.fl_kesalahan.IsOpen = true;                        
                 return;
             }
             
