@@ -52,14 +52,16 @@ Delay_SPI_ulang:
         /// TWI master. The byte to send and the byte read are in ac1; other registers are kept.
         /// TWISTART clears status_twi; a step whose TWSR status is not the expected one, or whose
         /// TWINT does not come within 65536 polls (no pull-ups, bus held low), sets it non-zero,
-        /// and every later step up to the next TWISTART is skipped. The _NW names are the same
-        /// routines (every wait is bounded here).
+        /// and every later step up to the next TWISTART is skipped. The _NW names (every wait is
+        /// bounded here) and the I2C* names of AVR_Modul are the same routines; I2CPUT sends an
+        /// address or a data byte.
         /// </summary>
         public static string TWI()
         {
             return code.CrLF + "; == TWI ===" + @"
 TWISTART:
 TWISTART_NW:
+I2CSTART:
 	sts status_twi,reg_zero
 	push ax1
 	ldi ax1,START
@@ -68,6 +70,7 @@ TWISTART_NW:
 
 TWIPUT_MT_SALVEADD:
 TWIPUT_MT_SALVEADD_NW:
+I2CPUT:							; alamat (W atau R) atau data
 	push ax1
 	ldi ax1,MT_SLA_ACK
 	rjmp TWI_kirim
@@ -93,6 +96,7 @@ TWI_kirim:
 
 TWIGETACK_MR:
 TWIGETACK_MR_NW:
+I2CGETACK:
 	push ax1
 	ldi ax1,MR_DATA_ACK
 	ldi ac1,(1<<TWINT)|(1<<TWEA)|(1<<TWEN)
@@ -100,11 +104,13 @@ TWIGETACK_MR_NW:
 
 TWIGETNACK_MR:
 TWIGETNACK_MR_NW:
+I2CGETNACK:
 	push ax1
 	ldi ax1,MR_DATA_NOACK
 	ldi ac1,(1<<TWINT)|(1<<TWEN)
 
-TWI_jalan:						; ac1 = TWCR, ax1 = status yang diharapkan
+TWI_jalan:						; ac1 = TWCR, ax1 = status yang diharapkan (RESTART, MT_DATA_ACK
+								; dan MR_SLA_ACK hanya muncul di tempat yang benar)
 	push XL
 	push XH
 	lds XL,status_twi
@@ -126,6 +132,8 @@ TWI_tunggu:
 	breq TWI_selesai
 	cpi ac1,MT_DATA_ACK
 	breq TWI_selesai
+	cpi ac1,MR_SLA_ACK
+	breq TWI_selesai
 TWI_gagal:
 	sts status_twi,ax1
 TWI_selesai:
@@ -137,6 +145,7 @@ TWI_selesai:
 
 TWISTOP:
 TWISTOP_NW:
+I2CSTOP:
 	push ax1
 	ldi ac1,(1<<TWINT)|(1<<TWEN)|(1<<TWSTO)
 	sts TWCR,ac1
