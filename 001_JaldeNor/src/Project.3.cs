@@ -776,9 +776,10 @@ if (hasil.Length > 0)
                 WinUtama.fl_kesalahan.IsOpen = true;
                 try
                 {
-                    // On success, RTS is raised while the port opens and lowered before it closes
-                    // again. Errors here are ignored, so they cannot turn a successful upload into
-                    // a failure.
+                    // On success, RTS is raised while the board's port opens and lowered before it
+                    // closes again. Errors here are ignored, so they cannot turn a successful upload
+                    // into a failure.
+                    SIM.SERIALPORT.PortName = COMPort_String;
                     SIM.SERIALPORT.RtsEnable = true;
                     SIM.SERIALPORT.Open();
                     SIM.SERIALPORT.RtsEnable = false;
@@ -822,6 +823,7 @@ if (hasil.Length > 0)
                 WinUtama.fl_kesalahan.IsOpen = true;                
                 try
                 {
+                    SIM.SERIALPORT.PortName = COMPort_String;
                     SIM.SERIALPORT.RtsEnable = true;
                     SIM.SERIALPORT.Open();
                     SIM.SERIALPORT.RtsEnable = false;

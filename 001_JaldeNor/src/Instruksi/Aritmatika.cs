@@ -12,14 +12,13 @@ namespace JaldeNor
         public new int Konstanta_B { get { return (int)konstanta[1]; } }
 
         /// <summary>
-        /// The result, or null when there is none (a division by zero leaves Hasil as it is).
+        /// The result.
         /// </summary>
-        protected abstract int? Hitung(int a, int b);
+        protected abstract int Hitung(int a, int b);
 
         public override bool Simulate(ref bool signal)
         {
-            int? c = signal ? Hitung((int)Baca('A'), (int)Baca('B')) : null;
-            if (c != null) Tulis('C', c.Value);
+            if (signal) Tulis('C', Hitung((int)Baca('A'), (int)Baca('B')));
             return signal;
         }
     }

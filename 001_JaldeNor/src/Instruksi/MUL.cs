@@ -7,6 +7,6 @@ namespace JaldeNor
     {
         public MUL(Tangga xDT) : base(xDT) { }
 
-        protected override int? Hitung(int a, int b) { return (short)a * (short)b; }
+        protected override int Hitung(int a, int b) { return (short)a * (short)b; }
     }
 }

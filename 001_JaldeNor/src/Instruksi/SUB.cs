@@ -4,6 +4,6 @@ namespace JaldeNor
     {
         public SUB(Tangga xDT) : base(xDT) { }
 
-        protected override int? Hitung(int a, int b) { return a - b; }
+        protected override int Hitung(int a, int b) { return a - b; }
     }
 }
