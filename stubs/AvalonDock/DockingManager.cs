@@ -43,8 +43,8 @@ namespace AvalonDock
                 _activeContent = value;
                 foreach (LayoutContent c in Semua(_layout?.RootPanel).OfType<LayoutContent>())
                 {
-                    if (c is LayoutDocument) c.IsActive = c.Content == value;
-                    if (c.Content == value) c.IsSelected = true;
+                    if (c is LayoutDocument) c.IsActive = c.IsSelected = c.Content == value;
+                    else if (c.Content == value) c.IsSelected = true;
                 }
                 Layout_Berubah(this, EventArgs.Empty);
             }

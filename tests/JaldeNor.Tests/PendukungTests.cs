@@ -34,6 +34,20 @@ namespace JaldeNor.Tests
             Assert.Equal(new byte[] { 1, 3, 0, 0, 0, 1, 0x84, 0x0A }, SIM.Perintah_modbus_data(1, 3, 0, 0, 0, 1));
         }
 
+        [Fact]
+        public void Daftar_file_terakhir_diingat_antar_jalan()
+        {
+            var daftar = new RecentFileList();
+            for (int i = 0; i < 12; i++) daftar.InsertFile("p" + i + ".plc");
+            daftar.InsertFile("p5.plc");
+            // A new list reads what the last one kept: newest first, each file once, ten at most.
+            var baru = new RecentFileList();
+            Assert.Equal(new[] { "p5.plc", "p11.plc", "p10.plc" }, baru.GetRange(0, 3));
+            Assert.Equal(10, baru.Count);
+            Assert.Single(baru, "p5.plc");
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Obvovia\JaldeNor\Recent");
+        }
+
         class Satu : IOneState
         {
             public int Alamat_pinstate_pada_SRAM { get; set; }
