@@ -772,8 +772,8 @@ namespace JaldeNor
 "" + code.CrLF +
 "	sbr ax1, 1					; Set CU" + code.CrLF +
 "" + code.CrLF +
-"	lds ax4, TCNT1H" + code.CrLF +
-"	lds ax3, TCNT1L" + code.CrLF +
+"	lds ax3, TCNT1L+0x20*(TCNT1L<0x40)	; low byte first, it latches the high byte; I/O space +0x20 on the 128" + code.CrLF +
+"	lds ax4, TCNT1H+0x20*(TCNT1H<0x40)" + code.CrLF +
 "" + code.CrLF +
 "	std Y+5, ax3" + code.CrLF +
 "	std Y+4, ax4" + code.CrLF +
