@@ -426,13 +426,14 @@ namespace JaldeNor
         public static void Show_Layout(Diagram_Tangga Sub_Diagram)
         {
             // If this diagram already has an open document, it is only activated. A new document
-            // goes into the first pane of Group_Dokumen, which is created if the group is empty.
+            // goes into the first pane of Group_Dokumen, which is created if the group is empty
+            // and becomes Utama.Panel_Dokumen, the pane the sub-diagram delete takes tabs from.
             if (Utama.Cari_LayoutDocument(Sub_Diagram) == null)
             {
                 LayoutDocumentPane ldp;
                 if (Utama.Group_Dokumen.ChildrenCount == 0)
                 {
-                    ldp = new LayoutDocumentPane();
+                    ldp = Utama.Panel_Dokumen = new LayoutDocumentPane();
                     Utama.Group_Dokumen.Children.Add(ldp);
                 }
                 else
