@@ -20,6 +20,7 @@ namespace JaldeNor {
 
         public Ctrl_Setting() {
             this.InitializeComponent();
+            Project.combo_baudrate = cmb_baud;
             this.storyboard_subdiagram = (this.Resources["AnimasiSub"] as Storyboard);
         }
 
@@ -34,9 +35,6 @@ namespace JaldeNor {
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
-            // The baud combo is handed to Project here, on Loaded, because its named controls only
-            // exist after InitializeComponent.
-            Project.combo_baudrate = cmb_baud;
             Grid_SubDiagram.Visibility = Visibility.Hidden; //sub diagram setting
 
             try {

@@ -745,7 +745,7 @@ namespace JaldeNor
                 }
             }
         }
-        private static int _Baudrate;
+        private static int _Baudrate = 115200;
         #endregion
 
         #region List_of_ports

@@ -1,6 +1,7 @@
 // Stand-in for the MahApps.Metro library (not served by NuGet here): a MetroWindow is a Window
-// that shows its Flyouts over its content, and a Flyout shows its Header and content at its
-// Position while IsOpen, with a button that closes it; unpinned, a click outside closes it too.
+// that shows its Flyouts over its content, and a Flyout shows its Header and content in a
+// bordered box at its Position while IsOpen, with a button that closes it; unpinned, a click
+// outside closes it too.
 // Only the members the program uses.
 using System;
 using System.Windows;
@@ -88,6 +89,21 @@ namespace MahApps.Metro.Controls
             baris.AppendChild(tutup);
             baris.AppendChild(teks);
             HeaderTemplate = new DataTemplate { VisualTree = baris };
+            // A plain template: a bordered background, the header on top, the content filling the rest.
+            FrameworkElementFactory bingkai = new FrameworkElementFactory(typeof(Border));
+            bingkai.SetValue(Border.BackgroundProperty, new TemplateBindingExtension(BackgroundProperty));
+            bingkai.SetValue(Border.BorderBrushProperty, new TemplateBindingExtension(BorderBrushProperty));
+            bingkai.SetValue(Border.BorderThicknessProperty, new TemplateBindingExtension(BorderThicknessProperty));
+            bingkai.SetValue(Border.PaddingProperty, new TemplateBindingExtension(PaddingProperty));
+            FrameworkElementFactory susun = new FrameworkElementFactory(typeof(DockPanel));
+            FrameworkElementFactory kepala = new FrameworkElementFactory(typeof(ContentPresenter));
+            kepala.SetValue(ContentPresenter.ContentProperty, new TemplateBindingExtension(HeaderProperty));
+            kepala.SetValue(ContentPresenter.ContentTemplateProperty, new TemplateBindingExtension(HeaderTemplateProperty));
+            kepala.SetValue(DockPanel.DockProperty, Dock.Top);
+            susun.AppendChild(kepala);
+            susun.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            bingkai.AppendChild(susun);
+            Template = new ControlTemplate(typeof(Flyout)) { VisualTree = bingkai };
         }
     }
 }
