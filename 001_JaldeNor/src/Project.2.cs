@@ -87,6 +87,22 @@ namespace JaldeNor
             };
             //tampilkan halaman diagram ladder
             Utama.Bersihkan_LayoutDocument();
+            Riwayat_baru();
+            New_Diagram(Initial_Diagram, true, Application.Current.Resources["OSI-LadderDiagram"] as ImageSource);
+            New_Diagram(Main_Diagram,false,Application.Current.Resources["OSI-LadderDiagram"] as ImageSource);
+            
+            IsEmptyProject = false;
+            // An empty address marks the project as never saved, so Save goes through SaveAs and
+            // ask2close always asks.
+            Alamat = String.Empty;
+            WinUtama.fl_kesalahan.IsOpen = false;
+        }
+
+        /// <summary>
+        /// An empty undo history for a new or loaded project.
+        /// </summary>
+        static void Riwayat_baru()
+        {
             UnDoObject = new UnDoRedo();
             // Keeps the undo and redo buttons in step with the stack after every change.
             UnDoObject.EnableDisableUndoRedoFeature += (a, b) =>
@@ -101,14 +117,6 @@ namespace JaldeNor
                 else
                     RedoEneable = false;
             };
-            New_Diagram(Initial_Diagram, true, Application.Current.Resources["OSI-LadderDiagram"] as ImageSource);
-            New_Diagram(Main_Diagram,false,Application.Current.Resources["OSI-LadderDiagram"] as ImageSource);
-            
-            IsEmptyProject = false;
-            // An empty address marks the project as never saved, so Save goes through SaveAs and
-            // ask2close always asks.
-            Alamat = String.Empty;
-            WinUtama.fl_kesalahan.IsOpen = false;
         }
 
         public static string ToDataString()

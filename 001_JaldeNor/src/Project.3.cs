@@ -27,6 +27,7 @@ namespace JaldeNor
             Main_Diagram = null;
             Initial_Diagram = null;
             Koleksi_Sub_Diagram.Clear();
+            Riwayat_baru();
             // The documents are collected first and closed afterwards, because closing one removes
             // it from pane.Children, which would break the enumeration if done inside that loop.
             List<LayoutDocument> list = new List<LayoutDocument>();

@@ -432,17 +432,14 @@ namespace JaldeNor
             Binkai_Utama.Children.Add(Group_Dokumen);
             Binkai_Utama.Children.Add(Group_Simulasi);
 
-            // A file passed in from the shell is opened once. The flag and path are then reset so
-            // a later load starts a new project instead.
+            // A file passed in from the shell is opened once, over the new project. The flag and
+            // path are then reset so a later load starts a new project instead.
+            Project.New("Project Baru", Project.PLC_Mega_V3);
             if (Project.ShellExecute)
             {
                 Project.OpenFile(Project.openfile);
                 Project.ShellExecute = false;
                 Project.openfile = "";
-            }
-            else
-            {
-                Project.New("Project Baru", Project.PLC_Mega_V3);
             }
 
             // These panels are hidden only after the project is created or opened, so the project
