@@ -136,7 +136,7 @@ namespace JaldeNor
             for (int n = 0; n < Daftar_jalur.Count; n++)
             {
                 string akhir = label + "_jalur" + n;
-                hasil += code.CrLF + "ldi line_energy, 0" + AVR_CODE.Cek_Signal_Input_Cabang(p, akhir) + code.CrLF + "ldi line_energy, 1";
+                hasil += code.CrLF + "ldi line_energy, 0" + AVR_CODE.Cek_Signal_Input_Cabang(p, akhir + "_mulai") + code.CrLF + "ldi line_energy, 1" + code.CrLF + akhir + "_mulai:";
                 hasil += Tangga.Kode_seri(Daftar_jalur[n].Daftar, ref posisi);
                 hasil += AVR_CODE.Cek_Signal(akhir) + AVR_CODE.Tulis_Status_output_Cabang(p, true) + code.CrLF + akhir + ":";
             }
