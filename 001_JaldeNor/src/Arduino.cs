@@ -12,8 +12,9 @@ namespace JaldeNor
         }
 
         /// <summary>
-        /// Emits a sub-diagram: the prologue saves line_energy and the epilogue restores it around
-        /// the inline code of every nested rung, and the block ends at a label named nama_komponen.
+        /// Emits a sub-diagram: the prologue saves line_energy and the branch state and the epilogue
+        /// restores them around the inline code of every nested rung, and the block ends at a label
+        /// named nama_komponen.
         /// </summary>
         public static string SUBDIAGRAM(Ikomponen ax, string nama_komponen)
         {
@@ -28,6 +29,9 @@ namespace JaldeNor
             // The caller's line_energy is kept on the stack: the nested rungs overwrite the
             // whole register (ldi line_energy, 0), so no bit of it would survive them.
             s += code.CrLF + "push line_energy";
+            // So are the 4 bytes of Xstate and CabangState: the nested rungs number their branches
+            // from 0 again, over the bits a branch of the caller's may still use.
+            for (int i = 0; i < 4; i++) s += AVR_CODE.Baca_SRAM_menuju_Register(PetaMemori.Xstate + i, "ac1") + code.CrLF + "push ac1";
             // Nested rungs are emitted in list order, and each one starts powered, as a rung
             // does in the main loop. An empty Daftar_Tangga emits only the prologue, the
             // epilogue and the label.
@@ -37,6 +41,7 @@ namespace JaldeNor
                 s += code.CrLF + y.Kode();
             }
             // The epilogue gives the caller's rung its state back.
+            for (int i = 3; i >= 0; i--) s += code.CrLF + "pop ac1" + AVR_CODE.Tulis_SRAM_memakai_Register(PetaMemori.Xstate + i, "ac1");
             s += code.CrLF + "pop line_energy";
 
             s += code.CrLF + nama_komponen + ":";
