@@ -399,7 +399,7 @@ namespace JaldeNor
             string hasil = code.CrLF;
             MF15 t = ax as MF15;
 
-            hasil += AVR_CODE.Cek_Signal(nama_komponen);
+            hasil += AVR_CODE.Cek_Signal_Panjang(nama_komponen);
 
             // === Pengaturan baudrate
             if (t.Konstanta_E == 0)

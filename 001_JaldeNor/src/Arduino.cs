@@ -22,9 +22,10 @@ namespace JaldeNor
 
             var x = ax as SUBDIAGRAM;
 
-            // Cek_Signal gets the same name that is emitted as the closing label, so the label
-            // must stay the last line of this block.
-            s += AVR_CODE.Cek_Signal(nama_komponen);
+            // Cek_Signal_Panjang gets the same name that is emitted as the closing label, so the
+            // label must stay the last line of this block; its jmp reaches past nested rungs
+            // longer than rjmp's 2K words.
+            s += AVR_CODE.Cek_Signal_Panjang(nama_komponen);
 
             // The caller's line_energy is kept on the stack: the nested rungs overwrite the
             // whole register (ldi line_energy, 0), so no bit of it would survive them.
