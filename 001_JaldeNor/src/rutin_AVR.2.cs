@@ -282,12 +282,12 @@ STS   	TWBR,ax1		;
 lds ac1, data_module6 ; check konstanta
 cpi ac1,0xff
 brne Tulis_twi_variabel
-lds ac1, data_module4 ; DataL (TWIW: data_module3 = HIGH, data_module4 = LOW)
+lds ac1, data_module3 ; DataL
 call TWIPUT_MT_DATA_ACK
 lds ac1, data_module2 ; Jumlah data
 cpi ac1,2
 brne write_twi_selesai_tulis
-lds ac1, data_module3 ; DataH
+lds ac1, data_module4 ; DataH
 call TWIPUT_MT_DATA_ACK
 
 rjmp write_twi_selesai_tulis

@@ -79,6 +79,15 @@ namespace JaldeNor.Tests
         }
 
         [Fact]
+        public void Tulis_twi_mengirim_byte_rendah_konstanta_dulu()
+        {
+            // TWIW puts a constant's LOW byte in data_module3 and its HIGH byte in data_module4.
+            string t = Rutin_AVR.komunikasi();
+            t = t.Substring(t.IndexOf("Tulis_twi:"));
+            Assert.True(t.IndexOf("lds ac1, data_module3") < t.IndexOf("lds ac1, data_module4"));
+        }
+
+        [Fact]
         public void Kesalahan_rakit_sampai_ke_pemanggil()
         {
             Assert.NotEqual(0, Rakit(false, code.BacaResource("m328Pdef.inc", "AVR"), "call Tidak_ada"));
