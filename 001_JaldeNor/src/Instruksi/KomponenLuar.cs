@@ -97,7 +97,7 @@ namespace JaldeNor
         protected TitikKesalahan Kesalahan(string pesan) { return code.ada_kesalahan(code.kode_kesalahan(0, this), pesan, this); }
 
         /// <summary>
-        /// Only the ATmega128 build holds the SPI display routines and USART1.
+        /// Only the ATmega128 build holds the SPI routines (its SPSR in sbis reach) and USART1.
         /// </summary>
         protected TitikKesalahan Hanya_Mega() { return Mega ? null : Kesalahan("tidak didukung pada board ini"); }
     }
