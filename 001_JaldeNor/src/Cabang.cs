@@ -41,7 +41,8 @@ namespace JaldeNor
                 Tambah_jalur();
                 Project.UnDoObject.Komponen_Baru(lama, TanggaOrtu.ToDataString(), TanggaOrtu, TanggaOrtu.Diagram_tangga);
             };
-            ContextMenu.Items.Insert(0, m);
+            // In place of Keterangan: a branch keeps no comment.
+            ContextMenu.Items[0] = m;
         }
 
         protected override void Isi_tampilan() { }

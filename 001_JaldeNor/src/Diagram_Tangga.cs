@@ -113,6 +113,8 @@ namespace JaldeNor
 
         public void Hapus_tangga(Tangga t)
         {
+            // The only rung stays: new rungs are added from a rung's menu.
+            if (Daftar_Tangga.Count == 1) return;
             Project.UnDoObject.Hapus_Tangga(t);
             Daftar_Tangga.Remove(t);
             Tangga.Selected_Object = null;

@@ -372,6 +372,7 @@ namespace JaldeNor
             if (lama == baru) return;
             Project.UnDoObject.Ubah_Properti(lama, baru, TanggaOrtu, TanggaOrtu.Diagram_tangga);
             Tangga.Selected_Object = this;
+            Project.ada_sumber_instruksi_berubah();
         }
 
         /// <summary>
@@ -487,6 +488,7 @@ namespace JaldeNor
             d.Children.Add(ketik);
             d.MouseLeftButtonDown += (s, e) =>
             {
+                string_ID = h.ToString();
                 if (e.ClickCount != 2 || Project.IsRunning()) return;
                 ketik.Text = sumber[i];
                 isi.Visibility = Visibility.Collapsed;

@@ -38,7 +38,7 @@ namespace JaldeNor
                 DataGrid g = new DataGrid { ItemsSource = k, AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = false };
                 g.Columns.Add(new DataGridTextColumn { Header = "Variabel", Binding = new Binding("Fullsource"), IsReadOnly = true });
                 g.Columns.Add(new DataGridCheckBoxColumn { Header = "Dipakai", Binding = new Binding("IsTerpakai"), IsReadOnly = true });
-                g.Columns.Add(new DataGridTextColumn { Header = "Keterangan", Binding = new Binding("Keterangan") { Mode = BindingMode.OneWay } });
+                g.Columns.Add(new DataGridTextColumn { Header = "Keterangan", Binding = new Binding("Keterangan") });
                 g.CellEditEnding += (s, e) =>
                 {
                     if (e.EditAction == DataGridEditAction.Commit) Project.set_keterangan(((PLCvar)e.Row.Item).Fullsource, ((TextBox)e.EditingElement).Text);
@@ -132,6 +132,8 @@ namespace JaldeNor
             Content = new ScrollViewer { Content = isi };
             if (k == null) return;
             isi.Children.Add(new TextBlock { Text = k.Jenis, FontWeight = FontWeights.Bold });
+            // A branch keeps no comment.
+            if (k is Cabang) return;
             for (int n = 0; n <= k.Huruf.Length; n++)
             {
                 char h = n < k.Huruf.Length ? k.Huruf[n] : ' ';

@@ -588,6 +588,7 @@ namespace JaldeNor
             LoadData(code.BacaExampleResource(file, folder));
             //ada perubahan
             IsEmptyProject = false;
+            ada_sumber_instruksi_berubah();
         }
 
         public static void OpenFile(String alamat)

@@ -71,7 +71,16 @@ namespace JaldeNor
             bool online = IsOnline && IsOnlineSaja && !IsSimulasiAktif;
             if (simulasi && !TimerSimulasi.IsEnabled)
             {
-                Project.cek_kesalahan();
+                // As Test and Upload do, errors stop the start and show the error list; the mode
+                // goes back to Design once the ribbon's click is done.
+                if (Project.cek_kesalahan())
+                {
+                    Project.Header_Kesalahan = Project.Baca_kamus("Terdapat") + " (" + Project.Daftar_Kesalahan.Count + ") " + Project.Baca_kamus("kesalahan");
+                    Project.WinUtama.fl_kesalahan.IsPinned = true;
+                    Project.WinUtama.fl_kesalahan.IsOpen = true;
+                    Project.WinUtama.Dispatcher.BeginInvoke(new Action(() => Project.WinUtama.Tombol_Design.IsChecked = true));
+                    return;
+                }
                 initial_sudah = false;
                 Simulasi_Sekarang?.start();
                 TimerSimulasi.Start();
