@@ -374,8 +374,8 @@ namespace JaldeNor {
             ComboBox cmb = sender as ComboBox;
             // SelectionChanged can fire while InitializeComponent is still running, before
             // Gambar_hardware exists. This check stops the handler until the control is fully
-            // built.
-            if (null == Gambar_hardware) return;
+            // built. Nothing is selected while the project has no board (Close).
+            if (null == Gambar_hardware || null == cmb.SelectedItem) return;
 
             // The button is hidden first and shown again only in the Nano V5 branch, so changing
             // to any other board hides it.
