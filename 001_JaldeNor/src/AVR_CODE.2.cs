@@ -458,7 +458,7 @@ namespace JaldeNor
         public static string Cek_Bit_Jika_True_Lompat_ke_Label(string register, byte bit_pos, string label_lompatan)
         {
             string st = string.Empty;
-            st += code.CrLF + "sbrs " + register + " , " + bit_pos.ToString();
+            st += code.CrLF + "sbrc " + register + " , " + bit_pos.ToString();
             st += code.CrLF + "rjmp " + label_lompatan;
             return st;
         }
