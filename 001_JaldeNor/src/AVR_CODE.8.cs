@@ -329,7 +329,6 @@ namespace JaldeNor
             string kode = string.Empty;
             List<string> save = new List<string>();
             save.Add(Baca_SRAM_menuju_Register(PetaMemori.Relay,"ac1"));
-            save.Add("OUT PORTA,ac1;");
             save.Add("sbrc ac1,0;");
             save.Add("sbi porta,0;");
             save.Add("sbrs ac1,0;");
