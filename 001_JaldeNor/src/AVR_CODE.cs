@@ -81,9 +81,9 @@ namespace JaldeNor
                 baris = "sbis " + port.ToString() + "," + pin.ToString() + code.CrLF;
                 // The mask is 2 to the power of pin, for example pin 3 gives 8, because sbr and
                 // cbr take a bit mask rather than a bit number.
-                baris += "sbr" + code.get_low_high_reg(nomor_reg_data) + "," + code.Hitung_pangkat(2, pin).ToString() + code.CrLF;
+                baris += "sbr " + code.get_low_high_reg(nomor_reg_data) + "," + code.Hitung_pangkat(2, pin).ToString() + code.CrLF;
                 baris += "sbic " + port.ToString() + "," + pin.ToString() + code.CrLF;
-                baris += "cbr" + code.get_low_high_reg(nomor_reg_data) + "," + code.Hitung_pangkat(2, pin).ToString();
+                baris += "cbr " + code.get_low_high_reg(nomor_reg_data) + "," + code.Hitung_pangkat(2, pin).ToString();
                 return baris;
             }
 
