@@ -56,9 +56,9 @@ IRQ_Rx_complete:
 									; Sibuk nggak ?
 	lds ax1, MB_busy_Status			; 0 = tidak ada query, 1 = query sedang proses di buat, 2 = ada query tapi blm diambil, 3 = query dalam proses diambil
 	cpi ax1, 0 
-	brne Proses_Query_Sukses;
+	breq Proses_Query_Sukses;
 	cpi ax1, 1 
-	brne Proses_Query_Sukses;
+	breq Proses_Query_Sukses;
 
 	jmp MB_Query_selesai
 
