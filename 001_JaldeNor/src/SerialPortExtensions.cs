@@ -20,6 +20,7 @@ namespace JaldeNor {
             byte[] buffer_data = new byte[count];
             while (jumlah_data > 0) {
                 int bytesread = await serialPort.BaseStream.ReadAsync(buffer_data, 0, jumlah_data);
+                if (bytesread == 0) throw new System.IO.EndOfStreamException();
                 // Each chunk lands right after the bytes already received. Example: count 10,
                 // offset 4, first read 6 fills positions 4 to 9; the next chunk starts at 4 + 10 -
                 // 4 = 10.
@@ -48,7 +49,7 @@ namespace JaldeNor {
             var buffer = new byte[1];
             string ret = string.Empty;
             do {
-                await serialPort.BaseStream.ReadAsync(buffer, 0, 1);
+                if (await serialPort.BaseStream.ReadAsync(buffer, 0, 1) == 0) throw new System.IO.EndOfStreamException();
                 ret += serialPort.Encoding.GetString(buffer);
             } while (!ret.EndsWith(serialPort.NewLine));
 
