@@ -55,7 +55,14 @@ namespace JaldeNor.Test
 
         private void button1_Click(object sender, RoutedEventArgs e)
         {
-            MessageBox.Show(IsiSettingan(textBox.Text));
+            try
+            {
+                MessageBox.Show(IsiSettingan(textBox.Text));
+            }
+            catch (IndexOutOfRangeException)
+            {
+                MessageBox.Show("Setting tidak ditemukan: " + textBox.Text);
+            }
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
