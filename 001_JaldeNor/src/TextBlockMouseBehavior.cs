@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 
 namespace JaldeNor
@@ -16,8 +17,8 @@ namespace JaldeNor
             obj.SetValue(MouseOverColor, value);
         }
         /// <summary>
-        /// Runs only when the attached MouseOverColor value changes, not on each mouse move. The
-        /// foreground then follows IsMouseOver at that moment: yellow when over, black otherwise.
+        /// Runs when the attached MouseOverColor value changes and hooks mouse enter and leave. The
+        /// foreground follows IsMouseOver: the MouseOverColor brush when over, black otherwise.
         /// Other elements are ignored.
         /// </summary>
         private static void OnMouseOver(object sender, DependencyPropertyChangedEventArgs e)
@@ -25,9 +26,13 @@ namespace JaldeNor
             TextBlock colorPicker = sender as TextBlock;
             if (colorPicker != null)
             {
+                colorPicker.MouseEnter -= OnTextBlockMouseEnter;
+                colorPicker.MouseLeave -= OnTextBlockMouseLeave;
+                colorPicker.MouseEnter += OnTextBlockMouseEnter;
+                colorPicker.MouseLeave += OnTextBlockMouseLeave;
                 if (colorPicker.IsMouseOver)
                 {
-                    colorPicker.Foreground = Brushes.Yellow;
+                    colorPicker.Foreground = GetMouseOverColor(colorPicker);
                 }
                 else
                 {
@@ -35,6 +40,17 @@ namespace JaldeNor
                 }
             }
         }
+        private static void OnTextBlockMouseEnter(object sender, MouseEventArgs e)
+        {
+            TextBlock textBlock = (TextBlock)sender;
+            textBlock.Foreground = GetMouseOverColor(textBlock);
+        }
+
+        private static void OnTextBlockMouseLeave(object sender, MouseEventArgs e)
+        {
+            ((TextBlock)sender).Foreground = Brushes.Black;
+        }
+
         public static readonly DependencyProperty MouseOverColor =
             DependencyProperty.RegisterAttached("MouseOverColor", typeof(Brush), typeof(TextBlockMouseBehavior),
                 new UIPropertyMetadata(Brushes.Black, OnMouseOver));
