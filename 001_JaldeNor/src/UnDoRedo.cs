@@ -191,7 +191,9 @@ namespace JaldeNor
         public void Execute()
         {
             this._Diagram_Tangga.Judul = this._Data_Judul_Sesudah;
-            ((LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga)).Title = _Diagram_Tangga.Judul;
+            LayoutDocument ld1 = (LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga);
+            if (ld1 != null)
+                ld1.Title = _Diagram_Tangga.Judul;
             // The size is written only when it differs, so the Ukuran setter is not invoked when
             // the size already matches.
             if (_Diagram_Tangga.Ukuran !=_Ukuran_Sesudah)
@@ -204,7 +206,9 @@ namespace JaldeNor
         public void UnExecute()
         {
             this._Diagram_Tangga.Judul = this._Data_Judul_Sebelum;
-            ((LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga)).Title = _Diagram_Tangga.Judul;
+            LayoutDocument ld1 = (LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga);
+            if (ld1 != null)
+                ld1.Title = _Diagram_Tangga.Judul;
             if (_Diagram_Tangga.Ukuran != _Ukuran_Sebelum)
             {
                 _Diagram_Tangga.Ukuran = this._Ukuran_Sebelum;
