@@ -211,7 +211,7 @@ namespace JaldeNor
 
             if (des4 != null)
             {
-                Project.COMPort_String = (String)des4.GetValue("COM", 0);
+                Project.COMPort_String = (String)des4.GetValue("COM", Project.COMPort_String);
             }
 
             var des5 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName2, true);
