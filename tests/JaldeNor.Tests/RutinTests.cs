@@ -88,6 +88,13 @@ namespace JaldeNor.Tests
         }
 
         [Fact]
+        public void SaveIO_mega_v1_membiarkan_pull_up_PA6_PA7()
+        {
+            // Setup_PLC_Mega_v1 makes PA6 and PA7 inputs with pull-ups; the relays go out bit by bit.
+            Assert.DoesNotContain("OUT PORTA", AVR_CODE.SaveIO_mega_v1().ToUpper());
+        }
+
+        [Fact]
         public void Kesalahan_rakit_sampai_ke_pemanggil()
         {
             Assert.NotEqual(0, Rakit(false, code.BacaResource("m328Pdef.inc", "AVR"), "call Tidak_ada"));
