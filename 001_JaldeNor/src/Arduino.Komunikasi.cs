@@ -104,7 +104,7 @@ namespace JaldeNor
         }
 
         /// <summary>
-        /// The parameters Baca_twi and Tulis_twi take (rutin_AVR.2.cs komunikasi): the address byte,
+        /// The parameters Baca_twi and Tulis_twi take (Rutin_AVR.komunikasi): the address byte,
         /// the count, the buffer data_module9, 100 kHz, and 0 for "data in memory".
         /// </summary>
         static string Param_twi(int alamat, int jumlah)

@@ -6,7 +6,7 @@ namespace JaldeNor
     /// An instruction that owns a timer, counter or PWM block (operand A: T.n, C.n or P.n). On a
     /// timer or PWM, B is the time base in ms (10 or 1000); the preset operands go into the block
     /// from +2 on. Each scan copies the presets in and runs the block's tick on the SRAM image, as
-    /// the generators and the tick routines of Rutin_AVR.3.cs do on the board.
+    /// the generators and the tick routines of Rutin_AVR.Timer_Counter_SPWM do on the board.
     /// </summary>
     public abstract class KomponenBlok : Komponen
     {
