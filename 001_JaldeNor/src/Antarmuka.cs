@@ -83,8 +83,8 @@ namespace JaldeNor
     /// <summary>
     /// Baud-rate index of the Modbus master instructions (operand E of MF4, D of MF5).
     /// </summary>
-    public enum MF4_rMode { rMode_4800, rMode_7200, rMode_9600, rMode_19200, rMode_28800, rMode_57600 }
-    public enum MF5_rMode { rMode_4800, rMode_7200, rMode_9600, rMode_19200, rMode_28800, rMode_57600 }
+    public enum MF4_rMode { rMode_9600, rMode_14400, rMode_19200, rMode_38400, rMode_57600, rMode_115200 }
+    public enum MF5_rMode { rMode_9600, rMode_14400, rMode_19200, rMode_38400, rMode_57600, rMode_115200 }
 
     public static class AVR_NEW
     {

@@ -21,42 +21,42 @@ namespace JaldeNor
 
             b += AVR_CODE.Cek_Signal(nama_komponen);
 
-            if (abc.Konstanta_E == (int)MF4_rMode.rMode_4800)
+            if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
             {
 
                 b += @"
 ldi ac1, 0x67
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_7200)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_14400)
             {
 
                 b += @"
 ldi ac1, 0x44
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
             {
 
                 b += @"
 ldi ac1, 0x33
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_38400)
             {
 
                 b += @"
 ldi ac1, 0x19
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_28800)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
             {
 
                 b += @"
 ldi ac1, 0x10
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_115200)
             {
 
                 b += @"
@@ -139,37 +139,37 @@ rjmp " + nama_komponen + "Modbus_send_ready";
 
             // The emitted loop waits after the last UDRE1 before portd,4 is cleared. This gives
             // the final byte time to leave the line. Slower rates get a larger outer count.
-            if (abc.Konstanta_E == (int)MF4_rMode.rMode_4800)
+            if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
             {
                 b += @"
 ldi ax1, 14
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_7200)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_14400)
             {
                 b += @"
 ldi ax1, 10
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
             {
                 b += @"
 ldi ax1, 7
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_38400)
             {
                 b += @"
 ldi ax1, 4
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_28800)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
             {
                 b += @"
 ldi ax1, 3
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
+            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_115200)
             {
                 b += @"
 ldi ax1, 2
@@ -439,37 +439,37 @@ sts UCSR0B, ax1";
 
 
 
-            if (abc.Konstanta_D == (int)MF5_rMode.rMode_4800)
+            if (abc.Konstanta_D == (int)MF5_rMode.rMode_9600)
             {
                 b += @"
 ldi ac1, 0x67
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_7200)
+            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_14400)
             {
                 b += @"
 ldi ac1, 0x44
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_9600)
+            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_19200)
             {
                 b += @"
 ldi ac1, 0x33
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_19200)
+            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_38400)
             {
                 b += @"
 ldi ac1, 0x19
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_28800)
+            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_57600)
             {
                 b += @"
 ldi ac1, 0x10
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_57600)
+            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_115200)
             {
                 b += @"
 ldi ac1, 0x08
