@@ -97,7 +97,7 @@ namespace JaldeNor
                 // generation here.
                 if (bilangan < 0)
                 {
-                    bilangan = (int)Math.Abs(bilangan); //Konvert ke nilai absolute
+                    bilangan = Math.Abs(bilangan); //Konvert ke nilai absolute
                     signf = true;
                 }
 

@@ -661,7 +661,7 @@ namespace JaldeNor
             // Rising-edge toggle. One state bit in controller memory remembers the previous rung
             // level, and the output bit flips only on the scan where the rung goes from off to on.
             FOR b = ax as FOR;
-            IOneState b1 = b as IOneState;
+            IOneState b1 = b;
 
             // Each call takes the next state slot number, so calling this again for the same
             // element gives it a different state bit. Code generation must run once per element
@@ -734,7 +734,7 @@ namespace JaldeNor
 
 
             FOF b = ax as FOF;
-            IOneState b1 = b as IOneState;
+            IOneState b1 = b;
 
             // Each call allocates a new state slot, as in FOR. Generating the same element twice
             // gives it a second, separate state bit.

@@ -268,7 +268,7 @@ namespace JaldeNor
 			// b is the bit offset of the destination within its byte, taken from the number after
 			// the dot in Source_D. For example, "X.3" gives b = 2. A Source_D with no dot, or a
 			// part that is not a byte, throws here.
-			byte b = (byte)((checked((int)byte.Parse(mF.Source_D.Split(new char[]
+			byte b = (byte)((checked(byte.Parse(mF.Source_D.Split(new char[]
 			{
 				'.'
 			})[1])) - 1) % 8);
@@ -557,7 +557,7 @@ namespace JaldeNor
 			val = val + code.CrLF + "rjmp " + nama_komponen + "_error";
 			val = val + code.CrLF + nama_komponen + "_lanjut3:";
 			// The bit offset and split-byte merge work exactly as in MF1_128.
-			byte b = (byte)((checked((int)byte.Parse(mF.Source_D.Split(new char[]
+			byte b = (byte)((checked(byte.Parse(mF.Source_D.Split(new char[]
 			{
 				'.'
 			})[1])) - 1) % 8);

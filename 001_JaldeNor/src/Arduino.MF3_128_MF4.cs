@@ -286,8 +286,8 @@ namespace JaldeNor
             if (!device.Is_Source_F_Konstant)
             {
                 hasil += code.CrLF + "lds ax1, 1794";
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register((int)(device.Alamat_pada_SRAM_F), AVR_Reg.reg_zero);
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register((int)(device.Alamat_pada_SRAM_F+1), AVR_Reg.ax1);
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(device.Alamat_pada_SRAM_F, AVR_Reg.reg_zero);
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(device.Alamat_pada_SRAM_F+1, AVR_Reg.ax1);
             }
             hasil += code.CrLF + "rjmp " + nama_komponen + "_error";
 

@@ -70,7 +70,7 @@ sts UBRR1L, ac1";
             // register and a two-byte CRC. For example, 3 registers give 3*2+5 = 11 bytes.
             // Konstanta_C above 125 wraps this byte, so the register count has to stay within that
             // range.
-            byte Jumlah_byte_expected = (byte)((Jumlah_Register * (byte)2) + 5);
+            byte Jumlah_byte_expected = (byte)((Jumlah_Register * 2) + 5);
 
             ub[0] = (byte)(abc.Konstanta_A);
             ub[1] = 4;
@@ -89,8 +89,8 @@ sts UBRR1L, ac1";
             ub2[3] = (byte)((abc.Konstanta_B & 0x00ff));
             ub2[4] = (byte)((abc.Konstanta_C & 0xff00) >> 8);
             ub2[5] = (byte)((abc.Konstanta_C & 0x00ff));
-            ub2[6] = (byte)((byte)(crc & 0x00ff));
-            ub2[7] = (byte)((byte)(crc >> 8));
+            ub2[6] = (byte)(crc & 0x00ff);
+            ub2[7] = (byte)(crc >> 8);
 
             // The eight request bytes go into data_module1..8, which the sender reads back from
             // address 0x0700 (YH=7, YL=0). Their order must match the wire order, including the

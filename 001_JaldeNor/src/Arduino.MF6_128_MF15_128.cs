@@ -63,7 +63,7 @@ namespace JaldeNor
                 // With a constant value the whole 8-byte frame, CRC included, is fixed and emitted
                 // as immediate loads.
                 data_kirim[0] = (byte)t.Konstanta_A;
-                data_kirim[1] = (byte)6;
+                data_kirim[1] = 6;
                 data_kirim[2] = (byte)(t.Konstanta_B >> 8);
                 data_kirim[3] = (byte)(t.Konstanta_B & 0xFF);
                 data_kirim[4] = (byte)(t.Konstanta_C >> 8);
@@ -72,7 +72,7 @@ namespace JaldeNor
                 // sends it low byte first, hence [6] is the low byte and [7] the high byte.
                 UInt16 hasilcrc = SIM.ComputeCrc(data_kirim);
                 data_kirim2[0] = (byte)t.Konstanta_A;
-                data_kirim2[1] = (byte)6;
+                data_kirim2[1] = 6;
                 data_kirim2[2] = (byte)(t.Konstanta_B >> 8);
                 data_kirim2[3] = (byte)(t.Konstanta_B & 0xFF);
                 data_kirim2[4] = (byte)(t.Konstanta_C >> 8);

@@ -632,7 +632,7 @@ namespace JaldeNor
                     {
                         temp = temp + code.CrLF + " ; ----- iterasi ke " + x.ToString() + " ,1 ----- ";
                         temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_A + x, "ac2");
-                        temp = temp + code.CrLF + "andi ac2," + ((byte)(mask_awal)).ToString();
+                        temp = temp + code.CrLF + "andi ac2," + mask_awal.ToString();
                         temp = temp + code.CrLF + "lsl ac2";
                         temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_C, "ac3");
                         temp = temp + code.CrLF + "sbrc ac3," + a.Bit_posisiC.ToString();
@@ -643,7 +643,7 @@ namespace JaldeNor
                         temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_A + x, "ac3");
                         temp = temp + code.CrLF + "sbrc ac3,7";
                         temp = temp + code.CrLF + "ldi ac4,1";
-                        temp = temp + code.CrLF + "andi ac3," + ((byte)(mask_akhir)).ToString();
+                        temp = temp + code.CrLF + "andi ac3," + mask_akhir.ToString();
                         temp = temp + code.CrLF + "or ac2,ac3";
                         temp += AVR_CODE.Tulis_SRAM_memakai_Register(a.Alamat_pada_SRAM_A + x, "ac2");
                     }
@@ -651,13 +651,13 @@ namespace JaldeNor
                 else if (x == iterasi - 1)
                 {
                     temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_A + x, "ac2");
-                    temp = temp + code.CrLF + "andi ac2," + ((byte)(mask_tengah_untuk_awal)).ToString();
+                    temp = temp + code.CrLF + "andi ac2," + mask_tengah_untuk_awal.ToString();
                     temp = temp + code.CrLF + "lsl ac2";
                     // ac4 carries the bit shifted out of the previous byte into bit 0 of this one,
                     // so the bytes must be processed upward from A.
                     temp = temp + code.CrLF + "sbrc ac4,0";
                     temp = temp + code.CrLF + "sbr ac2,1";
-                    temp = temp + code.CrLF + "andi ac2," + ((byte)(mask_tengah_untuk_awal)).ToString();
+                    temp = temp + code.CrLF + "andi ac2," + mask_tengah_untuk_awal.ToString();
                     temp = temp + code.CrLF + "ldi ac4,0";
                     temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_A + x, "ac3");
                     // In the last byte, ac4 is reloaded with the chain's top bit from before the
@@ -671,7 +671,7 @@ namespace JaldeNor
                         temp = temp + code.CrLF + "sbrc ac3," + (iterasi_modulus - 1).ToString();
                     }
                     temp = temp + code.CrLF + "ldi ac4,1";
-                    temp = temp + code.CrLF + "andi ac3," + ((byte)(mask_tengah_untuk_akhir)).ToString();
+                    temp = temp + code.CrLF + "andi ac3," + mask_tengah_untuk_akhir.ToString();
                     temp = temp + code.CrLF + "or ac2,ac3";
                     temp += AVR_CODE.Tulis_SRAM_memakai_Register(a.Alamat_pada_SRAM_A + x, "ac2");
                     temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pada_SRAM_D, "ac2");

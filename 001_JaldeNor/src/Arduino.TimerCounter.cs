@@ -23,7 +23,7 @@ namespace JaldeNor
 
             // The cast lets Pemberian_Alamat_SRAM fill in the state address and bit position. It
             // throws if ax is not an OS.
-            IOneState it_IO = (IOneState) os;
+            IOneState it_IO = os;
 
             //--------- one state ---------------------
             Project.Nomor_pin_state++;
@@ -82,7 +82,7 @@ namespace JaldeNor
         {
             string temp = code.CrLF;
             OSR os = ax as OSR;
-            IOneState it_IO = (IOneState)os;
+            IOneState it_IO = os;
 
             //--------- one state ---------------------
             Project.Nomor_pin_state++;
@@ -127,7 +127,7 @@ namespace JaldeNor
         {
             string temp = code.CrLF;
             OSF os = ax as OSF;
-            IOneState it_IO = (IOneState)os;
+            IOneState it_IO = os;
 
             //--------- one state ---------------------
             Project.Nomor_pin_state++;
@@ -203,7 +203,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (ton.Konstanta_C > 0 )
                 {
-                    valb = (int)ton.Konstanta_C;
+                    valb = ton.Konstanta_C;
                 }
                 else if(ton.Konstanta_C > 32767)
                 {
@@ -281,7 +281,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (ton.Konstanta_C > 0)
                 {
-                    valb = (int)ton.Konstanta_C;
+                    valb = ton.Konstanta_C;
                 }
                 else if (ton.Konstanta_C > 32767)
                 {
@@ -344,7 +344,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (ton.Konstanta_C > 0)
                 {
-                    valb = (int)ton.Konstanta_C;
+                    valb = ton.Konstanta_C;
                 }
                 else if (ton.Konstanta_C > 32767)
                 {
@@ -408,7 +408,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (ton.Konstanta_C > 0)
                 {
-                    valb = (int)ton.Konstanta_C;
+                    valb = ton.Konstanta_C;
                 }
                 else if (ton.Konstanta_C > 32767)
                 {
@@ -464,7 +464,7 @@ namespace JaldeNor
                 int valb = 0;
                 // Unlike the timers, the constant preset is not limited to zero or above. HIGH/LOW
                 // take whatever 16 bits the value gives.
-                valb = (int)c.Konstanta_C;
+                valb = c.Konstanta_C;
               
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -505,7 +505,7 @@ namespace JaldeNor
 
                 int valb = 0;
                 
-                valb = (int)c.Konstanta_C;
+                valb = c.Konstanta_C;
 
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -614,7 +614,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (pwm.Konstanta_C > 0)
                 {
-                    valb = (int)pwm.Konstanta_C;
+                    valb = pwm.Konstanta_C;
                 }
                 else if (pwm.Konstanta_C > 32767)
                 {
@@ -652,7 +652,7 @@ namespace JaldeNor
                 int valb = 0;
                 if (pwm.Konstanta_D > 0)
                 {
-                    valb = (int)pwm.Konstanta_D;
+                    valb = pwm.Konstanta_D;
                 }
                 else if (pwm.Konstanta_D > 32767)
                 {

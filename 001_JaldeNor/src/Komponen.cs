@@ -194,7 +194,7 @@ namespace JaldeNor
             int i = Indeks(h);
             string s = sumber[i];
             if (konstan[i]) return konstanta[i];
-            if (s[0] == 'L') return (long)(code.baca_SRAM_short(alamat[i]) << 16 | (ushort)code.baca_SRAM_short(alamat[i] + 2));
+            if (s[0] == 'L') return code.baca_SRAM_short(alamat[i]) << 16 | (ushort)code.baca_SRAM_short(alamat[i] + 2);
             if (Is_kata(h)) return code.baca_SRAM_short(alamat[i]);
             return BacaBit(h) ? 1 : 0;
         }

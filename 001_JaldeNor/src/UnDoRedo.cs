@@ -191,7 +191,7 @@ namespace JaldeNor
         public void Execute()
         {
             this._Diagram_Tangga.Judul = this._Data_Judul_Sesudah;
-            LayoutDocument ld1 = (LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga);
+            LayoutDocument ld1 = Utama.Cari_LayoutDocument(_Diagram_Tangga);
             if (ld1 != null)
                 ld1.Title = _Diagram_Tangga.Judul;
             // The size is written only when it differs, so the Ukuran setter is not invoked when
@@ -206,7 +206,7 @@ namespace JaldeNor
         public void UnExecute()
         {
             this._Diagram_Tangga.Judul = this._Data_Judul_Sebelum;
-            LayoutDocument ld1 = (LayoutDocument)Utama.Cari_LayoutDocument(_Diagram_Tangga);
+            LayoutDocument ld1 = Utama.Cari_LayoutDocument(_Diagram_Tangga);
             if (ld1 != null)
                 ld1.Title = _Diagram_Tangga.Judul;
             if (_Diagram_Tangga.Ukuran != _Ukuran_Sebelum)

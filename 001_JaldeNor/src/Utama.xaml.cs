@@ -261,7 +261,7 @@ namespace JaldeNor
         private void _model_IsSelectedChanged(object sender, EventArgs e)
         {
             LayoutDocument modelView = sender as LayoutDocument;
-            if (modelView.IsSelected && ((LayoutDocument)modelView).IsActive)
+            if (modelView.IsSelected && modelView.IsActive)
             {
                 Diagram_Tangga.Selected_diagram = modelView.Content as Diagram_Tangga;
             }

@@ -172,37 +172,37 @@ namespace JaldeNor.Simulasi
             // The row index is the memory address and column 3 holds its byte value. Slot 1 reads
             // the row at Switch.
             byte a = (byte)Tabel.SRAM_Arduino.Rows[(PetaMemori.Switch + slot - 1)][3];
-            c1.IsChecked = Project.baca_bit((short)a, 0);
-            c2.IsChecked = Project.baca_bit((short)a, 1);
-            c3.IsChecked = Project.baca_bit((short)a, 2);
-            c4.IsChecked = Project.baca_bit((short)a, 3);
-            c5.IsChecked = Project.baca_bit((short)a, 4);
-            c6.IsChecked = Project.baca_bit((short)a, 5);
-            c7.IsChecked = Project.baca_bit((short)a, 6);
-            c8.IsChecked = Project.baca_bit((short)a, 7);
+            c1.IsChecked = Project.baca_bit(a, 0);
+            c2.IsChecked = Project.baca_bit(a, 1);
+            c3.IsChecked = Project.baca_bit(a, 2);
+            c4.IsChecked = Project.baca_bit(a, 3);
+            c5.IsChecked = Project.baca_bit(a, 4);
+            c6.IsChecked = Project.baca_bit(a, 5);
+            c7.IsChecked = Project.baca_bit(a, 6);
+            c8.IsChecked = Project.baca_bit(a, 7);
         }
         void tulis_output(CheckBox c1, CheckBox c2, CheckBox c3, CheckBox c4, CheckBox c5, CheckBox c6, CheckBox c7, CheckBox c8, int slot)
         {
             byte a = (byte)Tabel.SRAM_Arduino.Rows[(PetaMemori.Relay + slot - 1)][3];
-            c1.IsChecked = Project.baca_bit((short)a, 0);
-            c2.IsChecked = Project.baca_bit((short)a, 1);
-            c3.IsChecked = Project.baca_bit((short)a, 2);
-            c4.IsChecked = Project.baca_bit((short)a, 3);
-            c5.IsChecked = Project.baca_bit((short)a, 4);
-            c6.IsChecked = Project.baca_bit((short)a, 5);
-            c7.IsChecked = Project.baca_bit((short)a, 6);
-            c8.IsChecked = Project.baca_bit((short)a, 7);
+            c1.IsChecked = Project.baca_bit(a, 0);
+            c2.IsChecked = Project.baca_bit(a, 1);
+            c3.IsChecked = Project.baca_bit(a, 2);
+            c4.IsChecked = Project.baca_bit(a, 3);
+            c5.IsChecked = Project.baca_bit(a, 4);
+            c6.IsChecked = Project.baca_bit(a, 5);
+            c7.IsChecked = Project.baca_bit(a, 6);
+            c8.IsChecked = Project.baca_bit(a, 7);
         } void tulis_binary(CheckBox c1, CheckBox c2, CheckBox c3, CheckBox c4, CheckBox c5, CheckBox c6, CheckBox c7, CheckBox c8, int slot)
         {
             byte a = (byte)Tabel.SRAM_Arduino.Rows[(PetaMemori.Binary + slot - 1)][3];
-            c1.IsChecked = Project.baca_bit((short)a, 0);
-            c2.IsChecked = Project.baca_bit((short)a, 1);
-            c3.IsChecked = Project.baca_bit((short)a, 2);
-            c4.IsChecked = Project.baca_bit((short)a, 3);
-            c5.IsChecked = Project.baca_bit((short)a, 4);
-            c6.IsChecked = Project.baca_bit((short)a, 5);
-            c7.IsChecked = Project.baca_bit((short)a, 6);
-            c8.IsChecked = Project.baca_bit((short)a, 7);
+            c1.IsChecked = Project.baca_bit(a, 0);
+            c2.IsChecked = Project.baca_bit(a, 1);
+            c3.IsChecked = Project.baca_bit(a, 2);
+            c4.IsChecked = Project.baca_bit(a, 3);
+            c5.IsChecked = Project.baca_bit(a, 4);
+            c6.IsChecked = Project.baca_bit(a, 5);
+            c7.IsChecked = Project.baca_bit(a, 6);
+            c8.IsChecked = Project.baca_bit(a, 7);
         }
         void tulis_analog()
         {
@@ -216,7 +216,7 @@ namespace JaldeNor.Simulasi
             if (SIM.IsSimulasiAktif)
             {
                 // The slider value is truncated toward zero when cast to short.
-                code.Tulis_SRAM_Short((int)PetaMemori.Analog, (short)e.NewValue);
+                code.Tulis_SRAM_Short(PetaMemori.Analog, (short)e.NewValue);
             }
 
             // Each step shows as 4.88 mV, truncated. So 512 shows 2498 mV and 1023 shows 4992 mV.
@@ -243,7 +243,7 @@ namespace JaldeNor.Simulasi
             if (SIM.IsSimulasiAktif)
             {
                 // The second analog value is the short two bytes after the first, at Analog + 2.
-                code.Tulis_SRAM_Short((int)PetaMemori.Analog+2, (short)e.NewValue);
+                code.Tulis_SRAM_Short(PetaMemori.Analog+2, (short)e.NewValue);
             }
             txt_arus.Text = ((int)(e.NewValue * 4.88)).ToString() + " mV";
         }
@@ -296,8 +296,8 @@ namespace JaldeNor.Simulasi
             // The slave given (Project.modbus_slave_add), as the register frame does.
             data[0] =  (byte)slave;
             MBQuery[0] =  (byte)slave;
-            data[1] = (byte)5;
-            MBQuery[1] = (byte)5;
+            data[1] = 5;
+            MBQuery[1] = 5;
             // The coil address is the index plus 127, split high byte first. Index 1 gives 128
             // (0x00, 0x80) and index 200 gives 327 (0x01, 0x47).
             int temp = urutan + 127;
@@ -311,17 +311,17 @@ namespace JaldeNor.Simulasi
             // value.
             if (nilai == true)
             {
-                data[4] = (byte)255;
-                data[5] = (byte)0;
-                MBQuery[4] = (byte)255;
-                MBQuery[5] = (byte)0;
+                data[4] = 255;
+                data[5] = 0;
+                MBQuery[4] = 255;
+                MBQuery[5] = 0;
             }
             else
             {
-                data[4] = (byte)0;
-                data[5] = (byte)0;
-                MBQuery[4] = (byte)0;
-                MBQuery[5] = (byte)0;
+                data[4] = 0;
+                data[5] = 0;
+                MBQuery[4] = 0;
+                MBQuery[5] = 0;
             }
             // The CRC covers only the first six bytes and goes out low byte first, as Modbus RTU
             // requires. Swapping crcl and crch makes the frame fail the device's CRC check.
@@ -341,10 +341,10 @@ namespace JaldeNor.Simulasi
             byte[] data = new byte[6];
             MBQuery = new byte[8];
             data[0] = slave;
-            MBQuery[0] = (byte)slave;
+            MBQuery[0] = slave;
 
-            data[1] = (byte)6;
-            MBQuery[1] = (byte)6;
+            data[1] = 6;
+            MBQuery[1] = 6;
 
             // urutan is a byte, so the high byte of the register address is always 0 and only
             // registers 0 to 255 can be addressed.

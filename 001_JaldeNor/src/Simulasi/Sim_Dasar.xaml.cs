@@ -61,13 +61,13 @@ namespace JaldeNor.Simulasi
                 // second 9 goes at +0, minute 5 at +2, hour 14 at +4. Day of week and year are
                 // as the board's DS3231 holds them (SIM.Perintah_RTC): Sunday 1, year of the
                 // century.
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime, (short)SIM.waktu_simulasi.Second);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 2, (short)SIM.waktu_simulasi.Minute);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 4, (short)SIM.waktu_simulasi.Hour);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 6, (short)(SIM.waktu_simulasi.DayOfWeek + 1));
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 8, (short)SIM.waktu_simulasi.Day);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 10, (short)SIM.waktu_simulasi.Month);
-                code.Tulis_SRAM_Short((int)PetaMemori.DateTime + 12, (short)(SIM.waktu_simulasi.Year % 100));
+                code.Tulis_SRAM_Short(PetaMemori.DateTime, (short)SIM.waktu_simulasi.Second);
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 2, (short)SIM.waktu_simulasi.Minute);
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 4, (short)SIM.waktu_simulasi.Hour);
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 6, (short)(SIM.waktu_simulasi.DayOfWeek + 1));
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 8, (short)SIM.waktu_simulasi.Day);
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 10, (short)SIM.waktu_simulasi.Month);
+                code.Tulis_SRAM_Short(PetaMemori.DateTime + 12, (short)(SIM.waktu_simulasi.Year % 100));
             }
         }
 
