@@ -10,8 +10,8 @@ namespace JaldeNor.Tests
     // that runs without WPF, assembled by avra as AV.bin through AVR_CODE.compile.
     public class RutinTests : IDisposable
     {
-        // What reads Project (Setting_awal, the input scans, Interupsi, Online) or is another
-        // issue's (MODBUS) is stood in for by its labels.
+        // What reads Project (Setting_awal, the input scans, Interupsi, Online) and the Modbus
+        // routines (MODBUS) are stood in for by their labels.
         const string Pengganti = "IRQ_Timer_1ms:\nIRQ_Timer_2ms_modbus:\nIRQ_Rx_complete:\nINT_TIDAK_TERPAKAI: reti\nKirim_32_byte_Sram:\nCek_modbus_Query: ret";
 
         static RutinTests()
