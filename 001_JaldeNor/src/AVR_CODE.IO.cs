@@ -753,9 +753,7 @@ namespace JaldeNor
         /// </summary>
         public static string LDI(string Register, byte konstanta)
         {
-            string save = string.Empty;
-            save += code.CrLF + "ldi " + Register + "," + konstanta.ToString();
-            return save;
+            return code.CrLF + "ldi " + Register + "," + konstanta.ToString();
         }
         /// <summary>
         /// bit_mask_ref_true turns the argument into the mask that sbr needs, because sbr expects a
@@ -763,15 +761,11 @@ namespace JaldeNor
         /// </summary>
         public static string SET_BIT(string Register, byte konstanta)
         {
-            string save = string.Empty;
-            save += code.CrLF + "sbr " + Register + "," + bit_mask_ref_true(konstanta).ToString();
-            return save;
+            return code.CrLF + "sbr " + Register + "," + bit_mask_ref_true(konstanta).ToString();
         }
         public static string CLEAR_BIT(string Register, byte konstanta)
         {
-            string save = string.Empty;
-            save += code.CrLF + "cbr " + Register + "," + bit_mask_ref_true(konstanta).ToString();
-            return save;
+            return code.CrLF + "cbr " + Register + "," + bit_mask_ref_true(konstanta).ToString();
         }
         /// <summary>
         /// This must run before any call or push in the generated program. It points SP at RAMEND,

@@ -369,10 +369,9 @@ namespace JaldeNor
         public static string LDI_Short(string Register_yang_di_set_L, string Register_yang_di_set_H, short nilai_short)
         {
             //dipisah nilai hex nya jadi 2 bagian yang bisa dikirim (arduino pake system RISC) instruksinya cuma 1 byte
-            short ss = nilai_short;
             // The cast keeps the two's-complement bits. -2 becomes 0xFFFE, giving low 254 and high
             // 255.
-            ushort us = (ushort)ss;
+            ushort us = (ushort)nilai_short;
             byte lb = (byte)(us & 0xff);
             byte ub = (byte)((us >> 8));
 
