@@ -14,7 +14,6 @@ namespace JaldeNor
         public static string Baca_extended_input(int slot)
         {
             string kode = string.Empty;
-            List<string> kumpulan = new List<string>();
             // Text concatenation relies on the caller to pass a slot that keeps the result within
             // 0..255, the range ldi accepts as an immediate.
             kode += code.CrLF + "ldi  ac1," + (13 + 2 * slot).ToString();
@@ -28,7 +27,6 @@ namespace JaldeNor
         public static string Baca_extended_input_PLC(int slot)
         {
             string kode = string.Empty;
-            List<string> kumpulan = new List<string>();
             kode += code.CrLF + "ldi  ac1," + ((slot * 2) + 12 + 1).ToString();
             kode += code.CrLF + "call Baca_extended_input_PLC";
             return kode;
@@ -41,7 +39,6 @@ namespace JaldeNor
         public static string Baca_extended_input40(int slot)
         {
             string kode = string.Empty;
-            List<string> kumpulan = new List<string>();
             kode += code.CrLF + "ldi  ac1," + (13 + 2 * slot).ToString();
             kode += code.CrLF + "call Baca_extended_input40";
             return kode;

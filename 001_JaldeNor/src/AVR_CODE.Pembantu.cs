@@ -107,7 +107,6 @@ namespace JaldeNor
 
         public async static Task<int> upload()
         {
-            string file_name_ASM = code.alamat_data + "\\Obvovia\\Sumber.bin";
             // This must match the hex path that compile writes.
             string file_name_SW = code.alamat_data + "\\Obvovia\\Hasil.hex";
             // Kita Panggil Avrdude.exe
@@ -152,7 +151,6 @@ namespace JaldeNor
         public async static Task<int> upload_modul()
         {
 
-            string file_name_ASM = code.alamat_data + "\\Obvovia\\SumberModul.bin";
             // Reads the hex that compile_module writes, not the main program.
             string file_name_SW = code.alamat_data + "\\Obvovia\\HasilModul.hex";
             // Kita Panggil Avrdude.exe
