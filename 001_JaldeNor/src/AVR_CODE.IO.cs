@@ -682,25 +682,25 @@ namespace JaldeNor
         public static string WDT_Mega_Seting()
         {
             return string.Empty +
-                "\r\n" +
+                code.CrLF +
                 "ldi ac1,(1<<WDP2)|(1<<WDP0)|(1<<WDE)|(1<<WDCE); 0.45 detik" +
-                "\r\n" +
+                code.CrLF +
                 "out WDTCR, ac1; set WDTOE and WDE" +
-                "\r\n" +
+                code.CrLF +
                 "nop;" +
-                "\r\n" +
+                code.CrLF +
                 "nop;" +
-                "\r\n" +
+                code.CrLF +
                 "ldi ac1,(1<<WDP2)|(1<<WDP0); 0.45 detik" +
-                "\r\n" +
+                code.CrLF +
                 "out WDTCR, ac1; set WDTOE and WDE" +
-                "\r\n" +
-                "\r\n" +
+                code.CrLF +
+                code.CrLF +
                 "ldi ac1,(1<<WDP2)|(1<<WDP0)|(1<<WDE); 0.45 detik" +
-                "\r\n" +
+                code.CrLF +
                 "out WDTCR, ac1; set WDTOE and WDE" +
-                "\r\n" +
-                "\r\n";
+                code.CrLF +
+                code.CrLF;
         }
         /// <summary>
         /// The sequence stops the watchdog and then restarts it through the WDCE timed sequence.

@@ -27,7 +27,7 @@ namespace JaldeNor
         /// </summary>
         public static string Timer_Counter_SPWM()
         {
-            return "\r\n ; == Timer_Counter_SPWM ===" + code.CrLF +
+            return code.CrLF + " ; == Timer_Counter_SPWM ===" + code.CrLF +
 
 "; Status 0=EN , 1=EN prev, 2=ST, 3 = DN" + code.CrLF +
 "spwm_Tick:" + code.CrLF +
