@@ -42,8 +42,8 @@ namespace JaldeNor
         {
             Public_Status = 512;
             PinState = 515;
-            Xstate = PinState + 8;
-            CabangState = Xstate + 2;
+            Xstate = PinState + nPinState;
+            CabangState = Xstate + nXstate;
         }
         /// <summary>
         /// Board-dependent areas are offsets from 256 (Penampungan_Data). For example, a Relay
@@ -53,17 +53,17 @@ namespace JaldeNor
         public static void update_alamat(Hardware xhardware)
         {
             update_halaman_internal();
-            Relay = 256 + xhardware.Relay;
-            Switch = 256 + xhardware.Switch;
-            Binary = 256 + xhardware.Binary;
-            Integer = 256 + xhardware.Integer;
-            Timer = 256 + xhardware.Timer;
-            Counter = 256 + xhardware.Counter;
-            SPWM = 256 + xhardware.SPWM;
-            Analog = 256 + xhardware.Analog;
-            DateTime = 256 + xhardware.DateTime;
-            Long = 256 + xhardware.Long;
-            Batas = 256 + xhardware.Batas;
+            Relay = Penampungan_Data + xhardware.Relay;
+            Switch = Penampungan_Data + xhardware.Switch;
+            Binary = Penampungan_Data + xhardware.Binary;
+            Integer = Penampungan_Data + xhardware.Integer;
+            Timer = Penampungan_Data + xhardware.Timer;
+            Counter = Penampungan_Data + xhardware.Counter;
+            SPWM = Penampungan_Data + xhardware.SPWM;
+            Analog = Penampungan_Data + xhardware.Analog;
+            DateTime = Penampungan_Data + xhardware.DateTime;
+            Long = Penampungan_Data + xhardware.Long;
+            Batas = Penampungan_Data + xhardware.Batas;
         }
         /// <summary>
         /// The n-prefixed fields are sizes in bytes and must stay consistent with the fixed
