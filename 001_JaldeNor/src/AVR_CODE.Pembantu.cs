@@ -192,8 +192,8 @@ namespace JaldeNor
         {
             // The table starts with a two-byte length word and then the bytes as .db rows, all
             // under this label.
-            string CONSTANT_NAME = "DiagramData:";
-            List<string> strPemicu = new List<string>();
+            string kode = "DiagramData:";
+            List<string> baris = new List<string>();
             byte[] DC = new byte[DiagramCode.Length];
             int DCsize = DiagramCode.Length;
             // An odd byte count is padded to an even size because the AVR assembler fills out each
@@ -213,7 +213,7 @@ namespace JaldeNor
             }
 
 
-            string adder = " .db ";
+            string tabel = " .db ";
             string dotdb = string.Empty;
 
             for (int i = 0; i < DCsize; i++)
@@ -225,7 +225,7 @@ namespace JaldeNor
                 {
 
                     dotdb = dotdb + DC[i].ByteToHexRAM();
-                    adder = adder + dotdb;
+                    tabel = tabel + dotdb;
                     dotdb = code.CrLF + " .db ";
                 }
                 else
@@ -240,18 +240,18 @@ namespace JaldeNor
             }
             // The pending row is only added if it holds bytes, so a length that is a multiple of
             // 16 adds no empty ".db" line.
-            if (dotdb != code.CrLF + " .db ") adder = adder + dotdb;
+            if (dotdb != code.CrLF + " .db ") tabel = tabel + dotdb;
 
             // The length word is written as two bytes: the LowHigh_Word part for false first, then
             // the part for true.
-            strPemicu.Add(" .db " + code.LowHigh_Word(DCsize, false).ByteToHexRAM() + "," + code.LowHigh_Word(DCsize, true).ByteToHexRAM());
+            baris.Add(" .db " + code.LowHigh_Word(DCsize, false).ByteToHexRAM() + "," + code.LowHigh_Word(DCsize, true).ByteToHexRAM());
 
-            strPemicu.Add(adder);
+            baris.Add(tabel);
 
-            code.adds(ref CONSTANT_NAME, strPemicu);
+            code.adds(ref kode, baris);
 
 
-            return CONSTANT_NAME;
+            return kode;
         }
         public static string Tulis_DAC()
         {
