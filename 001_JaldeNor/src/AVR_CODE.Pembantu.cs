@@ -383,13 +383,13 @@ namespace JaldeNor
         {
             // Only the low 16 bits are kept. 70000 = 0x11170 becomes 0x1170, giving low 112 and
             // high 17.
-            ushort str = (ushort)(int_nilai_short & 0xffff);
+            ushort us = (ushort)(int_nilai_short & 0xffff);
 
 
 
             //dipisah nilai hex nya jadi 2 bagian yang bisa dikirim (arduino pake system RISC) instruksinya cuma 1 byte
-            byte lb = (byte)(str & 0xff);
-            byte ub = (byte)((str >> 8));
+            byte lb = (byte)(us & 0xff);
+            byte ub = (byte)((us >> 8));
 
 
             string st = string.Empty;
