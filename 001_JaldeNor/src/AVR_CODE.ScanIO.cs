@@ -15,7 +15,7 @@ namespace JaldeNor
             // Starting from the stored byte is what lets a filtered input keep its last accepted
             // value. The filter branch only writes its ac1 bit once the pin has been stable long
             // enough.
-            string SWITCH1 = Baca_SRAM_menuju_Register(PetaMemori.Switch, "ac1");
+            string kode = Baca_SRAM_menuju_Register(PetaMemori.Switch, "ac1");
             List<string> SWITCH2 = new List<string>();
             // A filter value of zero means no debounce, and the pin is copied straight into ac1 on
             // every scan. Any non-zero value is emitted as the immediate of cpi, so it has to fit
@@ -427,8 +427,8 @@ namespace JaldeNor
             SWITCH2.Add(Tulis_SRAM_memakai_Register(PetaMemori.Switch, "ac1"));
             // The per-input lines are appended after the initial load, so the returned text runs
             // load, the eight inputs, then store.
-            code.adds(ref SWITCH1, SWITCH2);
-            return SWITCH1;
+            code.adds(ref kode, SWITCH2);
+            return kode;
         }
     }
 }
