@@ -56,7 +56,7 @@ namespace JaldeNor
                 lString.Add("sbr ax2,1;");
                 lString.Add("sts S1_8_bit_status,ax2;");
                 // low to High = rising
-                // Ch-0-9724= Masih tidak berubah-Clear counter
+                // Masih tidak berubah-Clear counter
                 lString.Add("sbrs ax1,0;");
                 lString.Add("rjmp S1_tidak_ada_perbedaan");
                 // A change was seen. The input's bit in S1_8_count_status is cleared, which marks
@@ -67,7 +67,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 1;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing1,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S1_tidak_ada_perbedaan:");
                 // A set bit in S1_8_count_status means the current level is already accepted. In
                 // that case the counter is skipped and ac1 keeps its bit, so an accepted input
@@ -84,7 +84,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing1,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter1).ToString());
                 // brlo is an unsigned compare, so the change is accepted once the counter is
                 // greater than or equal to the filter value, never before. For a filter of 1, the
@@ -143,7 +143,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 2;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing2,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S2_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,1;");
@@ -153,7 +153,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing2,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter2).ToString());
                 lString.Add("brlo S2_cekdif_selesai");
                 lString.Add("lds ax2, S1_8_count_status;");
@@ -200,7 +200,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 4;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing3,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S3_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,2;");
@@ -210,7 +210,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing3,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter3).ToString());
                 lString.Add("brlo S3_cekdif_selesai");
                 
@@ -258,7 +258,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 8;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing4,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S4_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,3;");
@@ -268,7 +268,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing4,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter4).ToString());
                 lString.Add("brlo S4_cekdif_selesai");
                 
@@ -319,7 +319,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 16;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing5,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S5_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,4;");
@@ -329,7 +329,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing5,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter5).ToString());
                 lString.Add("brlo S5_cekdif_selesai");
                 lString.Add("lds ax2, S1_8_count_status;");
@@ -379,7 +379,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 32;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing6,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S6_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,5;");
@@ -389,7 +389,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing6,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter6).ToString());
                 lString.Add("brlo S6_cekdif_selesai");
                 lString.Add("lds ax2, S1_8_count_status;");
@@ -436,7 +436,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 64;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing7,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S7_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,6;");
@@ -446,7 +446,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing7,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter7).ToString());
                 lString.Add("brlo S7_cekdif_selesai");
                 lString.Add("lds ax2, S1_8_count_status;");
@@ -493,7 +493,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 128;");
                 lString.Add("sts S1_8_count_status,ax2");
                 lString.Add("sts AntiBouncing8,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S8_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S1_8_count_status;");
                 lString.Add("sbrc ax2,7;");
@@ -503,7 +503,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing8,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter8).ToString());
                 lString.Add("brlo S8_cekdif_selesai");
                 lString.Add("lds ax2, S1_8_count_status;");
@@ -561,7 +561,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 1;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing9,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S9_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,0;");
@@ -571,7 +571,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing9,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter9).ToString());
                 lString.Add("brlo S9_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -618,7 +618,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 2;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing10,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S10_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,1;");
@@ -628,7 +628,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing10,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter10).ToString());
                 lString.Add("brlo S10_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -675,7 +675,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 4;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing11,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S11_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,2;");
@@ -685,7 +685,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing11,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter11).ToString());
                 lString.Add("brlo S11_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -738,7 +738,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 8;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing12,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S12_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,3;");
@@ -748,7 +748,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing12,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter12).ToString());
                 lString.Add("brlo S12_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -800,7 +800,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 16;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing13,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S13_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,4;");
@@ -810,7 +810,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing13,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter13).ToString());
                 lString.Add("brlo S13_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -857,7 +857,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 32;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing14,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S14_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,5;");
@@ -867,7 +867,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing14,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter14).ToString());
                 lString.Add("brlo S14_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -914,7 +914,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 64;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing15,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S15_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,6;");
@@ -924,7 +924,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing15,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter15).ToString());
                 lString.Add("brlo S15_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
@@ -971,7 +971,7 @@ namespace JaldeNor
                 lString.Add("cbr ax2, 128;");
                 lString.Add("sts S9_16_count_status,ax2");
                 lString.Add("sts AntiBouncing16,reg_zero");
-                // Ch-0-9724= tidak ada perubahan status - cek anti bouncing
+                // tidak ada perubahan status - cek anti bouncing
                 lString.Add("S16_tidak_ada_perbedaan:");
                 lString.Add("lds ax2, S9_16_count_status;");
                 lString.Add("sbrc ax2,7;");
@@ -981,7 +981,7 @@ namespace JaldeNor
                 lString.Add("lds ax3, Selisih_10ms");
                 lString.Add("add ax2,ax3");
                 lString.Add("sts AntiBouncing16,ax2");
-                // Ch-0-9724= karena anti bouncing telah selesai berarti ada perubahan status
+                // karena anti bouncing telah selesai berarti ada perubahan status
                 lString.Add("cpi ax2," + (Project.InputFilter16).ToString());
                 lString.Add("brlo S16_cekdif_selesai");
                 lString.Add("lds ax2, S9_16_count_status;");
