@@ -1342,11 +1342,11 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                int e = ada.Item2;
+                                int d = ada.Item2;
                                 int k = ada.Item3;
                                 int hex = 0b0011_0000_0000_0000;
                                 // Only bits 4..7 of the register field are kept.
-                                hex = hex | (destRindex(e, 16, 31) & 0b1111_0000);
+                                hex = hex | (destRindex(d, 16, 31) & 0b1111_0000);
                                 // The immediate is split into nibbles: k = 0x3C gives 0x0300 | 0xC
                                 // = 0x030C on top of base 0x3000.
                                 hex = hex | ((k & 0b1111_0000) << 4) | (k & 0b0000_1111);
@@ -2613,11 +2613,11 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                int x = ada.Item2;
+                                int d = ada.Item2;
                                 int r = ada.Item3;
                                 // Base 0x0200 sets only bit 9. All pointer and mode bits come from
                                 // r as returned, just as in LD.
-                                int hex = 0b0000_0010_0000_0000 | destRindex(x, 0, 31) | r;
+                                int hex = 0b0000_0010_0000_0000 | destRindex(d, 0, 31) | r;
                                 var hasil2 = hex.ToString("X4");
                                 var hasil3 = hasil2.Substring(2, 2) + hasil2.Substring(0, 2);
                                 aa.HexCode = hasil3;
@@ -2636,11 +2636,11 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                int x = ada.Item2;
+                                int d = ada.Item2;
                                 int r = ada.Item3;
                                 // The same scheme as ST: base 0x0200, with every other bit coming
                                 // from r as returned.
-                                int hex = 0b0000_0010_0000_0000 | destRindex(x, 0, 31) | r;
+                                int hex = 0b0000_0010_0000_0000 | destRindex(d, 0, 31) | r;
                                 var hasil2 = hex.ToString("X4");
                                 var hasil3 = hasil2.Substring(2, 2) + hasil2.Substring(0, 2);
                                 aa.HexCode = hasil3;
@@ -2659,15 +2659,15 @@ namespace OSTool.Atmega.OSA
                             }
                             else
                             {
-                                int k = ada.Item2;
-                                int r = ada.Item3;
+                                int d = ada.Item2;
+                                int k = ada.Item3;
                                 // Item2 goes into the register field of the opcode word, and Item3
                                 // becomes the second word.
-                                int hex = 0b1001_0010_0000_0000 | destRindex(k, 0, 31);
+                                int hex = 0b1001_0010_0000_0000 | destRindex(d, 0, 31);
                                 var hasil2 = hex.ToString("X4");
                                 // The second word is formatted and swapped like the first. Only
                                 // four characters are read, so it has to stay within 0..65535.
-                                var hasil21 = r.ToString("X4");
+                                var hasil21 = k.ToString("X4");
                                 var hasil3 = hasil2.Substring(2, 2) + hasil2.Substring(0, 2);
                                 var hasil31 = hasil21.Substring(2, 2) + hasil21.Substring(0, 2);
 
