@@ -207,8 +207,7 @@ namespace OSTool.Atmega.OSA
                 // true without checking later lines.
                 if (baris.Error_syntax != string.Empty)
                 {
-                    return_value = true;
-                    return return_value;
+                    return true;
                 }
                 // Only DEF, EQU and ORG operands are value-checked here; each error is stored on
                 // the line and pushed to Daftar_Error with its line number.
@@ -270,8 +269,7 @@ namespace OSTool.Atmega.OSA
                     }
                     else
                     {
-                        return_value = true;
-                        return return_value;
+                        return true;
                     }
                 }
                 else if (baris.Instruksi == INSTRUKSI.LAIN)
