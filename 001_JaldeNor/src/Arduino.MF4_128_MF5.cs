@@ -13,7 +13,7 @@ namespace JaldeNor
             var b = @"
 ";
 
-            MF4 abc = ax as MF4;
+            MF4 mf4 = ax as MF4;
 
             byte[] ub = new byte[6];
             byte[] ub2 = new byte[10];
@@ -21,42 +21,42 @@ namespace JaldeNor
 
             b += AVR_CODE.Cek_Signal(nama_komponen);
 
-            if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
+            if (mf4.Konstanta_E == (int)MF4_rMode.rMode_9600)
             {
 
                 b += @"
 ldi ac1, 0x67
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_14400)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_14400)
             {
 
                 b += @"
 ldi ac1, 0x44
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_19200)
             {
 
                 b += @"
 ldi ac1, 0x33
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_38400)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_38400)
             {
 
                 b += @"
 ldi ac1, 0x19
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_57600)
             {
 
                 b += @"
 ldi ac1, 0x10
 sts UBRR1L, ac1";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_115200)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_115200)
             {
 
                 b += @"
@@ -65,30 +65,30 @@ sts UBRR1L, ac1";
             }
 
 
-            byte Jumlah_Register = (byte)(abc.Konstanta_C);
+            byte Jumlah_Register = (byte)(mf4.Konstanta_C);
             // A Modbus read-input-registers reply is address, function, byte count, two bytes per
             // register and a two-byte CRC. For example, 3 registers give 3*2+5 = 11 bytes.
             // Konstanta_C above 125 wraps this byte, so the register count has to stay within that
             // range.
             byte Jumlah_byte_expected = (byte)((Jumlah_Register * 2) + 5);
 
-            ub[0] = (byte)(abc.Konstanta_A);
+            ub[0] = (byte)(mf4.Konstanta_A);
             ub[1] = 4;
-            ub[2] = (byte)((abc.Konstanta_B & 0xff00) >> 8);
-            ub[3] = (byte)((abc.Konstanta_B & 0x00ff));
-            ub[4] = (byte)((abc.Konstanta_C & 0xff00) >> 8);
-            ub[5] = (byte)((abc.Konstanta_C & 0x00ff));
+            ub[2] = (byte)((mf4.Konstanta_B & 0xff00) >> 8);
+            ub[3] = (byte)((mf4.Konstanta_B & 0x00ff));
+            ub[4] = (byte)((mf4.Konstanta_C & 0xff00) >> 8);
+            ub[5] = (byte)((mf4.Konstanta_C & 0x00ff));
 
             // The request CRC is worked out here at compile time, so the emitted code only has to
             // load constant bytes.
             ushort crc = SIM.ComputeCrc(ub);
 
-            ub2[0] = (byte)(abc.Konstanta_A);
+            ub2[0] = (byte)(mf4.Konstanta_A);
             ub2[1] = 4;
-            ub2[2] = (byte)((abc.Konstanta_B & 0xff00) >> 8);
-            ub2[3] = (byte)((abc.Konstanta_B & 0x00ff));
-            ub2[4] = (byte)((abc.Konstanta_C & 0xff00) >> 8);
-            ub2[5] = (byte)((abc.Konstanta_C & 0x00ff));
+            ub2[2] = (byte)((mf4.Konstanta_B & 0xff00) >> 8);
+            ub2[3] = (byte)((mf4.Konstanta_B & 0x00ff));
+            ub2[4] = (byte)((mf4.Konstanta_C & 0xff00) >> 8);
+            ub2[5] = (byte)((mf4.Konstanta_C & 0x00ff));
             ub2[6] = (byte)(crc & 0x00ff);
             ub2[7] = (byte)(crc >> 8);
 
@@ -139,37 +139,37 @@ rjmp " + nama_komponen + "Modbus_send_ready";
 
             // The emitted loop waits after the last UDRE1 before portd,4 is cleared. This gives
             // the final byte time to leave the line. Slower rates get a larger outer count.
-            if (abc.Konstanta_E == (int)MF4_rMode.rMode_9600)
+            if (mf4.Konstanta_E == (int)MF4_rMode.rMode_9600)
             {
                 b += @"
 ldi ax1, 14
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_14400)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_14400)
             {
                 b += @"
 ldi ax1, 10
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_19200)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_19200)
             {
                 b += @"
 ldi ax1, 7
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_38400)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_38400)
             {
                 b += @"
 ldi ax1, 4
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_57600)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_57600)
             {
                 b += @"
 ldi ax1, 3
 ldi ax2, 255" + ";";
             }
-            else if (abc.Konstanta_E == (int)MF4_rMode.rMode_115200)
+            else if (mf4.Konstanta_E == (int)MF4_rMode.rMode_115200)
             {
                 b += @"
 ldi ax1, 2
@@ -337,7 +337,7 @@ brne " + nama_komponen + "_lanjut_no_E";
             // exception, and its code at 1794 is stored as a 16-bit value in F with a zero high
             // byte. This only happens when F is not a constant. Either way the block then ends
             // through the error path.
-            if (!abc.Is_Source_F_Konstant)
+            if (!mf4.Is_Source_F_Konstant)
             {
                 b +=
 
@@ -346,13 +346,13 @@ lds ax1, 1794
 "
 
 +
-AVR_CODE.Tulis_SRAM_memakai_Register(abc.Alamat_pada_SRAM_F, AVR_Reg.reg_zero)
+AVR_CODE.Tulis_SRAM_memakai_Register(mf4.Alamat_pada_SRAM_F, AVR_Reg.reg_zero)
 
 
 + @"
 " +
 
-AVR_CODE.Tulis_SRAM_memakai_Register(abc.Alamat_pada_SRAM_F + 1, AVR_Reg.ax1);
+AVR_CODE.Tulis_SRAM_memakai_Register(mf4.Alamat_pada_SRAM_F + 1, AVR_Reg.ax1);
 
             }
 
@@ -380,11 +380,11 @@ lds ax1, " + (0x0703 + (i * 2));
 lds ax2, " + (0x0704 + (i * 2));
                 b += @"
 " + AVR_CODE.Tulis_SRAM_memakai_Register(
-abc.Alamat_pada_SRAM_D + (2 * i),
+mf4.Alamat_pada_SRAM_D + (2 * i),
 AVR_Reg.ax1);
                 b += @"
 " + AVR_CODE.Tulis_SRAM_memakai_Register(
-abc.Alamat_pada_SRAM_D + (2 * i) + 1,
+mf4.Alamat_pada_SRAM_D + (2 * i) + 1,
 AVR_Reg.ax2);
             }
 
@@ -424,7 +424,7 @@ wdr
         {
             var b = "\r\n";
 
-            MF5 abc = ax as MF5;
+            MF5 mf5 = ax as MF5;
 
 
             b += AVR_CODE.Cek_Signal(nama_komponen);
@@ -439,37 +439,37 @@ sts UCSR0B, ax1";
 
 
 
-            if (abc.Konstanta_D == (int)MF5_rMode.rMode_9600)
+            if (mf5.Konstanta_D == (int)MF5_rMode.rMode_9600)
             {
                 b += @"
 ldi ac1, 0x67
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_14400)
+            else if (mf5.Konstanta_D == (int)MF5_rMode.rMode_14400)
             {
                 b += @"
 ldi ac1, 0x44
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_19200)
+            else if (mf5.Konstanta_D == (int)MF5_rMode.rMode_19200)
             {
                 b += @"
 ldi ac1, 0x33
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_38400)
+            else if (mf5.Konstanta_D == (int)MF5_rMode.rMode_38400)
             {
                 b += @"
 ldi ac1, 0x19
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_57600)
+            else if (mf5.Konstanta_D == (int)MF5_rMode.rMode_57600)
             {
                 b += @"
 ldi ac1, 0x10
 sts UBRR0L, ac1";
             }
-            else if (abc.Konstanta_D == (int)MF5_rMode.rMode_115200)
+            else if (mf5.Konstanta_D == (int)MF5_rMode.rMode_115200)
             {
                 b += @"
 ldi ac1, 0x08
@@ -477,21 +477,21 @@ sts UBRR0L, ac1";
             }
 
             b += @"
-ldi ax1, " + ((byte)(abc.Konstanta_A)); b += @"
+ldi ax1, " + ((byte)(mf5.Konstanta_A)); b += @"
 sts data_module1, ax1
 ldi ax1, 5
 sts data_module2, ax1
-ldi ax1, " + ((byte)((abc.Konstanta_B & 0xff00) >> 8)); b += @"
+ldi ax1, " + ((byte)((mf5.Konstanta_B & 0xff00) >> 8)); b += @"
 sts data_module3, ax1
-ldi ax1, " + ((byte)((abc.Konstanta_B & 0x00ff))); b += @"
+ldi ax1, " + ((byte)((mf5.Konstanta_B & 0x00ff))); b += @"
 sts data_module4, ax1";
 
             // Source_C must contain a '.' followed by a 1-based bit number, otherwise int.Parse or
             // the index throws. The number maps to bit 0..7 of the byte at C. For example, ".10"
             // gives (10-1)%8 = 1.
-            byte jumlah_geser_bit = (byte)(((int.Parse(abc.Source_C.Split(new char[] { '.' })[1]) - 1) % 8));
+            byte jumlah_geser_bit = (byte)(((int.Parse(mf5.Source_C.Split(new char[] { '.' })[1]) - 1) % 8));
 
-            b += AVR_CODE.Baca_SRAM_menuju_Register(abc.Alamat_pada_SRAM_C, AVR_Reg.ax1);
+            b += AVR_CODE.Baca_SRAM_menuju_Register(mf5.Alamat_pada_SRAM_C, AVR_Reg.ax1);
 
             // The skip pair loads 0x00 for a clear bit and 0xff for a set bit into the value's
             // high byte. The low byte is always zero, which matches the on/off values that
@@ -560,7 +560,7 @@ lds ac2, current_1ms" +
 sub ac2,ac1" +
 
 @"
-cpi ac2," + (abc.Konstanta_E).ToString() + "" +
+cpi ac2," + (mf5.Konstanta_E).ToString() + "" +
 
 @"
 brsh " + nama_komponen + "_error" +
