@@ -14,7 +14,7 @@ namespace JaldeNor
         public static string MF6_128(Ikomponen ax, string nama_komponen)
         {
             string hasil = code.CrLF;
-            MF6 t = ax as MF6;
+            MF6 mf6 = ax as MF6;
 
             // === Alamat hasil pembacaan energy meter dikirim melalui UART
             byte[] data_kirim = new byte[6];
@@ -23,32 +23,32 @@ namespace JaldeNor
             hasil += AVR_CODE.Cek_Signal(nama_komponen);
 
             // === Pengaturan baudrate
-            if (t.Konstanta_D == 0)
+            if (mf6.Konstanta_D == 0)
             {
                 hasil += code.CrLF + "ldi ac1, 0x67";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_D == 1)
+            else if (mf6.Konstanta_D == 1)
             {
                 hasil += code.CrLF + "ldi ac1, 0x44";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_D == 2)
+            else if (mf6.Konstanta_D == 2)
             {
                 hasil += code.CrLF + "ldi ac1, 0x33";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_D == 3)
+            else if (mf6.Konstanta_D == 3)
             {
                 hasil += code.CrLF + "ldi ac1, 0x19";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_D == 4)
+            else if (mf6.Konstanta_D == 4)
             {
                 hasil += code.CrLF + "ldi ac1, 0x10";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_D == 5)
+            else if (mf6.Konstanta_D == 5)
             {
                 hasil += code.CrLF + "ldi ac1, 0x08";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
@@ -58,25 +58,25 @@ namespace JaldeNor
 
 
             //  === Data yang akan dikirim 
-            if (t.Is_Source_C_Konstant)
+            if (mf6.Is_Source_C_Konstant)
             {
                 // With a constant value the whole 8-byte frame, CRC included, is fixed and emitted
                 // as immediate loads.
-                data_kirim[0] = (byte)t.Konstanta_A;
+                data_kirim[0] = (byte)mf6.Konstanta_A;
                 data_kirim[1] = 6;
-                data_kirim[2] = (byte)(t.Konstanta_B >> 8);
-                data_kirim[3] = (byte)(t.Konstanta_B & 0xFF);
-                data_kirim[4] = (byte)(t.Konstanta_C >> 8);
-                data_kirim[5] = (byte)(t.Konstanta_C & 0xFF);
+                data_kirim[2] = (byte)(mf6.Konstanta_B >> 8);
+                data_kirim[3] = (byte)(mf6.Konstanta_B & 0xFF);
+                data_kirim[4] = (byte)(mf6.Konstanta_C >> 8);
+                data_kirim[5] = (byte)(mf6.Konstanta_C & 0xFF);
                 // CRC is computed at generation time over the 6 header and value bytes. Modbus RTU
                 // sends it low byte first, hence [6] is the low byte and [7] the high byte.
                 UInt16 hasilcrc = SIM.ComputeCrc(data_kirim);
-                data_kirim2[0] = (byte)t.Konstanta_A;
+                data_kirim2[0] = (byte)mf6.Konstanta_A;
                 data_kirim2[1] = 6;
-                data_kirim2[2] = (byte)(t.Konstanta_B >> 8);
-                data_kirim2[3] = (byte)(t.Konstanta_B & 0xFF);
-                data_kirim2[4] = (byte)(t.Konstanta_C >> 8);
-                data_kirim2[5] = (byte)(t.Konstanta_C & 0xFF);
+                data_kirim2[2] = (byte)(mf6.Konstanta_B >> 8);
+                data_kirim2[3] = (byte)(mf6.Konstanta_B & 0xFF);
+                data_kirim2[4] = (byte)(mf6.Konstanta_C >> 8);
+                data_kirim2[5] = (byte)(mf6.Konstanta_C & 0xFF);
                 data_kirim2[6] = (byte)(hasilcrc & 0xFF);
                 data_kirim2[7] = (byte)(hasilcrc >> 8);
 
@@ -108,24 +108,24 @@ namespace JaldeNor
             {
                 // With a value from SRAM the CRC is only known at run time, so Update_CRC is
                 // called on the 6 bytes at 0x0700.
-                hasil += code.CrLF + "ldi ax1, " + ((byte)t.Konstanta_A).ToString();
+                hasil += code.CrLF + "ldi ax1, " + ((byte)mf6.Konstanta_A).ToString();
                 hasil += code.CrLF + "sts data_module1, ax1";
 
                 hasil += code.CrLF + "ldi ax1, 6"; // format data 6
                 hasil += code.CrLF + "sts data_module2, ax1";
 
-                hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_B >> 8)).ToString();
+                hasil += code.CrLF + "ldi ax1, " + ((byte)(mf6.Konstanta_B >> 8)).ToString();
                 hasil += code.CrLF + "sts data_module3, ax1";
 
-                hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_B & 0xFF)).ToString(); // alamat tujuan data
+                hasil += code.CrLF + "ldi ax1, " + ((byte)(mf6.Konstanta_B & 0xFF)).ToString(); // alamat tujuan data
                 hasil += code.CrLF + "sts data_module4, ax1";
 
                 // The byte at Alamat_pada_SRAM_C goes out first, as the high byte of the register
                 // value, and the next address follows as the low byte.
-                hasil += AVR_CODE.Baca_SRAM_menuju_Register(t.Alamat_pada_SRAM_C, AVR_Reg.ax1); // baca energy meter low
+                hasil += AVR_CODE.Baca_SRAM_menuju_Register(mf6.Alamat_pada_SRAM_C, AVR_Reg.ax1); // baca energy meter low
                 hasil += code.CrLF + "sts data_module5, ax1";
 
-                hasil += AVR_CODE.Baca_SRAM_menuju_Register(t.Alamat_pada_SRAM_C + 1, AVR_Reg.ax1); // baca energy meter high
+                hasil += AVR_CODE.Baca_SRAM_menuju_Register(mf6.Alamat_pada_SRAM_C + 1, AVR_Reg.ax1); // baca energy meter high
                 hasil += code.CrLF + "sts data_module6, ax1";
 
                 hasil += code.CrLF + "ldi ax1,6"; // jumlah data crc = 6
@@ -171,32 +171,32 @@ namespace JaldeNor
             hasil += code.CrLF + "rjmp " + nama_komponen + "Modbus_send_ready";
 
             // The hold follows the baud index D, as in MF1_128..MF4_128; E holds the exception code.
-            if (t.Konstanta_D == 0)
+            if (mf6.Konstanta_D == 0)
             {
                 hasil += code.CrLF + "ldi ax1, 14";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_D == 1)
+            else if (mf6.Konstanta_D == 1)
             {
                 hasil += code.CrLF + "ldi ax1, 10";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_D == 2)
+            else if (mf6.Konstanta_D == 2)
             {
                 hasil += code.CrLF + "ldi ax1, 7";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_D == 3)
+            else if (mf6.Konstanta_D == 3)
             {
                 hasil += code.CrLF + "ldi ax1, 4";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_D == 4)
+            else if (mf6.Konstanta_D == 4)
             {
                 hasil += code.CrLF + "ldi ax1, 3";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_D == 5)
+            else if (mf6.Konstanta_D == 5)
             {
                 hasil += code.CrLF + "ldi ax1, 2";
                 hasil += code.CrLF + "ldi ax2, 255;";
@@ -366,13 +366,13 @@ namespace JaldeNor
             hasil += code.CrLF + "brne " + nama_komponen + "_lanjut_no_E";
             // === Tulis Hasil Terima ke Source E sekalian di sumber 
             // === label sumber dan tujuan di sama kan
-            if (!t.Is_Source_E_Konstant)
+            if (!mf6.Is_Source_E_Konstant)
             {
                 hasil += code.CrLF + "lds ax1, 1794";
                 // The exception code is stored as a 16-bit value: high byte zero, low byte the
                 // code. Either way this path ends in _error.
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(t.Alamat_pada_SRAM_E, AVR_Reg.reg_zero);// Ini tulis ke us
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(t.Alamat_pada_SRAM_E + 1, AVR_Reg.ax1);// Ini tulis ke ls
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf6.Alamat_pada_SRAM_E, AVR_Reg.reg_zero);// Ini tulis ke us
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf6.Alamat_pada_SRAM_E + 1, AVR_Reg.ax1);// Ini tulis ke ls
             }
             hasil += code.CrLF + "rjmp " + nama_komponen + "_error";
 
@@ -397,64 +397,64 @@ namespace JaldeNor
             // request is 7 header bytes, jumlah_address data bytes and 2 CRC bytes, and the reply
             // handling matches MF6_128.
             string hasil = code.CrLF;
-            MF15 t = ax as MF15;
+            MF15 mf15 = ax as MF15;
 
             hasil += AVR_CODE.Cek_Signal_Panjang(nama_komponen);
 
             // === Pengaturan baudrate
-            if (t.Konstanta_E == 0)
+            if (mf15.Konstanta_E == 0)
             {
                 hasil += code.CrLF + "ldi ac1, 0x67";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_E == 1)
+            else if (mf15.Konstanta_E == 1)
             {
                 hasil += code.CrLF + "ldi ac1, 0x44";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_E == 2)
+            else if (mf15.Konstanta_E == 2)
             {
                 hasil += code.CrLF + "ldi ac1, 0x33";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_E == 3)
+            else if (mf15.Konstanta_E == 3)
             {
                 hasil += code.CrLF + "ldi ac1, 0x19";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_E == 4)
+            else if (mf15.Konstanta_E == 4)
             {
                 hasil += code.CrLF + "ldi ac1, 0x10";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
-            else if (t.Konstanta_E == 5)
+            else if (mf15.Konstanta_E == 5)
             {
                 hasil += code.CrLF + "ldi ac1, 0x08";
                 hasil += code.CrLF + "sts UBRR1L, ac1";
             }
             // === End of Pengaturan baudrate
 
-            int jumlah_address = t.Konstanta_D / 8;
-            if (t.Konstanta_D % 8 != 0)
+            int jumlah_address = mf15.Konstanta_D / 8;
+            if (mf15.Konstanta_D % 8 != 0)
             {
                 jumlah_address++; // Pembulatan Ke atas Perhitungan Jumlah Data
             }
 
             //  === Data yang akan dikirim 
-            hasil += code.CrLF + "ldi ax1, " + ((byte)t.Konstanta_A).ToString();
+            hasil += code.CrLF + "ldi ax1, " + ((byte)mf15.Konstanta_A).ToString();
             hasil += code.CrLF + "sts data_module1, ax1";
             hasil += code.CrLF + "ldi ax1, 15";
             hasil += code.CrLF + "sts data_module2, ax1";
-            hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_B >> 8)).ToString();
+            hasil += code.CrLF + "ldi ax1, " + ((byte)(mf15.Konstanta_B >> 8)).ToString();
             hasil += code.CrLF + "sts data_module3, ax1";
-            hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_B & 0xFF)).ToString();
+            hasil += code.CrLF + "ldi ax1, " + ((byte)(mf15.Konstanta_B & 0xFF)).ToString();
             hasil += code.CrLF + "sts data_module4, ax1";
 
 
-            hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_D >> 8)).ToString();
+            hasil += code.CrLF + "ldi ax1, " + ((byte)(mf15.Konstanta_D >> 8)).ToString();
             hasil += code.CrLF + "sts data_module5, ax1";
 
-            hasil += code.CrLF + "ldi ax1, " + ((byte)(t.Konstanta_D & 0xFF)).ToString();
+            hasil += code.CrLF + "ldi ax1, " + ((byte)(mf15.Konstanta_D & 0xFF)).ToString();
             hasil += code.CrLF + "sts data_module6, ax1";
 
             // data_module7 holds the byte count, so coil data starts at 0x0707.
@@ -465,18 +465,18 @@ namespace JaldeNor
 
             hasil += code.CrLF + "ldi YH, 7";// Alamat awal data modul adalah 700
             hasil += code.CrLF + "ldi YL, 7";
-            hasil += code.CrLF + "ldi ZH, HIGH(" + t.Alamat_pada_SRAM_C.ToString() + ")"; // Alamat awal data di sram
-            hasil += code.CrLF + "ldi ZL, LOW(" + t.Alamat_pada_SRAM_C.ToString() + ")"; ;
+            hasil += code.CrLF + "ldi ZH, HIGH(" + mf15.Alamat_pada_SRAM_C.ToString() + ")"; // Alamat awal data di sram
+            hasil += code.CrLF + "ldi ZL, LOW(" + mf15.Alamat_pada_SRAM_C.ToString() + ")"; ;
 
 
             // Salin Data
-            int N_par = t.Konstanta_D;
+            int N_par = mf15.Konstanta_D;
             // Coil bits may start mid-byte in SRAM. Each output byte is (src[i] >> Bit_posisiC) |
             // (src[i+1] << (8 - Bit_posisiC)). With Bit_posisiC = 3 that is the top 5 bits of one
             // byte and the low 3 of the next. With Bit_posisiC = 0 the eight left shifts clear the
             // second part.
-            int N_sumber = t.Bit_posisiC;
-            int N_tujuan = 8 - t.Bit_posisiC;
+            int N_sumber = mf15.Bit_posisiC;
+            int N_tujuan = 8 - mf15.Bit_posisiC;
             // Unused high bits in the last data byte. Konstanta_D = 10 in 2 bytes leaves 6.
             int tiduk_terbaca_TTB = 8 * jumlah_address - N_par;
             // First pass writes the right-shifted bytes to 0x0707 onward. The second pass must run
@@ -498,8 +498,8 @@ namespace JaldeNor
 
             hasil += code.CrLF + "ldi YH, 7";// Alamat awal data modul adalah 700
             hasil += code.CrLF + "ldi YL, 7";
-            hasil += code.CrLF + "ldi ZH, HIGH(" + (t.Alamat_pada_SRAM_C + 1).ToString() + ")"; // Alamat berikutnya data di sram
-            hasil += code.CrLF + "ldi ZL, LOW(" + (t.Alamat_pada_SRAM_C + 1).ToString() + ")"; ;
+            hasil += code.CrLF + "ldi ZH, HIGH(" + (mf15.Alamat_pada_SRAM_C + 1).ToString() + ")"; // Alamat berikutnya data di sram
+            hasil += code.CrLF + "ldi ZL, LOW(" + (mf15.Alamat_pada_SRAM_C + 1).ToString() + ")"; ;
 
 
             // Salin Data
@@ -523,7 +523,7 @@ namespace JaldeNor
 
             // A multiple of 8 coils fills the last data byte. Otherwise its unused high bits are
             // cleared; it is the byte at 0x0706 + jumlah_address, just before the CRC.
-            if (t.Konstanta_D % 8 == 0)
+            if (mf15.Konstanta_D % 8 == 0)
             {
                 hasil += code.CrLF + ";  ====== kelipatan 8";
             }
@@ -617,32 +617,32 @@ namespace JaldeNor
             hasil += code.CrLF + "sbrs ac3, UDRE1";
             hasil += code.CrLF + "rjmp " + nama_komponen + "Modbus_send_ready";
 
-            if (t.Konstanta_E == 0)
+            if (mf15.Konstanta_E == 0)
             {
                 hasil += code.CrLF + "ldi ax1, 14";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 1)
+            else if (mf15.Konstanta_E == 1)
             {
                 hasil += code.CrLF + "ldi ax1, 10";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 2)
+            else if (mf15.Konstanta_E == 2)
             {
                 hasil += code.CrLF + "ldi ax1, 7";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 3)
+            else if (mf15.Konstanta_E == 3)
             {
                 hasil += code.CrLF + "ldi ax1, 4";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 4)
+            else if (mf15.Konstanta_E == 4)
             {
                 hasil += code.CrLF + "ldi ax1, 3";
                 hasil += code.CrLF + "ldi ax2, 255;";
             }
-            else if (t.Konstanta_E == 5)
+            else if (mf15.Konstanta_E == 5)
             {
                 hasil += code.CrLF + "ldi ax1, 2";
                 hasil += code.CrLF + "ldi ax2, 255;";
@@ -794,11 +794,11 @@ namespace JaldeNor
             // === Tulis Hasil Terima ke Source F sekalian di sumber 
             // === label sumber dan tujuan di sama kan
 
-            if (!t.Is_Source_F_Konstant)
+            if (!mf15.Is_Source_F_Konstant)
             {
                 hasil += code.CrLF + "lds ax1, 1794";
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(t.Alamat_pada_SRAM_F, AVR_Reg.reg_zero);// Ini tulis ke us
-                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(t.Alamat_pada_SRAM_F + 1, AVR_Reg.ax1);// Ini tulis ke ls
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf15.Alamat_pada_SRAM_F, AVR_Reg.reg_zero);// Ini tulis ke us
+                hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf15.Alamat_pada_SRAM_F + 1, AVR_Reg.ax1);// Ini tulis ke ls
             }
 
 
