@@ -14,38 +14,38 @@ namespace JaldeNor
         public static string MF16_128(Ikomponen ax, string nama_komponen)
         {
             string code = AVR_NEW.CrLF;
-            var temp = ax as MF16;
+            var mf16 = ax as MF16;
 
             code += AVR_CODE.Cek_Signal(nama_komponen);
 
             // Konstanta_E chooses the UBRR1L value here and the post-transmit delay count further
             // down. Both chains must keep the same cases.
-            if (temp.Konstanta_E == 0)
+            if (mf16.Konstanta_E == 0)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x67";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
             }
-            else if (temp.Konstanta_E == 1)
+            else if (mf16.Konstanta_E == 1)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x44";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
             }
-            else if (temp.Konstanta_E == 2)
+            else if (mf16.Konstanta_E == 2)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x33";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
             }
-            else if (temp.Konstanta_E == 3)
+            else if (mf16.Konstanta_E == 3)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x19";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
             }
-            else if (temp.Konstanta_E == 4)
+            else if (mf16.Konstanta_E == 4)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x10";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
             }
-            else if (temp.Konstanta_E == 5)
+            else if (mf16.Konstanta_E == 5)
             {
                 code += AVR_NEW.CrLF + "ldi ac1, 0x08";
                 code += AVR_NEW.CrLF + "sts UBRR1L, ac1";
@@ -53,26 +53,26 @@ namespace JaldeNor
 
             // Each register is two bytes. For example, Konstanta_D = 3 gives 6 payload bytes. The
             // byte count is sent as one byte, so it is cast to Byte.
-            int jumlah_byte_yang_ditransmit = (temp.Konstanta_D) * 2;
+            int jumlah_byte_yang_ditransmit = (mf16.Konstanta_D) * 2;
 
             // Header bytes 0x0700..0x0706 are the slave address, function 16, start register high
             // and low, quantity high and low, and byte count. The payload must start at 0x0707.
-            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(temp.Konstanta_A);
+            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(mf16.Konstanta_A);
             code += AVR_NEW.CrLF + "sts data_module1, ax1";
 
             code += AVR_NEW.CrLF + "ldi ax1, 16";
             code += AVR_NEW.CrLF + "sts data_module2, ax1";
 
-            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(temp.Konstanta_B >> 8);
+            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(mf16.Konstanta_B >> 8);
             code += AVR_NEW.CrLF + "sts data_module3, ax1";
 
-            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(temp.Konstanta_B & 0x00ff);
+            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(mf16.Konstanta_B & 0x00ff);
             code += AVR_NEW.CrLF + "sts data_module4, ax1";
 
-            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(temp.Konstanta_D >> 8);
+            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(mf16.Konstanta_D >> 8);
             code += AVR_NEW.CrLF + "sts data_module5, ax1";
 
-            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(temp.Konstanta_D & 0x00ff);
+            code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(mf16.Konstanta_D & 0x00ff);
             code += AVR_NEW.CrLF + "sts data_module6, ax1";
 
             code += AVR_NEW.CrLF + "ldi ax1, " + (Byte)(jumlah_byte_yang_ditransmit);
@@ -81,8 +81,8 @@ namespace JaldeNor
             //LDS DATA REGISTER
             code += AVR_NEW.CrLF + "ldi YH, 7";
             code += AVR_NEW.CrLF + "ldi YL, 7";
-            code += AVR_NEW.CrLF + "ldi ZH, HIGH(" + temp.Alamat_pada_SRAM_C + ")";
-            code += AVR_NEW.CrLF + "ldi ZL, LOW(" + temp.Alamat_pada_SRAM_C + ")";
+            code += AVR_NEW.CrLF + "ldi ZH, HIGH(" + mf16.Alamat_pada_SRAM_C + ")";
+            code += AVR_NEW.CrLF + "ldi ZL, LOW(" + mf16.Alamat_pada_SRAM_C + ")";
 
             // The copy is unrolled at generation time, so the program grows by two instructions
             // per payload byte.
@@ -140,32 +140,32 @@ namespace JaldeNor
             code += AVR_NEW.CrLF + "rjmp " + nama_komponen + "Modbus_send_ready";
 
             //delay sesuai baud rate (tangani high speed)
-            if (temp.Konstanta_E == 0)
+            if (mf16.Konstanta_E == 0)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 14" ;
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
             }
-            else if (temp.Konstanta_E == 1)
+            else if (mf16.Konstanta_E == 1)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 10";
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
             }
-            else if (temp.Konstanta_E == 2)
+            else if (mf16.Konstanta_E == 2)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 7";
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
             }
-            else if (temp.Konstanta_E == 3)
+            else if (mf16.Konstanta_E == 3)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 4";
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
             }
-            else if (temp.Konstanta_E == 4)
+            else if (mf16.Konstanta_E == 4)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 3";
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
             }
-            else if (temp.Konstanta_E == 5)
+            else if (mf16.Konstanta_E == 5)
             {
                 code += AVR_NEW.CrLF + "ldi ax1, 2";
                 code += AVR_NEW.CrLF + "ldi ax2, 255;";
@@ -289,13 +289,13 @@ namespace JaldeNor
             code += AVR_NEW.CrLF + "cpi ax1, 0x90";
             code += AVR_NEW.CrLF + "brne " + nama_komponen + "_lanjut_no_E";
 
-            if (!temp.Is_Source_F_Konstant)
+            if (!mf16.Is_Source_F_Konstant)
             {
                 // Byte 1794 follows the function code in an exception reply. It is stored as a
                 // 16-bit value in F with a zero high byte.
                 code += AVR_NEW.CrLF + "lds ax1, 1794";
-                code += AVR_NEW.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_F, AVR_Reg.reg_zero);
-                code += AVR_NEW.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_F + 0x01, AVR_Reg.ax1);
+                code += AVR_NEW.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf16.Alamat_pada_SRAM_F, AVR_Reg.reg_zero);
+                code += AVR_NEW.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf16.Alamat_pada_SRAM_F + 0x01, AVR_Reg.ax1);
             }
             //kirim ke output F untuk kodingan tadi. F addressnya ditentukan di program GUI
 
