@@ -328,7 +328,7 @@ namespace JaldeNor
         public static string MF1(Ikomponen ax, string nama_komponen)
         {
             string hasil = code.CrLF;
-            MF1 x = ax as MF1;
+            MF1 mf1 = ax as MF1;
             // arr_request holds only the six request bytes that the CRC covers. arr_kirim adds the
             // two CRC bytes, so only its first 8 of 10 slots are filled.
             byte[] arr_request = new byte[6];
@@ -348,32 +348,32 @@ namespace JaldeNor
             // Konstanta_E 0..5 selects the same UBRR0L divisors that the Project.Baudrate table
             // below uses for 9600..115200 (0x67 = 103 down to 0x08 = 8). Any other value leaves
             // UBRR0L unchanged.
-            if (x.Konstanta_E == 0)
+            if (mf1.Konstanta_E == 0)
             {
                 hasil += code.CrLF + "ldi ac1, 0x67";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
             }
-            else if (x.Konstanta_E == 1)
+            else if (mf1.Konstanta_E == 1)
             {
                 hasil += code.CrLF + "ldi ac1, 0x44";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
             }
-            else if (x.Konstanta_E == 2)
+            else if (mf1.Konstanta_E == 2)
             {
                 hasil += code.CrLF + "ldi ac1, 0x33";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
             }
-            else if (x.Konstanta_E == 3)
+            else if (mf1.Konstanta_E == 3)
             {
                 hasil += code.CrLF + "ldi ac1, 0x19";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
             }
-            else if (x.Konstanta_E == 4)
+            else if (mf1.Konstanta_E == 4)
             {
                 hasil += code.CrLF + "ldi ac1, 0x10";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
             }
-            else if (x.Konstanta_E == 5)
+            else if (mf1.Konstanta_E == 5)
             {
                 hasil += code.CrLF + "ldi ac1, 0x08";
                 hasil += code.CrLF + "sts UBRR0L, ac1";
@@ -382,7 +382,7 @@ namespace JaldeNor
 
             #region ___________slave_address    ___________
             //Convert jumlah bit ke byte
-            short konstanta_jumlah_bit = x.Konstanta_C;
+            short konstanta_jumlah_bit = mf1.Konstanta_C;
             // Rounds the coil count in Konstanta_C up to whole bytes. For example, 10 bits gives 1
             // byte plus a remainder, so 2 bytes.
             int hasil_byte = konstanta_jumlah_bit / 8;
@@ -394,22 +394,22 @@ namespace JaldeNor
             // The expected reply is slave, function, byte count, the data bytes and two CRC bytes,
             // which is hasil_byte + 5. With 10 bits that is 7 bytes.
             byte jumlah_data_minta_ke_modul = (byte)(hasil_byte + 5);
-            arr_request[0] = (byte)x.Konstanta_A;
+            arr_request[0] = (byte)mf1.Konstanta_A;
             // Function code 0x01 (read coils). The start address (Konstanta_B) and the quantity
             // (Konstanta_C) are sent high byte first, as Modbus requires.
             arr_request[1] = 0x01;
-            arr_request[2] = (byte)((x.Konstanta_B >> 8) & 0xff);
-            arr_request[3] = (byte)((x.Konstanta_B >> 0) & 0xff);
-            arr_request[4] = (byte)((x.Konstanta_C >> 8) & 0xff);
-            arr_request[5] = (byte)((x.Konstanta_C >> 0) & 0xff);
+            arr_request[2] = (byte)((mf1.Konstanta_B >> 8) & 0xff);
+            arr_request[3] = (byte)((mf1.Konstanta_B >> 0) & 0xff);
+            arr_request[4] = (byte)((mf1.Konstanta_C >> 8) & 0xff);
+            arr_request[5] = (byte)((mf1.Konstanta_C >> 0) & 0xff);
 
             ushort CRC_Kirim_Ke_Modul = SIM.ComputeCrc(arr_request);
-            arr_kirim[0] = (byte)x.Konstanta_A;
+            arr_kirim[0] = (byte)mf1.Konstanta_A;
             arr_kirim[1] = 0x01;
-            arr_kirim[2] = (byte)((x.Konstanta_B >> 8) & 0xff);
-            arr_kirim[3] = (byte)((x.Konstanta_B >> 0) & 0xff);
-            arr_kirim[4] = (byte)((x.Konstanta_C >> 8) & 0xff);
-            arr_kirim[5] = (byte)((x.Konstanta_C >> 0) & 0xff);
+            arr_kirim[2] = (byte)((mf1.Konstanta_B >> 8) & 0xff);
+            arr_kirim[3] = (byte)((mf1.Konstanta_B >> 0) & 0xff);
+            arr_kirim[4] = (byte)((mf1.Konstanta_C >> 8) & 0xff);
+            arr_kirim[5] = (byte)((mf1.Konstanta_C >> 0) & 0xff);
             // Modbus puts the CRC on the wire low byte first, unlike the other 16-bit fields.
             arr_kirim[6] = (byte)((CRC_Kirim_Ke_Modul >> 0) & 0xff);
             arr_kirim[7] = (byte)((CRC_Kirim_Ke_Modul >> 8) & 0xff);
@@ -464,7 +464,7 @@ namespace JaldeNor
             // An 8-bit difference of current_1ms stays correct when the counter wraps. This also
             // means Konstanta_F must fit in 0..255 ms for cpi to accept it.
             hasil += code.CrLF + "sub ac2,ac1";
-            hasil += code.CrLF + "cpi ac2," + x.Konstanta_F;
+            hasil += code.CrLF + "cpi ac2," + mf1.Konstanta_F;
             hasil += code.CrLF + "brlo " + nama_komponen + "_lanjut";
             hasil += code.CrLF + "rjmp " + nama_komponen + "_error";
             hasil += code.CrLF + nama_komponen + "_lanjut:";
@@ -536,7 +536,7 @@ namespace JaldeNor
             // Source_D has the form "<area>.<n>", with n starting at 1. The result is the bit
             // offset 0..7 where the first received coil lands inside its destination byte. For
             // example, ".11" gives (11 - 1) % 8 = 2.
-            byte posisi_sumber_d = (byte)((byte.Parse(x.Source_D.Split('.')[1]) - 1) % 8);
+            byte posisi_sumber_d = (byte)((byte.Parse(mf1.Source_D.Split('.')[1]) - 1) % 8);
             // Each received byte is spread over two destination bytes. Its low (8 - pos) bits go
             // up into byte i, and its high pos bits go into byte i + 1.
             for (int i = 0; i < hasil_byte; i++)
@@ -548,9 +548,9 @@ namespace JaldeNor
                 #region _______baca dari if_______
                 // Writes are made only while the destination stays below PetaMemori.Binary + 16,
                 // so bits past that limit are dropped instead of written outside the binary area.
-                if ((x.Alamat_pada_SRAM_D + i) < (PetaMemori.Binary + 16))
+                if ((mf1.Alamat_pada_SRAM_D + i) < (PetaMemori.Binary + 16))
                 {
-                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register((x.Alamat_pada_SRAM_D + i), AVR_Reg.ax3);
+                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register((mf1.Alamat_pada_SRAM_D + i), AVR_Reg.ax3);
                     // Keeps the existing low pos bits of the destination byte, which lie below the
                     // start bit. With pos = 2, the mask is 0b00000011.
                     if (posisi_sumber_d == 0)
@@ -593,7 +593,7 @@ namespace JaldeNor
                         hasil += code.CrLF + "lsl ax2";
                     }
                     hasil += code.CrLF + "or ax2,ax3";
-                    hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(x.Alamat_pada_SRAM_D + i, AVR_Reg.ax2);
+                    hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf1.Alamat_pada_SRAM_D + i, AVR_Reg.ax2);
                 }
                 #endregion
                 
@@ -601,10 +601,10 @@ namespace JaldeNor
                 #region _______baca dari else_______
                 // The spill-over part of the same received byte goes into the next destination
                 // byte, under the same area limit.
-                if ((x.Alamat_pada_SRAM_D + i + 1) < (PetaMemori.Binary + 16))
+                if ((mf1.Alamat_pada_SRAM_D + i + 1) < (PetaMemori.Binary + 16))
                 {
                     hasil += code.CrLF + "mov ax2,ax1";
-                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register((x.Alamat_pada_SRAM_D + i + 1), AVR_Reg.ax3);
+                    hasil += code.CrLF + AVR_CODE.Baca_SRAM_menuju_Register((mf1.Alamat_pada_SRAM_D + i + 1), AVR_Reg.ax3);
                     // Keeps the upper (8 - pos) bits of the next destination byte. The complement
                     // of the mask above ensures that only the spilled bits are replaced.
                     if (posisi_sumber_d == 0)
@@ -647,7 +647,7 @@ namespace JaldeNor
                         hasil += code.CrLF + "lsr ax2";
                     }
                     hasil += code.CrLF + "or ax2,ax3";
-                    hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(x.Alamat_pada_SRAM_D + i + 1, AVR_Reg.ax2);
+                    hasil += code.CrLF + AVR_CODE.Tulis_SRAM_memakai_Register(mf1.Alamat_pada_SRAM_D + i + 1, AVR_Reg.ax2);
                 }
                 #endregion
                 
