@@ -52,17 +52,17 @@ namespace JaldeNor
 				val = val + code.CrLF + "ldi ac1, 0x08";
 				val = val + code.CrLF + "sts UBRR1L, ac1";
 			}
-			int value = mF.Konstanta_C;
+			int panjang_bit = mF.Konstanta_C;
 			// This is the number of data bytes needed to hold Konstanta_C bits, rounded up. For
 			// example, 10 bits gives 2 bytes and 16 bits gives 2 bytes.
-			int num = value / 8;
-			if (value % 8 != 0)
+			int panjang_byte = panjang_bit / 8;
+			if (panjang_bit % 8 != 0)
 			{
-				num++;
+				panjang_byte++;
 			}
-			// The expected reply length is address, function, byte count, num data bytes and 2 CRC
-			// bytes. With num = 2 that is 7.
-			byte random_Buff_TX = (byte)(num + 5);
+			// The expected reply length is address, function, byte count, panjang_byte data bytes
+			// and 2 CRC bytes. With panjang_byte = 2 that is 7.
+			byte Jumlah_byte_expected = (byte)(panjang_byte + 5);
 			array[0] = (byte)mF.Konstanta_A;
 			array[1] = 1;
 			array[2] = (byte)(mF.Konstanta_B >> 8);
@@ -71,7 +71,7 @@ namespace JaldeNor
 			array[5] = (byte)(mF.Konstanta_C & 0xFF);
 			// The CRC covers the first six request bytes only. The request is built twice so the
 			// CRC is computed over the 6-byte array without the trailing CRC slots.
-			ushort num2 = SIM.ComputeCrc(array);
+			ushort crc = SIM.ComputeCrc(array);
 			array2[0] = (byte)mF.Konstanta_A;
 			array2[1] = 1;
 			array2[2] = (byte)(mF.Konstanta_B >> 8);
@@ -79,8 +79,8 @@ namespace JaldeNor
 			array2[4] = (byte)(mF.Konstanta_C >> 8);
 			array2[5] = (byte)(mF.Konstanta_C & 0xFF);
 			// The CRC goes low byte first, the order a Modbus RTU frame carries it in.
-			array2[6] = (byte)(num2 & 0xFF);
-			array2[7] = (byte)((uint)num2 >> 8);
+			array2[6] = (byte)(crc & 0xFF);
+			array2[7] = (byte)((uint)crc >> 8);
 			val = val + code.CrLF + "ldi ax1, " + array2[0].ToString();
 			val = val + code.CrLF + "sts data_module1, ax1";
 			val = val + code.CrLF + "ldi ax1, " + array2[1].ToString();
@@ -164,10 +164,10 @@ namespace JaldeNor
 			// The reply overwrites the request in the same buffer, starting again at 0x0700.
 			val = val + code.CrLF + "ldi YH, 7";
 			val = val + code.CrLF + "ldi YL, 0";
-			val = val + code.CrLF + "ldi ax2, " + random_Buff_TX.ToString();
+			val = val + code.CrLF + "ldi ax2, " + Jumlah_byte_expected.ToString();
 			// ac4 is the number of reply bytes the CRC covers, which is everything except the 2
 			// CRC bytes.
-			val = val + code.CrLF + "ldi ac4, " + (random_Buff_TX - 2).ToString();
+			val = val + code.CrLF + "ldi ac4, " + (Jumlah_byte_expected - 2).ToString();
 			// The first byte may take up to 250 ticks of current_1ms to arrive. The subtraction is
 			// done in 8 bits, so it stays correct across the counter wrapping as long as the limit
 			// stays below 256.
@@ -272,7 +272,7 @@ namespace JaldeNor
 			{
 				'.'
 			})[1])) - 1) % 8);
-			int num3 = num - 1;
+			int num3 = panjang_byte - 1;
 			// Each received byte at 1795+i is split across two destination bytes. Its low 8-b bits
 			// are shifted up into byte i, above the b bits already there. Its high b bits are
 			// shifted down into byte i+1, below the bits kept there.
@@ -428,28 +428,28 @@ namespace JaldeNor
 				val = val + code.CrLF + "ldi ac1, 0x08";
 				val = val + code.CrLF + "sts UBRR0L, ac1";
 			}
-			short value = mF.Konstanta_C;
-			int num = value / 8;
-			if (value % 8 != 0)
+			short panjang_bit = mF.Konstanta_C;
+			int panjang_byte = panjang_bit / 8;
+			if (panjang_bit % 8 != 0)
 			{
-				num++;
+				panjang_byte++;
 			}
-			byte random_Buff_TX = (byte)(num + 5);
+			byte Jumlah_byte_expected = (byte)(panjang_byte + 5);
 			array[0] = (byte)mF.Konstanta_A;
 			array[1] = 2;
 			array[2] = (byte)(mF.Konstanta_B >> 8);
 			array[3] = (byte)(mF.Konstanta_B & 0xFF);
 			array[4] = (byte)(mF.Konstanta_C >> 8);
 			array[5] = (byte)(mF.Konstanta_C & 0xFF);
-			ushort num2 = SIM.ComputeCrc(array);
+			ushort crc = SIM.ComputeCrc(array);
 			array2[0] = (byte)mF.Konstanta_A;
 			array2[1] = 2;
 			array2[2] = (byte)(mF.Konstanta_B >> 8);
 			array2[3] = (byte)(mF.Konstanta_B & 0xFF);
 			array2[4] = (byte)(mF.Konstanta_C >> 8);
 			array2[5] = (byte)(mF.Konstanta_C & 0xFF);
-			array2[6] = (byte)(num2 & 0xFF);
-			array2[7] = (byte)((uint)num2 >> 8);
+			array2[6] = (byte)(crc & 0xFF);
+			array2[7] = (byte)((uint)crc >> 8);
 			val = val + code.CrLF + "ldi ax1, " + array2[0].ToString();
 			val = val + code.CrLF + "sts data_module1, ax1";
 			val = val + code.CrLF + "ldi ax1, " + array2[1].ToString();
@@ -481,7 +481,7 @@ namespace JaldeNor
 			val = val + code.CrLF + "brne " + nama_komponen + "Kirim_Modbus_Request";
 			val = val + code.CrLF + "ldi YH, 7";
 			val = val + code.CrLF + "ldi YL, 0";
-			val = val + code.CrLF + "ldi ax2, " + random_Buff_TX.ToString();
+			val = val + code.CrLF + "ldi ax2, " + Jumlah_byte_expected.ToString();
 			// The whole reply, not each byte, must arrive within Konstanta_F ticks of current_1ms,
 			// because ac1 is only loaded once. The comparison uses an 8-bit immediate, so
 			// Konstanta_F must fit in a byte.
@@ -535,8 +535,8 @@ namespace JaldeNor
 			val = val + code.CrLF + "sts UCSR0B, ax1";
 
 
-			// No exception-length case is handled here, so the CRC always covers num + 3 bytes.
-			val = val + code.CrLF + "ldi ax1, " + (random_Buff_TX - 2).ToString();
+			// No exception-length case is handled here, so the CRC covers panjang_byte + 3 bytes.
+			val = val + code.CrLF + "ldi ax1, " + (Jumlah_byte_expected - 2).ToString();
 			val = val + code.CrLF + "sts CRC_Jumlah_Data, ax1";
 			val = val + code.CrLF + "ldi ax1, 7";
 			val = val + code.CrLF + "sts CRC_ALAMAT_DATA_H, ax1";
@@ -544,14 +544,14 @@ namespace JaldeNor
 			val = val + code.CrLF + "call Update_CRC";
 			val = val + code.CrLF + "lds ax1, CRC_Hasil_Hi";
 			// The received CRC sits right after the data: CRC_Hasil_Hi is compared with address
-			// 1795+num and CRC_Hasil_Lo with address 1796+num.
-			val = val + code.CrLF + "lds ax2, " + (1795 + num).ToString();
+			// 1795+panjang_byte and CRC_Hasil_Lo with address 1796+panjang_byte.
+			val = val + code.CrLF + "lds ax2, " + (1795 + panjang_byte).ToString();
 			val = val + code.CrLF + "cp ax1, ax2";
 			val = val + code.CrLF + "breq " + nama_komponen + "_lanjut2";
 			val = val + code.CrLF + "rjmp " + nama_komponen + "_error";
 			val = val + code.CrLF + nama_komponen + "_lanjut2:";
 			val = val + code.CrLF + "lds ax1, CRC_Hasil_Lo";
-			val = val + code.CrLF + "lds ax2, " + (1796 + num).ToString();
+			val = val + code.CrLF + "lds ax2, " + (1796 + panjang_byte).ToString();
 			val = val + code.CrLF + "cp ax1, ax2";
 			val = val + code.CrLF + "breq " + nama_komponen + "_lanjut3";
 			val = val + code.CrLF + "rjmp " + nama_komponen + "_error";
@@ -561,7 +561,7 @@ namespace JaldeNor
 			{
 				'.'
 			})[1])) - 1) % 8);
-			int num3 = num - 1;
+			int num3 = panjang_byte - 1;
 			for (int i = 0; i <= num3; i++)
 			{
 				val = val + code.CrLF + "lds ax1, " + (1795 + i).ToString();
