@@ -272,11 +272,10 @@ namespace JaldeNor
 			{
 				'.'
 			})[1])) - 1) % 8);
-			int num3 = panjang_byte - 1;
 			// Each received byte at 1795+i is split across two destination bytes. Its low 8-b bits
 			// are shifted up into byte i, above the b bits already there. Its high b bits are
 			// shifted down into byte i+1, below the bits kept there.
-			for (int i = 0; i <= num3; i++)
+			for (int i = 0; i < panjang_byte; i++)
 			{
 				val = val + code.CrLF + "lds ax1, " + (1795 + i).ToString();
 				val = val + code.CrLF + "mov ax2,ax1";
@@ -561,8 +560,7 @@ namespace JaldeNor
 			{
 				'.'
 			})[1])) - 1) % 8);
-			int num3 = panjang_byte - 1;
-			for (int i = 0; i <= num3; i++)
+			for (int i = 0; i < panjang_byte; i++)
 			{
 				val = val + code.CrLF + "lds ax1, " + (1795 + i).ToString();
 				val = val + code.CrLF + "mov ax2,ax1";

@@ -7,8 +7,7 @@ namespace JaldeNor
         /// </summary>
         public static string Template(Ikomponen ax, string nama_komponen)
         {
-            var s= code.CrLF;
-            return s;
+            return code.CrLF;
         }
 
         /// <summary>
