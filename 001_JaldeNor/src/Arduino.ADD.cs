@@ -13,29 +13,29 @@ namespace JaldeNor
         {
             string code = AVR_NEW.CrLF;
 
-            var temp = ax as ADD;
+            var add = ax as ADD;
 
-            int a_t = temp.Alamat_pada_SRAM_A;
-            int b_t = temp.Alamat_pada_SRAM_B;
-            int c_t = temp.Alamat_pada_SRAM_C;
+            int a_t = add.Alamat_pada_SRAM_A;
+            int b_t = add.Alamat_pada_SRAM_B;
+            int c_t = add.Alamat_pada_SRAM_C;
 
             code += AVR_CODE.Cek_Signal(nama_komponen);
 
-            if (temp.Is_Source_A_Konstant)
+            if (add.Is_Source_A_Konstant)
             {
                 // LOW and BYTE2..BYTE4 split the constant into four bytes at assembly time, with
                 // ax1 holding the least significant byte.
-                code += AVR_NEW.CrLF + "ldi ax1,LOW(" + temp.Konstanta_A + ")";
-                code += AVR_NEW.CrLF + "ldi ax2,BYTE2(" + temp.Konstanta_A + ")";
-                code += AVR_NEW.CrLF + "ldi ax3,BYTE3(" + temp.Konstanta_A + ")";
-                code += AVR_NEW.CrLF + "ldi ax4,BYTE4(" + temp.Konstanta_A + ")";
+                code += AVR_NEW.CrLF + "ldi ax1,LOW(" + add.Konstanta_A + ")";
+                code += AVR_NEW.CrLF + "ldi ax2,BYTE2(" + add.Konstanta_A + ")";
+                code += AVR_NEW.CrLF + "ldi ax3,BYTE3(" + add.Konstanta_A + ")";
+                code += AVR_NEW.CrLF + "ldi ax4,BYTE4(" + add.Konstanta_A + ")";
             }
-            else if (temp.Source_A[0] == 'L')//data d modular 32bit
+            else if (add.Source_A[0] == 'L')//data d modular 32bit
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 3, AVR_Reg.ax1);//ctr
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 2, AVR_Reg.ax2);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 1, AVR_Reg.ax3);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A, AVR_Reg.ax4);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_A + 3, AVR_Reg.ax1);//ctr
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_A + 2, AVR_Reg.ax2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_A + 1, AVR_Reg.ax3);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_A, AVR_Reg.ax4);
             }
             else//data T 16 bit (perlu proses extend)
             {
@@ -54,19 +54,19 @@ namespace JaldeNor
                 code += AVR_NEW.CrLF + "mov ax4,ac1";
             }
 
-            if (temp.Is_Source_B_Konstant)
+            if (add.Is_Source_B_Konstant)
             {
-                code += AVR_NEW.CrLF + "ldi ac1,LOW(" + temp.Konstanta_B + ")";
-                code += AVR_NEW.CrLF + "ldi ac2,BYTE2(" + temp.Konstanta_B + ")";
-                code += AVR_NEW.CrLF + "ldi ac3,BYTE3(" + temp.Konstanta_B + ")";
-                code += AVR_NEW.CrLF + "ldi ac4,BYTE4(" + temp.Konstanta_B + ")";
+                code += AVR_NEW.CrLF + "ldi ac1,LOW(" + add.Konstanta_B + ")";
+                code += AVR_NEW.CrLF + "ldi ac2,BYTE2(" + add.Konstanta_B + ")";
+                code += AVR_NEW.CrLF + "ldi ac3,BYTE3(" + add.Konstanta_B + ")";
+                code += AVR_NEW.CrLF + "ldi ac4,BYTE4(" + add.Konstanta_B + ")";
             }
-            else if (temp.Source_B[0] == 'L')//data d modular 32bit
+            else if (add.Source_B[0] == 'L')//data d modular 32bit
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 3, AVR_Reg.ac1);//ctr_type
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 2, AVR_Reg.ac2);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 1, AVR_Reg.ac3);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B, AVR_Reg.ac4);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_B + 3, AVR_Reg.ac1);//ctr_type
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_B + 2, AVR_Reg.ac2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_B + 1, AVR_Reg.ac3);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(add.Alamat_pada_SRAM_B, AVR_Reg.ac4);
             }
             else//data T 16 bit (perlu proses extend)
             {
@@ -92,7 +92,7 @@ namespace JaldeNor
             code += AVR_NEW.CrLF + "adc " + AVR_Reg.ax4 + "," + AVR_Reg.ac4;
 
             //hasil di masukkan ke mem C
-            if (temp.Source_C[0] == 'L')//data 32bit
+            if (add.Source_C[0] == 'L')//data 32bit
             {
                 code += AVR_CODE.Tulis_SRAM_memakai_Register(c_t + 3, AVR_Reg.ax1);//ctr
                 code += AVR_CODE.Tulis_SRAM_memakai_Register(c_t + 2, AVR_Reg.ax2);

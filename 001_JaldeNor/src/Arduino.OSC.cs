@@ -13,29 +13,29 @@ namespace JaldeNor
         {
             string code = AVR_NEW.CrLF;
 
-            var temp = ax as OSC;
+            var osc = ax as OSC;
 
             //cek ctr
-            if (temp.Source_A[0] == 'L')
+            if (osc.Source_A[0] == 'L')
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 3, AVR_Reg.ac1);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 2, AVR_Reg.ac2);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 1, AVR_Reg.ac3);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A, AVR_Reg.ac4);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A + 3, AVR_Reg.ac1);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A + 2, AVR_Reg.ac2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A + 1, AVR_Reg.ac3);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A, AVR_Reg.ac4);
             }
             else
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A + 1, AVR_Reg.ac1);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_A, AVR_Reg.ac2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A + 1, AVR_Reg.ac1);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_A, AVR_Reg.ac2);
             }
 
             //cek ctr_type
-            if (temp.Source_B[0] == 'L')//data d modular 32bit
+            if (osc.Source_B[0] == 'L')//data d modular 32bit
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 3, AVR_Reg.ax1);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 2, AVR_Reg.ax2);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 1, AVR_Reg.ax3);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B, AVR_Reg.ax4);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B + 3, AVR_Reg.ax1);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B + 2, AVR_Reg.ax2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B + 1, AVR_Reg.ax3);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B, AVR_Reg.ax4);
 
                 code += AVR_NEW.CrLF + "cp  ax1,ac1;";
                 code += AVR_NEW.CrLF + "cpc ax2,ac2;";
@@ -46,8 +46,8 @@ namespace JaldeNor
             }
             else// jika 16 bit operasi
             {
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B + 1, AVR_Reg.ax1);
-                code += AVR_CODE.Baca_SRAM_menuju_Register(temp.Alamat_pada_SRAM_B, AVR_Reg.ax2);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B + 1, AVR_Reg.ax1);
+                code += AVR_CODE.Baca_SRAM_menuju_Register(osc.Alamat_pada_SRAM_B, AVR_Reg.ax2);
 
                 code += AVR_NEW.CrLF + "cp  ax1,ac1;";
                 code += AVR_NEW.CrLF + "cpc ax2,ac2;";
@@ -59,17 +59,17 @@ namespace JaldeNor
             code += AVR_NEW.CrLF + "" + nama_komponen + ":";
 
             //update counter di B
-            if (temp.Source_B[0] == 'L')
+            if (osc.Source_B[0] == 'L')
             {
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B + 3, AVR_Reg.ac1);
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B + 2, AVR_Reg.ac2);
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B + 1, AVR_Reg.ac3);
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B, AVR_Reg.ac4);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B + 3, AVR_Reg.ac1);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B + 2, AVR_Reg.ac2);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B + 1, AVR_Reg.ac3);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B, AVR_Reg.ac4);
             }
             else
             {
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B + 1, AVR_Reg.ac1);
-                code += AVR_CODE.Tulis_SRAM_memakai_Register(temp.Alamat_pada_SRAM_B, AVR_Reg.ac2);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B + 1, AVR_Reg.ac1);
+                code += AVR_CODE.Tulis_SRAM_memakai_Register(osc.Alamat_pada_SRAM_B, AVR_Reg.ac2);
             }
 
             return (code);

@@ -13,18 +13,18 @@ namespace JaldeNor
         {
             string code = AVR_NEW.CrLF;
 
-            var temp = ax as STB;
+            var stb = ax as STB;
 
-            int a_t = temp.Alamat_pada_SRAM_A;
-            int b_t = temp.Alamat_pada_SRAM_B;
-            int c_t = temp.Alamat_pada_SRAM_C;
-            int d_t = temp.Alamat_pada_SRAM_D;
+            int a_t = stb.Alamat_pada_SRAM_A;
+            int b_t = stb.Alamat_pada_SRAM_B;
+            int c_t = stb.Alamat_pada_SRAM_C;
+            int d_t = stb.Alamat_pada_SRAM_D;
 
             code += AVR_CODE.Cek_Signal(nama_komponen);
 
-            if (temp.Is_Source_A_Konstant)
+            if (stb.Is_Source_A_Konstant)
             {
-                code += AVR_CODE.LDI_Short(AVR_Reg.ax1, AVR_Reg.ax2, temp.Konstanta_A);
+                code += AVR_CODE.LDI_Short(AVR_Reg.ax1, AVR_Reg.ax2, stb.Konstanta_A);
             }
             else
             {
@@ -32,9 +32,9 @@ namespace JaldeNor
                 code += AVR_CODE.Baca_SRAM_menuju_Register(a_t, AVR_Reg.ax2);
             }
 
-            if (temp.Is_Source_B_Konstant)
+            if (stb.Is_Source_B_Konstant)
             {
-                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, temp.Konstanta_B);
+                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, stb.Konstanta_B);
             }
             else
             {
@@ -55,9 +55,9 @@ namespace JaldeNor
             code += AVR_NEW.CrLF + nama_komponen + "Lolos_bawah:";
             // C is loaded into ax3/ax4, overwriting B. B is no longer needed once A has passed the
             // lower bound.
-            if (temp.Is_Source_C_Konstant)
+            if (stb.Is_Source_C_Konstant)
             {
-                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, temp.Konstanta_C);
+                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, stb.Konstanta_C);
             }
             else
             {

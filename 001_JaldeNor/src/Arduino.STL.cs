@@ -13,17 +13,17 @@ namespace JaldeNor
         {
             string code = AVR_NEW.CrLF;
 
-            var temp = ax as STL;
+            var stl = ax as STL;
 
-            int a_t = temp.Alamat_pada_SRAM_A;
-            int b_t = temp.Alamat_pada_SRAM_B;
-            int c_t = temp.Alamat_pada_SRAM_C;
+            int a_t = stl.Alamat_pada_SRAM_A;
+            int b_t = stl.Alamat_pada_SRAM_B;
+            int c_t = stl.Alamat_pada_SRAM_C;
 
             code += AVR_CODE.Cek_Signal(nama_komponen);
 
-            if (temp.Is_Source_A_Konstant)
+            if (stl.Is_Source_A_Konstant)
             {
-                code += AVR_CODE.LDI_Short(AVR_Reg.ax1, AVR_Reg.ax2, temp.Konstanta_A);
+                code += AVR_CODE.LDI_Short(AVR_Reg.ax1, AVR_Reg.ax2, stl.Konstanta_A);
             }
             else
             {
@@ -31,9 +31,9 @@ namespace JaldeNor
                 code += AVR_CODE.Baca_SRAM_menuju_Register(a_t, AVR_Reg.ax2);
             }
 
-            if (temp.Is_Source_B_Konstant)
+            if (stl.Is_Source_B_Konstant)
             {
-                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, temp.Konstanta_B);
+                code += AVR_CODE.LDI_Short(AVR_Reg.ax3, AVR_Reg.ax4, stl.Konstanta_B);
             }
             else
             {
