@@ -9,13 +9,13 @@ namespace JaldeNor
             string data = "";
             data += code.CrLF;
 
-            BSR normal = ax as BSR;
-            IOneState oneState = normal;
+            BSR bsr = ax as BSR;
+            IOneState oneState = bsr;
             // Each BSR block takes a new pin-state slot, so its edge memory is separate from every
             // other block's.
             Project.Nomor_pin_state++;
             code.Pemberian_Alamat_SRAM(Project.Nomor_pin_state, ref oneState);
-            data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pinstate_pada_SRAM, "ac1");
+            data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pinstate_pada_SRAM, "ac1");
 
             // The shift runs only on a rising edge of line_energy. ac1 keeps the previous rung
             // state in bit bit_posisi_pinstate. If the rung is low, that bit is cleared. If it is
@@ -23,20 +23,20 @@ namespace JaldeNor
             // ac1 at _selesai.
             data += code.CrLF + "sbrc line_energy,0";
             data += code.CrLF + "rjmp " + nama_komponen + "_set";
-            data += code.CrLF + "cbr ac1, " + AVR_CODE.bit_mask_ref_true(normal.bit_posisi_pinstate).ToString();
+            data += code.CrLF + "cbr ac1, " + AVR_CODE.bit_mask_ref_true(bsr.bit_posisi_pinstate).ToString();
             data += code.CrLF + "rjmp " + nama_komponen + "_selesai";
             data += code.CrLF + nama_komponen + "_set:";
             data += code.CrLF + "mov ac2,ac1";
 
-            data += code.CrLF + "sbr ac1, " + AVR_CODE.bit_mask_ref_true(normal.bit_posisi_pinstate).ToString();
-            data += code.CrLF + "sbrc ac2," + normal.bit_posisi_pinstate.ToString();
+            data += code.CrLF + "sbr ac1, " + AVR_CODE.bit_mask_ref_true(bsr.bit_posisi_pinstate).ToString();
+            data += code.CrLF + "sbrc ac2," + bsr.bit_posisi_pinstate.ToString();
             data += code.CrLF + "rjmp " + nama_komponen + "_bit_true";
 
             // Number of SRAM bytes that the shifted field touches, rounded up. For example,
             // Bit_posisiA 3 and Konstanta_B 10 give 13 bits, which is 1 full byte with sisa 5, so
             // iterasi becomes 2.
-            int iterasi = (normal.Konstanta_B + normal.Bit_posisiA) / 8;
-            byte sisa = (byte)((normal.Konstanta_B + normal.Bit_posisiA) % 8);
+            int iterasi = (bsr.Konstanta_B + bsr.Bit_posisiA) / 8;
+            byte sisa = (byte)((bsr.Konstanta_B + bsr.Bit_posisiA) % 8);
 
             if (sisa != 0)
             {
@@ -52,48 +52,48 @@ namespace JaldeNor
             // header8_1 marks bit positions Bit_posisiA..7 of the byte at A, which are the bits
             // that take part in the shift. header1_8 is its complement, the bits below the start
             // that must be kept. For example, Bit_posisiA 3 gives 248 (11111000) and 7 (00000111).
-            if (normal.Bit_posisiA == 0)
+            if (bsr.Bit_posisiA == 0)
             {
                 header1_8 = 0;
                 header8_1 = 255;
             }
-            else if (normal.Bit_posisiA == 1)
+            else if (bsr.Bit_posisiA == 1)
             {
                 header1_8 = 1;
                 header8_1 = 254;
                 linkage_ctr = 2;
             }
-            else if (normal.Bit_posisiA == 2)
+            else if (bsr.Bit_posisiA == 2)
             {
                 header1_8 = 3;
                 header8_1 = 252;
                 linkage_ctr = 4;
             }
-            else if (normal.Bit_posisiA == 3)
+            else if (bsr.Bit_posisiA == 3)
             {
                 header1_8 = 7;
                 header8_1 = 248;
                 linkage_ctr = 8;
             }
-            else if (normal.Bit_posisiA == 4)
+            else if (bsr.Bit_posisiA == 4)
             {
                 header1_8 = 15;
                 header8_1 = 240;
                 linkage_ctr = 16;
             }
-            else if (normal.Bit_posisiA == 5)
+            else if (bsr.Bit_posisiA == 5)
             {
                 header1_8 = 31;
                 header8_1 = 224;
                 linkage_ctr = 32;
             }
-            else if (normal.Bit_posisiA == 6)
+            else if (bsr.Bit_posisiA == 6)
             {
                 header1_8 = 63;
                 header8_1 = 192;
                 linkage_ctr = 64;
             }
-            else if (normal.Bit_posisiA == 7)
+            else if (bsr.Bit_posisiA == 7)
             {
                 header1_8 = 127;
                 header8_1 = 128;
@@ -171,45 +171,45 @@ namespace JaldeNor
                     if (iterasi == 1)
                     {
                         data += code.CrLF + " ; ----- iterasi ke " + i.ToString() + " ,0 ----- ";
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
                         data += code.CrLF + "mov ac4,reg_zero";
 
                         // The bit shifted out is read before the shift, because lsr would discard
                         // it. Here it is bit Bit_posisiA, not bit 0, because the field can start
                         // part way into the byte.
-                        data += code.CrLF + "sbrc ac2," + normal.Bit_posisiA.ToString();
+                        data += code.CrLF + "sbrc ac2," + bsr.Bit_posisiA.ToString();
                         data += code.CrLF + "ldi ac4,1";
 
                         data += code.CrLF + "andi ac2," + ((byte)(header8_1 & footer8_1)).ToString();
                         data += code.CrLF + "lsr ac2";
 
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_C, "ac3");
-                        data += code.CrLF + "sbrc ac3," + normal.Bit_posisiC.ToString();
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_C, "ac3");
+                        data += code.CrLF + "sbrc ac3," + bsr.Bit_posisiC.ToString();
 
                         data += code.CrLF + "sbr ac2," + (linkage_ctr).ToString();
 
                         // The mask is applied again after sbr, so that the inserted bit and the
                         // shifted-in bits cannot leak outside the field.
                         data += code.CrLF + "andi ac2," + ((byte)(header8_1 & footer8_1)).ToString();
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac3");
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac3");
                         data += code.CrLF + "andi ac3," + ((byte)(header1_8 | footer1_8)).ToString();
 
                         data += code.CrLF + "or ac2,ac3";
-                        data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                        data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
 
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_D, "ac2");
 
                         // The bit shifted out of the field is copied into bit Bit_posisiD of the
                         // byte at address D.
                         data += code.CrLF + "cpi ac4,1";
                         data += code.CrLF + "breq " + nama_komponen + "_satu";
-                        data += code.CrLF + "cbr ac2," + AVR_CODE.bit_mask_ref_true(normal.Bit_posisiD);
-                        data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                        data += code.CrLF + "cbr ac2," + AVR_CODE.bit_mask_ref_true(bsr.Bit_posisiD);
+                        data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_D, "ac2");
                         data += code.CrLF + "rjmp " + nama_komponen + "_selesai_tulis";
 
                         data += code.CrLF + nama_komponen + "_satu:";
-                        data += code.CrLF + "sbr ac2," + AVR_CODE.bit_mask_ref_true(normal.Bit_posisiD);
-                        data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                        data += code.CrLF + "sbr ac2," + AVR_CODE.bit_mask_ref_true(bsr.Bit_posisiD);
+                        data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_D, "ac2");
 
                         data += code.CrLF + nama_komponen + "_selesai_tulis:";
                     }
@@ -217,18 +217,18 @@ namespace JaldeNor
                     {
                         data += code.CrLF + " ; ----- iterasi ke " + i.ToString() + " ,1 ----- ";
 
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
                         data += code.CrLF + "andi ac2," + footer8_1.ToString();
                         data += code.CrLF + "lsr ac2";
 
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_C, "ac3");
-                        data += code.CrLF + "sbrc ac3," + normal.Bit_posisiC.ToString();
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_C, "ac3");
+                        data += code.CrLF + "sbrc ac3," + bsr.Bit_posisiC.ToString();
 
                         data += code.CrLF + "sbr ac2," + linkage_ctr.ToString();
 
                         data += code.CrLF + "mov ac4,reg_zero";
 
-                        data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac3");
+                        data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac3");
                         // For the highest byte, the field starts at bit 0, so bit 0 is the bit
                         // that carries into the next byte down.
                         data += code.CrLF + "sbrc ac3,0";
@@ -236,12 +236,12 @@ namespace JaldeNor
                         data += code.CrLF + "andi ac3," + footer1_8.ToString();
 
                         data += code.CrLF + "or ac2,ac3";
-                        data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                        data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
                     }
                 }
                 else if (i == 0)//degit terakhir dari kanan operan
                 {
-                    data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                    data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
                     data += code.CrLF + "andi ac2," + header8_1.ToString();
 
                     data += code.CrLF + "lsr ac2";
@@ -252,25 +252,25 @@ namespace JaldeNor
                     data += code.CrLF + "andi ac2," + header8_1.ToString();
 
                     data += code.CrLF + "ldi ac4,0";
-                    data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac3");
-                    data += code.CrLF + "sbrc ac3," + normal.Bit_posisiA.ToString();
+                    data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac3");
+                    data += code.CrLF + "sbrc ac3," + bsr.Bit_posisiA.ToString();
                     data += code.CrLF + "ldi ac4,1";
                     data += code.CrLF + "andi ac3," + header1_8.ToString();
 
                     data += code.CrLF + "or ac2,ac3";
-                    data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                    data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
 
-                    data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                    data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_D, "ac2");
 
                     data += code.CrLF + "cpi ac4,1";
                     data += code.CrLF + "breq " + nama_komponen + "_satu_akhir";
-                    data += code.CrLF + "cbr ac2," + AVR_CODE.bit_mask_ref_true(normal.Bit_posisiD);
-                    data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                    data += code.CrLF + "cbr ac2," + AVR_CODE.bit_mask_ref_true(bsr.Bit_posisiD);
+                    data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_D, "ac2");
                     data += code.CrLF + "rjmp " + nama_komponen + "_selesai_tulis_akhir";
 
                     data += code.CrLF + nama_komponen + "_satu_akhir:";
-                    data += code.CrLF + "sbr ac2," + AVR_CODE.bit_mask_ref_true(normal.Bit_posisiD);
-                    data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_D, "ac2");
+                    data += code.CrLF + "sbr ac2," + AVR_CODE.bit_mask_ref_true(bsr.Bit_posisiD);
+                    data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_D, "ac2");
 
                     data += code.CrLF + nama_komponen + "_selesai_tulis_akhir:";
                 }
@@ -278,18 +278,18 @@ namespace JaldeNor
                 {
                     // Middle bytes are shifted completely: the carry from above goes into bit 7,
                     // and bit 0 becomes the carry for the next byte.
-                    data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                    data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
 
                     data += code.CrLF + "lsr ac2";
                     data += code.CrLF + "sbrc ac4,0";
                     data += code.CrLF + "sbr ac2,128";
 
                     data += code.CrLF + "ldi ac4,0";
-                    data += AVR_CODE.Baca_SRAM_menuju_Register(normal.Alamat_pada_SRAM_A + i, "ac3");
+                    data += AVR_CODE.Baca_SRAM_menuju_Register(bsr.Alamat_pada_SRAM_A + i, "ac3");
                     data += code.CrLF + "sbrc ac3,0";
                     data += code.CrLF + "ldi ac4,1";
 
-                    data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pada_SRAM_A + i, "ac2");
+                    data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pada_SRAM_A + i, "ac2");
                 }
             }
             data += code.CrLF + "rjmp " + nama_komponen + "_selesai";
@@ -297,7 +297,7 @@ namespace JaldeNor
             // pin state back, without shifting.
             data += code.CrLF + nama_komponen + "_bit_true:";
             data += code.CrLF + nama_komponen + "_selesai:";
-            data += AVR_CODE.Tulis_SRAM_memakai_Register(normal.Alamat_pinstate_pada_SRAM, "ac1");
+            data += AVR_CODE.Tulis_SRAM_memakai_Register(bsr.Alamat_pinstate_pada_SRAM, "ac1");
             return data;
         }
          public static string TWIR(Ikomponen ax, string nama_komponen)
