@@ -447,11 +447,11 @@ namespace JaldeNor
             string temp = code.CrLF;
             BSL a = ax as BSL;
 
-            IOneState TEMP = a;
+            IOneState oneState = a;
             // Each call allocates a new pin-state bit by bumping Project.Nomor_pin_state.
             // Generating the same component twice therefore gives it two different edge memories.
             Project.Nomor_pin_state = Project.Nomor_pin_state + 1;
-            code.Pemberian_Alamat_SRAM(Project.Nomor_pin_state, ref TEMP);
+            code.Pemberian_Alamat_SRAM(Project.Nomor_pin_state, ref oneState);
 
             temp += AVR_CODE.Baca_SRAM_menuju_Register(a.Alamat_pinstate_pada_SRAM, "ac1");
             // Rung off: the stored state is cleared and nothing shifts. Rung on: the old state is
