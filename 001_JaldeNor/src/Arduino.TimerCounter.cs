@@ -205,9 +205,9 @@ namespace JaldeNor
                 {
                     valb = ton.Konstanta_C;
                 }
-                else if(ton.Konstanta_C > 32767)
+                else if(ton.Konstanta_C > short.MaxValue)
                 {
-                    valb = 0x7fff;
+                    valb = short.MaxValue;
                 }
                 // The assembler splits the decimal value. For example, 1000 becomes HIGH = 3 and
                 // LOW = 232.
@@ -283,9 +283,9 @@ namespace JaldeNor
                 {
                     valb = ton.Konstanta_C;
                 }
-                else if (ton.Konstanta_C > 32767)
+                else if (ton.Konstanta_C > short.MaxValue)
                 {
-                    valb = 32767;
+                    valb = short.MaxValue;
                 }
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -346,9 +346,9 @@ namespace JaldeNor
                 {
                     valb = ton.Konstanta_C;
                 }
-                else if (ton.Konstanta_C > 32767)
+                else if (ton.Konstanta_C > short.MaxValue)
                 {
-                    valb = 32767;
+                    valb = short.MaxValue;
                 }
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -410,9 +410,9 @@ namespace JaldeNor
                 {
                     valb = ton.Konstanta_C;
                 }
-                else if (ton.Konstanta_C > 32767)
+                else if (ton.Konstanta_C > short.MaxValue)
                 {
-                    valb = 32767;
+                    valb = short.MaxValue;
                 }
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -616,9 +616,9 @@ namespace JaldeNor
                 {
                     valb = pwm.Konstanta_C;
                 }
-                else if (pwm.Konstanta_C > 32767)
+                else if (pwm.Konstanta_C > short.MaxValue)
                 {
-                    valb = 32767;
+                    valb = short.MaxValue;
                 }
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 3, AVR_Reg.ac1);
@@ -654,9 +654,9 @@ namespace JaldeNor
                 {
                     valb = pwm.Konstanta_D;
                 }
-                else if (pwm.Konstanta_D > 32767)
+                else if (pwm.Konstanta_D > short.MaxValue)
                 {
-                    valb = 32767;
+                    valb = short.MaxValue;
                 }
                 temp = temp + code.CrLF + "ldi ac1, LOW(" + valb + ")";
                 temp = temp + AVR_CODE.Tulis_SRAM_memakai_Register(Addr_L + 5, AVR_Reg.ac1);
