@@ -59,11 +59,11 @@ namespace JaldeNor
 
             // Konstanta_C is both the register count sent in the request and the number of words
             // copied back. Only its low byte is used here, so the count must stay below 256.
-            byte jumlah_koil_o = (byte)device.Konstanta_C;
+            byte Jumlah_Register = (byte)device.Konstanta_C;
             // The expected reply length is address + function + byte count + 2*N data bytes + 2
             // CRC bytes. For example, 4 registers gives 4*2+5 = 13 bytes. Because the sum is
             // truncated to a byte, N above 125 wraps.
-            byte jumlah_byte = (byte)(jumlah_koil_o * 2 + 5);
+            byte jumlah_byte = (byte)(Jumlah_Register * 2 + 5);
 
             data_modbus[0] = (byte)device.Konstanta_A;
             data_modbus[1] = 3;
@@ -294,7 +294,7 @@ namespace JaldeNor
             hasil += code.CrLF + nama_komponen + "_lanjut_no_E:";
             // The data words start at 0x0703 (1795), high byte first. They are copied to D, D+1,
             // and so on in the same byte order.
-            for (int i = 0; i < jumlah_koil_o; i++)
+            for (int i = 0; i < Jumlah_Register; i++)
             {
                 hasil += code.CrLF + "lds ax1, " + (1795 + i * 2).ToString();
                 hasil += code.CrLF + "lds ax2, " + (1796 + i * 2).ToString();
@@ -374,8 +374,8 @@ namespace JaldeNor
 
             // The same length rule applies as in the function 3 block: 2*N+5 bytes, with N
             // required to stay below 126.
-            byte jumlah_koil_o = (byte)device.Konstanta_C;
-            byte jumlah_byte = (byte)(jumlah_koil_o * 2 + 5);
+            byte Jumlah_Register = (byte)device.Konstanta_C;
+            byte jumlah_byte = (byte)(Jumlah_Register * 2 + 5);
 
             data_modbus[0] = (byte)device.Konstanta_A;
             data_modbus[1] = 4;
@@ -496,19 +496,19 @@ namespace JaldeNor
             hasil += code.CrLF + "call Update_CRC";
             hasil += code.CrLF + "lds ax1, CRC_Hasil_Hi";
             // The received CRC follows the data, at 0x0703 + 2N.
-            hasil += code.CrLF + "lds ax2, " + (1795 + 2 * jumlah_koil_o).ToString();
+            hasil += code.CrLF + "lds ax2, " + (1795 + 2 * Jumlah_Register).ToString();
             hasil += code.CrLF + "cp ax1, ax2";
             hasil += code.CrLF + "breq " + nama_komponen + "_lanjut2";
             hasil += code.CrLF + "rjmp " + nama_komponen + "_error";
             hasil += code.CrLF + nama_komponen + "_lanjut2:";
             hasil += code.CrLF + "lds ax1, CRC_Hasil_Lo";
-            hasil += code.CrLF + "lds ax2, " + (1796 + 2 * jumlah_koil_o).ToString();
+            hasil += code.CrLF + "lds ax2, " + (1796 + 2 * Jumlah_Register).ToString();
             hasil += code.CrLF + "cp ax1, ax2";
             hasil += code.CrLF + "breq " + nama_komponen + "_lanjut3";
             hasil += code.CrLF + "rjmp " + nama_komponen + "_error";
             hasil += code.CrLF + nama_komponen + "_lanjut3:";
        
-            for (int i = 0; i < jumlah_koil_o; i++)
+            for (int i = 0; i < Jumlah_Register; i++)
             {
                 hasil += code.CrLF + "lds ax1, " + (1795 + i * 2).ToString();
                 hasil += code.CrLF + "lds ax2, " + (1796 + i * 2).ToString();
