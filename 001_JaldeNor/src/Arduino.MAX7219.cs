@@ -23,7 +23,6 @@ namespace JaldeNor {
 			string[] Source = Obj.Source_A.Split('.');
 			string PortX = Source[0];
 			byte PinXn = byte.Parse(Source[1]);
-			int pin_mod_8 = (PinXn - 1) % 8;
 
 			string Source_D = Obj.Source_D;
 			string DORD = "|(1 << DORD)";                   //1 = LSB first, 0 = MSB first
@@ -295,7 +294,6 @@ namespace JaldeNor {
 			string[] Source = Obj.Source_A.Split('.');
 			string PortX = Source[0];
 			byte PinXn = byte.Parse(Source[1]);
-			int pin_mod_8 = (PinXn - 1) % 8;
 
 			string Source_D = Obj.Source_D;
 			string DORD = "|(1 << DORD)";                   //1 = LSB first, 0 = MSB first
@@ -386,7 +384,6 @@ namespace JaldeNor {
 			string[] Source = Obj.Source_A.Split('.');
 			string PortX = Source[0];
 			byte PinXn = byte.Parse(Source[1]);
-			int pin_mod_8 = (PinXn - 1) % 8;
 
 			string Source_D = Obj.Source_D;
 			string DORD = "|(1 << DORD)";                   //1 = LSB first, 0 = MSB first
