@@ -422,7 +422,7 @@ wdr
 
         public static string MF5(Ikomponen ax, string nama_komponen)
         {
-            var b = "\r\n";
+            var b = code.CrLF;
 
             MF5 mf5 = ax as MF5;
 
