@@ -282,9 +282,9 @@ namespace JaldeNor
             string[] Bagian_2 = data_diagram.Substring(1, data_diagram.Length - 2).Split(Koleksi_DT_splitter);
 
             // The first diagram block becomes Initial_Diagram and the second becomes Main_Diagram.
-            // This matches the order ToDataString writes them, whatever the local names say.
-            string Info_Diagram_Utama_dan_Routine = Bagian_2[0];
-            string Info_Diagram_Initial = Bagian_2[1];
+            // This matches the order ToDataString writes them.
+            string Info_Diagram_Initial = Bagian_2[0];
+            string Info_Diagram_Main = Bagian_2[1];
             
             // Blocks from index 2 onward are sub-diagrams, and they are loaded before the two
             // fixed diagrams.
@@ -299,11 +299,11 @@ namespace JaldeNor
             }
 
             Diagram_Tangga diag_pertama = new Diagram_Tangga();
-            diag_pertama.LoadData(Info_Diagram_Utama_dan_Routine);
+            diag_pertama.LoadData(Info_Diagram_Initial);
             Initial_Diagram = diag_pertama;
 
             Diagram_Tangga diag_kedua = new Diagram_Tangga();
-            diag_kedua.LoadData(Info_Diagram_Initial);
+            diag_kedua.LoadData(Info_Diagram_Main);
             Main_Diagram = diag_kedua;
 
             // Forced on after loading, whatever the stored block holds.
