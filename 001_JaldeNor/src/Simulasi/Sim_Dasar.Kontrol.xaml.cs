@@ -300,13 +300,13 @@ namespace JaldeNor.Simulasi
             MBQuery[1] = 5;
             // The coil address is the index plus 127, split high byte first. Index 1 gives 128
             // (0x00, 0x80) and index 200 gives 327 (0x01, 0x47).
-            int temp = urutan + 127;
-            byte teLower = (byte)(temp >> 8);
-            byte temp2 = (byte)(temp & 0xFF);
-            data[2] = teLower;
-            data[3] = temp2;
-            MBQuery[2] = teLower;
-            MBQuery[3] = temp2;
+            int alamat_coil = urutan + 127;
+            byte byteH = (byte)(alamat_coil >> 8);
+            byte byteL = (byte)(alamat_coil & 0xFF);
+            data[2] = byteH;
+            data[3] = byteL;
+            MBQuery[2] = byteH;
+            MBQuery[3] = byteL;
             // Modbus encodes coil on as 0xFF00 and coil off as 0x0000. Function 5 accepts no other
             // value.
             if (nilai == true)
@@ -348,20 +348,20 @@ namespace JaldeNor.Simulasi
 
             // urutan is a byte, so the high byte of the register address is always 0 and only
             // registers 0 to 255 can be addressed.
-            byte teLower = (byte)(urutan >> 8);
-            byte temp2 = (byte)(urutan & 0xFF);
-            data[2] = teLower;
-            data[3] = temp2;
-            MBQuery[2] = teLower;
-            MBQuery[3] = temp2;
+            byte byteH = (byte)(urutan >> 8);
+            byte byteL = (byte)(urutan & 0xFF);
+            data[2] = byteH;
+            data[3] = byteL;
+            MBQuery[2] = byteH;
+            MBQuery[3] = byteL;
             // The value goes high byte first in two's complement. For example, 1000 gives 0x03,
             // 0xE8 and -1 gives 0xFF, 0xFF.
-            teLower = (byte)(nilai >> 8);
-            temp2 = (byte)(nilai & 0xFF);
-            data[4] = teLower;
-            data[5] = temp2;
-            MBQuery[4] = teLower;
-            MBQuery[5] = temp2;
+            byteH = (byte)(nilai >> 8);
+            byteL = (byte)(nilai & 0xFF);
+            data[4] = byteH;
+            data[5] = byteL;
+            MBQuery[4] = byteH;
+            MBQuery[5] = byteL;
 
 
             ushort crc = SIM.ComputeCrc(data);
