@@ -171,17 +171,15 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_Counter.Children.Add(xdc);
 
-                // The variable names in this row do not match the suffixes they hold (CU holds
-                // .DN, LE holds .OV). The DragData string is what counts.
-                DragContent CE = new DragContent();
-                CE.Text = ".CU";
-                CE.DragData = "C." + (mulai + index_1).ToString() + ".CU";
-                CE.DragFormat = "DataPicker_Counter_Bit";
-                CE.Lebar = 25;
-                CE.Tebal_Font = System.Windows.FontWeights.Thin;
-                CE.xTextAlignment = System.Windows.TextAlignment.Center;
-                CE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(CE);
+                DragContent CU = new DragContent();
+                CU.Text = ".CU";
+                CU.DragData = "C." + (mulai + index_1).ToString() + ".CU";
+                CU.DragFormat = "DataPicker_Counter_Bit";
+                CU.Lebar = 25;
+                CU.Tebal_Font = System.Windows.FontWeights.Thin;
+                CU.xTextAlignment = System.Windows.TextAlignment.Center;
+                CU.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(CU);
 
                 DragContent CD = new DragContent();
                 CD.Text = ".CD";
@@ -193,35 +191,35 @@ namespace JaldeNor
                 CD.MouseUp += Xdc_MouseUp;
                 Stackpanel_Counter.Children.Add(CD);
 
-                DragContent CU = new DragContent();
-                CU.Text = ".DN";
-                CU.DragData = "C." + (mulai + index_1).ToString() + ".DN";
-                CU.DragFormat = "DataPicker_Counter_Bit";
-                CU.Lebar = 25;
-                CU.Tebal_Font = System.Windows.FontWeights.Thin;
-                CU.xTextAlignment = System.Windows.TextAlignment.Center;
-                CU.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(CU);
+                DragContent DN = new DragContent();
+                DN.Text = ".DN";
+                DN.DragData = "C." + (mulai + index_1).ToString() + ".DN";
+                DN.DragFormat = "DataPicker_Counter_Bit";
+                DN.Lebar = 25;
+                DN.Tebal_Font = System.Windows.FontWeights.Thin;
+                DN.xTextAlignment = System.Windows.TextAlignment.Center;
+                DN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(DN);
 
-                DragContent LE = new DragContent();
-                LE.Text = ".OV";
-                LE.DragData = "C." + (mulai + index_1).ToString() + ".OV";
-                LE.DragFormat = "DataPicker_Counter_Bit";
-                LE.Lebar = 25;
-                LE.Tebal_Font = System.Windows.FontWeights.Thin;
-                LE.xTextAlignment = System.Windows.TextAlignment.Center;
-                LE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(LE);
+                DragContent OV = new DragContent();
+                OV.Text = ".OV";
+                OV.DragData = "C." + (mulai + index_1).ToString() + ".OV";
+                OV.DragFormat = "DataPicker_Counter_Bit";
+                OV.Lebar = 25;
+                OV.Tebal_Font = System.Windows.FontWeights.Thin;
+                OV.xTextAlignment = System.Windows.TextAlignment.Center;
+                OV.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(OV);
 
-                DragContent NL = new DragContent();
-                NL.Text = ".UN";
-                NL.DragData = "C." + (mulai + index_1).ToString() + ".UN";
-                NL.DragFormat = "DataPicker_Counter_Bit";
-                NL.Lebar = 25;
-                NL.Tebal_Font = System.Windows.FontWeights.Thin;
-                NL.xTextAlignment = System.Windows.TextAlignment.Center;
-                NL.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(NL);
+                DragContent UN = new DragContent();
+                UN.Text = ".UN";
+                UN.DragData = "C." + (mulai + index_1).ToString() + ".UN";
+                UN.DragFormat = "DataPicker_Counter_Bit";
+                UN.Lebar = 25;
+                UN.Tebal_Font = System.Windows.FontWeights.Thin;
+                UN.xTextAlignment = System.Windows.TextAlignment.Center;
+                UN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(UN);
 
                 DragContent PRE = new DragContent();
                 PRE.Text = ".PRE";
