@@ -270,51 +270,51 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_SPWM.Children.Add(xdc);
 
-                DragContent CE = new DragContent();
-                CE.Text = ".EN";
-                CE.DragData = "P." + (mulai + index_1).ToString() + ".EN";
-                CE.DragFormat = "DataPicker_SPWM_Bit";
-                CE.Lebar = 25;
-                CE.xTextAlignment = System.Windows.TextAlignment.Center;
-                CE.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CE);
+                DragContent EN = new DragContent();
+                EN.Text = ".EN";
+                EN.DragData = "P." + (mulai + index_1).ToString() + ".EN";
+                EN.DragFormat = "DataPicker_SPWM_Bit";
+                EN.Lebar = 25;
+                EN.xTextAlignment = System.Windows.TextAlignment.Center;
+                EN.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(EN);
 
-                DragContent CD = new DragContent();
-                CD.Text = ".ST";
-                CD.DragData = "P." + (mulai + index_1).ToString() + ".ST";
-                CD.DragFormat = "DataPicker_SPWM_Bit";
-                CD.Lebar = 25;
-                CD.xTextAlignment = System.Windows.TextAlignment.Center;
-                CD.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CD);
+                DragContent ST = new DragContent();
+                ST.Text = ".ST";
+                ST.DragData = "P." + (mulai + index_1).ToString() + ".ST";
+                ST.DragFormat = "DataPicker_SPWM_Bit";
+                ST.Lebar = 25;
+                ST.xTextAlignment = System.Windows.TextAlignment.Center;
+                ST.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ST);
 
-                DragContent CU = new DragContent();
-                CU.Text = ".ON";
-                CU.DragData = "P." + (mulai + index_1).ToString() + ".ON";
+                DragContent ON = new DragContent();
+                ON.Text = ".ON";
+                ON.DragData = "P." + (mulai + index_1).ToString() + ".ON";
                 // .ON is a register cell even though it keeps the narrow bit width of 25.
-                CU.DragFormat = "DataPicker_SPWM_Reg";
-                CU.Lebar = 25;
-                CU.xTextAlignment = System.Windows.TextAlignment.Center;
-                CU.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CU);
+                ON.DragFormat = "DataPicker_SPWM_Reg";
+                ON.Lebar = 25;
+                ON.xTextAlignment = System.Windows.TextAlignment.Center;
+                ON.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ON);
 
-                DragContent LE = new DragContent();
-                LE.Text = ".OFF";
-                LE.DragData = "P." + (mulai + index_1).ToString() + ".OFF";
-                LE.DragFormat = "DataPicker_SPWM_Reg";
-                LE.Lebar = 35;
-                LE.xTextAlignment = System.Windows.TextAlignment.Center;
-                LE.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(LE);
+                DragContent OFF = new DragContent();
+                OFF.Text = ".OFF";
+                OFF.DragData = "P." + (mulai + index_1).ToString() + ".OFF";
+                OFF.DragFormat = "DataPicker_SPWM_Reg";
+                OFF.Lebar = 35;
+                OFF.xTextAlignment = System.Windows.TextAlignment.Center;
+                OFF.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(OFF);
 
-                DragContent NL = new DragContent();
-                NL.Text = ".ACC";
-                NL.DragData = "P." + (mulai + index_1).ToString() + ".ACC";
-                NL.DragFormat = "DataPicker_SPWM_Reg";
-                NL.Lebar = 35;
-                NL.xTextAlignment = System.Windows.TextAlignment.Center;
-                NL.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(NL);
+                DragContent ACC = new DragContent();
+                ACC.Text = ".ACC";
+                ACC.DragData = "P." + (mulai + index_1).ToString() + ".ACC";
+                ACC.DragFormat = "DataPicker_SPWM_Reg";
+                ACC.Lebar = 35;
+                ACC.xTextAlignment = System.Windows.TextAlignment.Center;
+                ACC.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ACC);
 
                 Header_SPWM.Items.Add(Stackpanel_SPWM);
             }
