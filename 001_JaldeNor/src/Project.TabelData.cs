@@ -92,52 +92,52 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_Timer.Children.Add(xdc);
 
-                DragContent AL = new DragContent();
-                AL.Text = ".EN";
-                AL.DragData = "T." + (mulai + index_Timer).ToString() + ".EN";
-                AL.DragFormat = "DataPicker_Timer_Bit";
-                AL.Lebar = 25;
-                AL.xTextAlignment = System.Windows.TextAlignment.Center;
-                AL.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(AL);
+                DragContent EN = new DragContent();
+                EN.Text = ".EN";
+                EN.DragData = "T." + (mulai + index_Timer).ToString() + ".EN";
+                EN.DragFormat = "DataPicker_Timer_Bit";
+                EN.Lebar = 25;
+                EN.xTextAlignment = System.Windows.TextAlignment.Center;
+                EN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(EN);
 
-                DragContent DP = new DragContent();
-                DP.Text = ".TT";
-                DP.DragData = "T." + (mulai + index_Timer).ToString() + ".TT";
-                DP.DragFormat = "DataPicker_Timer_Bit";
-                DP.Lebar = 25;
-                DP.xTextAlignment = System.Windows.TextAlignment.Center;
-                DP.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DP);
+                DragContent TT = new DragContent();
+                TT.Text = ".TT";
+                TT.DragData = "T." + (mulai + index_Timer).ToString() + ".TT";
+                TT.DragFormat = "DataPicker_Timer_Bit";
+                TT.Lebar = 25;
+                TT.xTextAlignment = System.Windows.TextAlignment.Center;
+                TT.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(TT);
 
-                DragContent DE = new DragContent();
-                DE.Text = ".DN";
-                DE.DragData = "T." + (mulai + index_Timer).ToString() + ".DN";
-                DE.DragFormat = "DataPicker_Timer_Bit";
-                DE.Lebar = 25;
-                DE.xTextAlignment = System.Windows.TextAlignment.Center;
-                DE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DE);
+                DragContent DN = new DragContent();
+                DN.Text = ".DN";
+                DN.DragData = "T." + (mulai + index_Timer).ToString() + ".DN";
+                DN.DragFormat = "DataPicker_Timer_Bit";
+                DN.Lebar = 25;
+                DN.xTextAlignment = System.Windows.TextAlignment.Center;
+                DN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(DN);
 
-                DragContent LI = new DragContent();
-                LI.Text = ".PRE";
-                LI.DragData = "T." + (mulai + index_Timer).ToString() + ".PRE";
+                DragContent PRE = new DragContent();
+                PRE.Text = ".PRE";
+                PRE.DragData = "T." + (mulai + index_Timer).ToString() + ".PRE";
                 // .PRE and .ACC use the register format and are wider (35) than the bit cells (25)
                 // to fit the four-letter suffix.
-                LI.DragFormat = "DataPicker_Timer_Reg";
-                LI.Lebar = 35;
-                LI.xTextAlignment = System.Windows.TextAlignment.Center;
-                LI.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(LI);
+                PRE.DragFormat = "DataPicker_Timer_Reg";
+                PRE.Lebar = 35;
+                PRE.xTextAlignment = System.Windows.TextAlignment.Center;
+                PRE.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(PRE);
 
-                DragContent DV = new DragContent();
-                DV.Text = ".ACC";
-                DV.DragData = "T." + (mulai + index_Timer).ToString() + ".ACC";
-                DV.DragFormat = "DataPicker_Timer_Reg";
-                DV.Lebar = 35;
-                DV.xTextAlignment = System.Windows.TextAlignment.Center;
-                DV.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DV);
+                DragContent ACC = new DragContent();
+                ACC.Text = ".ACC";
+                ACC.DragData = "T." + (mulai + index_Timer).ToString() + ".ACC";
+                ACC.DragFormat = "DataPicker_Timer_Reg";
+                ACC.Lebar = 35;
+                ACC.xTextAlignment = System.Windows.TextAlignment.Center;
+                ACC.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(ACC);
 
                 Header_Timer.Items.Add(Stackpanel_Timer);
             }
