@@ -330,11 +330,11 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Integer = new System.Windows.Controls.MenuItem();
             Header_Integer.Header = "I";
-            for (int index_nibble = jumlah_register / 5, index_byte = 0; index_byte < index_nibble; index_byte++)
+            for (int jumlah_baris = jumlah_register / 5, index_baris = 0; index_baris < jumlah_baris; index_baris++)
             {
                 // First register of the row minus one: row 12 gives c = 60, so that row shows I.61
                 // to I.65.
-                int c = index_byte * 5;
+                int c = index_baris * 5;
                 StackPanel Stackpanel_int = new StackPanel();
                 Stackpanel_int.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
@@ -409,7 +409,7 @@ namespace JaldeNor
 
                 // Rows 12 to 15 cover I.61 to I.80 and are coloured Kuning. With the 100 rows that
                 // alias_clear creates for I, this band never goes past the end of the table.
-                if (index_byte > 11 && index_byte < 16) // Kuning
+                if (index_baris > 11 && index_baris < 16) // Kuning
                 {
                     xdc1.Warna = Warna.Kuning;
                     xdc2.Warna = Warna.Kuning;
@@ -423,7 +423,7 @@ namespace JaldeNor
                     xdc4.Warna_background_asal = Warna.Kuning;
                     xdc5.Warna_background_asal = Warna.Kuning;
                 }
-                else if (index_byte > 15 && index_byte < 20) // Orange
+                else if (index_baris > 15 && index_baris < 20) // Orange
                 {
                     xdc1.Warna = Warna.Orange;
                     xdc2.Warna = Warna.Orange;
@@ -452,9 +452,9 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Long = new System.Windows.Controls.MenuItem();
             Header_Long.Header = "L";
-            for (int index_nibble = jumlah_register / 5, index_byte = 0; index_byte < index_nibble; index_byte++)
+            for (int jumlah_baris = jumlah_register / 5, index_baris = 0; index_baris < jumlah_baris; index_baris++)
             {
-                int c = index_byte * 5;
+                int c = index_baris * 5;
                 StackPanel Stackpanel_Long = new StackPanel();
                 Stackpanel_Long.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
