@@ -74,7 +74,7 @@ namespace JaldeNor
             List<string> datafinal = new List<string>();
             List<string> data = new List<string>();
 
-            string alamatoutput = code.CrLF;
+            string kode_asm = code.CrLF;
 
 
             #region <--STARTUP CODE-->
@@ -427,11 +427,11 @@ if (hasil.Length > 0)
 
             
 
-            // Joins data and then datafinal onto alamatoutput, which starts as a line break. The
+            // Joins data and then datafinal onto kode_asm, which starts as a line break. The
             // order matters, as noted above.
-            code.adds(ref alamatoutput, data);
-            code.adds(ref alamatoutput, datafinal);
-            int hasil_rakit = await AVR_CODE.compile(alamatoutput);
+            code.adds(ref kode_asm, data);
+            code.adds(ref kode_asm, datafinal);
+            int hasil_rakit = await AVR_CODE.compile(kode_asm);
             if (hasil_rakit != 0) Header_Kesalahan = Baca_kamus("Gagal");
             #endregion
             return hasil_rakit;
@@ -444,7 +444,7 @@ if (hasil.Length > 0)
         public static async Task<int> compile_modul(byte slave_add)
         {
             List<string> datafinal = new List<string>();
-            string alamatoutput = code.CrLF;
+            string kode_asm = code.CrLF;
             if (Hardware_Used.MCU == 128)
             {
                 datafinal.Add(code.BacaResource("m128def.inc", "AVR"));
@@ -707,9 +707,9 @@ if (hasil.Length > 0)
             }
             #region <--COMPILE CODE-->
             
-            code.adds(ref alamatoutput, datafinal);
+            code.adds(ref kode_asm, datafinal);
             #endregion
-            return await AVR_CODE.compile_module(alamatoutput);
+            return await AVR_CODE.compile_module(kode_asm);
         }
 
         /// <summary>
