@@ -400,12 +400,11 @@ namespace JaldeNor
 
             ///////////////// gabung hasil ////////////////
 
-            byte[] hasil = CRC;
-if (hasil.Length > 0)
+if (CRC.Length > 0)
             {
                 int olength = gabungan.Length;
-                Array.Resize(ref gabungan, olength + hasil.Length);
-                Array.Copy(hasil, 0, gabungan, olength, hasil.Length);
+                Array.Resize(ref gabungan, olength + CRC.Length);
+                Array.Copy(CRC, 0, gabungan, olength, CRC.Length);
 
             }
 
