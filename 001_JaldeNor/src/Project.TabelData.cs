@@ -24,7 +24,7 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Binary = new System.Windows.Controls.MenuItem();
             Header_Binary.Header = "B";
-            for (int select_1 = jumlah_byte, index_byte = 0; index_byte < select_1; index_byte++)
+            for (int index_byte = 0; index_byte < jumlah_byte; index_byte++)
             {
                 // Offset of the first bit in this row: byte index 3 starts at 24, so its cells
                 // read B.25 to B.32.
