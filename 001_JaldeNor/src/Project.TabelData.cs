@@ -339,7 +339,7 @@ namespace JaldeNor
                 Stackpanel_int.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
                 DragContent xdc1 = new DragContent();
-                xdc1.Text = ("I." + (c + 1)).ToString();
+                xdc1.Text = "I." + (c + 1);
                 xdc1.DragData = "I." + (c + 1).ToString();
                 xdc1.DragFormat = "DataPicker_Integer";
                 xdc1.Lebar = 35;
@@ -356,7 +356,7 @@ namespace JaldeNor
 
 
                 DragContent xdc2 = new DragContent();
-                xdc2.Text = ("I." + (c + 2)).ToString();
+                xdc2.Text = "I." + (c + 2);
                 xdc2.DragData = "I." + (c + 2).ToString();
                 xdc2.DragFormat = "DataPicker_Integer";
                 xdc2.Lebar = 35;
@@ -369,7 +369,7 @@ namespace JaldeNor
                 xdc2.ToolTip = xdc2.DragData;
 
                 DragContent xdc3 = new DragContent();
-                xdc3.Text = ("I." + (c + 3)).ToString();
+                xdc3.Text = "I." + (c + 3);
                 xdc3.DragData = "I." + (c + 3).ToString();
                 xdc3.DragFormat = "DataPicker_Integer";
                 xdc3.Lebar = 35;
@@ -382,7 +382,7 @@ namespace JaldeNor
                 xdc3.ToolTip = xdc3.DragData;
 
                 DragContent xdc4 = new DragContent();
-                xdc4.Text = ("I." + (c + 4)).ToString();
+                xdc4.Text = "I." + (c + 4);
                 xdc4.DragData = "I." + (c + 4).ToString();
                 xdc4.DragFormat = "DataPicker_Integer";
                 xdc4.Lebar = 35;
@@ -395,7 +395,7 @@ namespace JaldeNor
                 xdc4.ToolTip = xdc4.DragData;
 
                 DragContent xdc5 = new DragContent();
-                xdc5.Text = ("I." + (c + 5)).ToString();
+                xdc5.Text = "I." + (c + 5);
                 xdc5.DragData = "I." + (c + 5).ToString();
                 xdc5.DragFormat = "DataPicker_Integer";
                 xdc5.Lebar = 35;
@@ -459,7 +459,7 @@ namespace JaldeNor
                 Stackpanel_Long.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
                 DragContent xdc1 = new DragContent();
-                xdc1.Text = ("L." + (c + 1)).ToString();
+                xdc1.Text = "L." + (c + 1);
                 xdc1.DragData = "L." + (c + 1).ToString();
                 xdc1.DragFormat = "DataPicker_Long";
                 xdc1.Lebar = 35;
@@ -473,7 +473,7 @@ namespace JaldeNor
 
 
                 DragContent xdc2 = new DragContent();
-                xdc2.Text = ("L." + (c + 2)).ToString();
+                xdc2.Text = "L." + (c + 2);
                 xdc2.DragData = "L." + (c + 2).ToString();
                 xdc2.DragFormat = "DataPicker_Long";
                 xdc2.Lebar = 35;
@@ -486,7 +486,7 @@ namespace JaldeNor
                 xdc2.ToolTip = xdc2.DragData;
 
                 DragContent xdc3 = new DragContent();
-                xdc3.Text = ("L." + (c + 3)).ToString();
+                xdc3.Text = "L." + (c + 3);
                 xdc3.DragData = "L." + (c + 3).ToString();
                 xdc3.DragFormat = "DataPicker_Long";
                 xdc3.Lebar = 35;
@@ -499,7 +499,7 @@ namespace JaldeNor
                 xdc3.ToolTip = xdc3.DragData;
 
                 DragContent xdc4 = new DragContent();
-                xdc4.Text = ("L." + (c + 4)).ToString();
+                xdc4.Text = "L." + (c + 4);
                 xdc4.DragData = "L." + (c + 4).ToString();
                 xdc4.DragFormat = "DataPicker_Long";
                 xdc4.Lebar = 35;
@@ -512,7 +512,7 @@ namespace JaldeNor
                 xdc4.ToolTip = xdc4.DragData;
 
                 DragContent xdc5 = new DragContent();
-                xdc5.Text = ("L." + (c + 5)).ToString();
+                xdc5.Text = "L." + (c + 5);
                 xdc5.DragData = "L." + (c + 5).ToString();
                 xdc5.DragFormat = "DataPicker_Long";
                 xdc5.Lebar = 35;
