@@ -907,7 +907,7 @@ namespace JaldeNor
             SP.DiscardInBuffer();
             SP.DiscardOutBuffer();
 
-            byte kode1 = 0;
+            byte alamat_slave = 0;
             for (byte i = 1; i < 255; i++)
             {
                 SP.DiscardInBuffer();
@@ -923,12 +923,12 @@ namespace JaldeNor
                 if (hit == 7)
                 {
                     //hardware ditemukan
-                    kode1 = i;
+                    alamat_slave = i;
                     break;
                 }
             }
 
-            if (kode1 == 0)
+            if (alamat_slave == 0)
             {
                 SP.Close();
                 return new Byte[1];
@@ -936,7 +936,7 @@ namespace JaldeNor
 
             SP.DiscardInBuffer();
             SP.DiscardOutBuffer();
-            byte[] Perintah = SIM.Perintah_modbus_alamat(120, kode1);
+            byte[] Perintah = SIM.Perintah_modbus_alamat(120, alamat_slave);
             SP.Write(Perintah, 0, 8);
             await Task.Delay(delay);
             int Hitung = SP.BytesToRead;
