@@ -207,20 +207,20 @@ namespace JaldeNor
 
             // COM port and baudrate are read from the current user's registry only when the keys
             // exist. Otherwise the Project values stay as they are.
-            var des4 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName, true);
+            var kunci_setting = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName, true);
 
-            if (des4 != null)
+            if (kunci_setting != null)
             {
-                Project.COMPort_String = (String)des4.GetValue("COM", Project.COMPort_String);
+                Project.COMPort_String = (String)kunci_setting.GetValue("COM", Project.COMPort_String);
             }
 
-            var des5 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName2, true);
+            var kunci_baudrate = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName2, true);
 
-            if (des5 != null)
+            if (kunci_baudrate != null)
             {
                 // The value is unboxed to int, so BAUDRATE must be stored as a DWORD. A missing
                 // value gives 0.
-                Project.Baudrate = (int)des5.GetValue("BAUDRATE", 0);
+                Project.Baudrate = (int)kunci_baudrate.GetValue("BAUDRATE", 0);
             }
 
             // Project and simulation setup run before the visual tree is built. The static window
@@ -319,22 +319,22 @@ namespace JaldeNor
             //===================================================
             //Cari nomor yang unik lader 1 sampai seterusnya
             //===================================================
-            int irnd = 1;
-            string lader_n = "Ladder " + irnd.ToString();
+            int nomor = 1;
+            string lader_n = "Ladder " + nomor.ToString();
             // Each pass compares one diagram title with the current candidate and moves to the
             // next number on a match. With diagrams titled "Ladder 1", "Ladder 2" in that order,
-            // irnd ends at 3 and the new diagram is "Ladder 3". A diagram count of zero leaves it
+            // nomor ends at 3 and the new diagram is "Ladder 3". A diagram count of zero leaves it
             // at 1.
             foreach (Diagram_Tangga dt in Project.Koleksi_Sub_Diagram)
             {
-                lader_n = "Ladder " + irnd.ToString();
+                lader_n = "Ladder " + nomor.ToString();
                 if (dt.Judul == lader_n)
                 {
-                    irnd++;
+                    nomor++;
                 }
             }
 
-            Diagram_Tangga_baru.Judul = "Ladder " + irnd.ToString();
+            Diagram_Tangga_baru.Judul = "Ladder " + nomor.ToString();
 
             //====================================================
             //set diagram tangga ucs id kontent layout dokumm
@@ -466,9 +466,9 @@ namespace JaldeNor
 
         private void TB_Test_Drop(object sender, DragEventArgs e)
         {
-            string gg = e.Data.GetFormats()[0].ToString();
+            string format = e.Data.GetFormats()[0].ToString();
 
-            if (gg == "DataPicker_Switch")
+            if (format == "DataPicker_Switch")
             {
                 MessageBox.Show(e.Data.GetData("DataPicker_Switch").ToString());
             }
@@ -759,16 +759,16 @@ namespace JaldeNor
                                 // The component is checked again. A null result means the error is
                                 // gone, so the entry is marked. Otherwise the entry takes the new
                                 // code and text. The editor jumps to the rung in both cases.
-                                var Hasil_timer_crash_normal = Tag_Object.CekKesalahan();
+                                var Hasil_cek = Tag_Object.CekKesalahan();
 
-                                if (Hasil_timer_crash_normal == null)
+                                if (Hasil_cek == null)
                                 {
                                     Tag.miring = true;
                                 }
                                 else
                                 {
-                                    Tag.Kode = Hasil_timer_crash_normal.Kode;
-                                    Tag.Keterangan = Hasil_timer_crash_normal.Keterangan;
+                                    Tag.Kode = Hasil_cek.Kode;
+                                    Tag.Keterangan = Hasil_cek.Keterangan;
                                 }
 
                                 Tag_Object.TanggaOrtu.Diagram_tangga.GoTo(int.Parse(Tag_Object.TanggaOrtu.No_tangga));
@@ -864,14 +864,14 @@ namespace JaldeNor
             {
                 if (Project.ask2close())
                 {
-                    MessageBoxResult axa = MessageBox.Show(Project.Baca_kamus("Apakah_anda_ingin_menyimpan"), Project.Baca_kamus("persetujuan_simpan"), MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+                    MessageBoxResult jawaban = MessageBox.Show(Project.Baca_kamus("Apakah_anda_ingin_menyimpan"), Project.Baca_kamus("persetujuan_simpan"), MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
 
-                    if (axa == MessageBoxResult.Yes)
+                    if (jawaban == MessageBoxResult.Yes)
                     {
                         Project.Save();
                         return;
                     }
-                    else if (axa == MessageBoxResult.Cancel)
+                    else if (jawaban == MessageBoxResult.Cancel)
                     {
                         e.Cancel = true;
                         return;
