@@ -23,20 +23,20 @@ namespace JaldeNor
         /// </summary>
         private static void OnMouseOver(object sender, DependencyPropertyChangedEventArgs e)
         {
-            TextBlock colorPicker = sender as TextBlock;
-            if (colorPicker != null)
+            TextBlock textBlock = sender as TextBlock;
+            if (textBlock != null)
             {
-                colorPicker.MouseEnter -= OnTextBlockMouseEnter;
-                colorPicker.MouseLeave -= OnTextBlockMouseLeave;
-                colorPicker.MouseEnter += OnTextBlockMouseEnter;
-                colorPicker.MouseLeave += OnTextBlockMouseLeave;
-                if (colorPicker.IsMouseOver)
+                textBlock.MouseEnter -= OnTextBlockMouseEnter;
+                textBlock.MouseLeave -= OnTextBlockMouseLeave;
+                textBlock.MouseEnter += OnTextBlockMouseEnter;
+                textBlock.MouseLeave += OnTextBlockMouseLeave;
+                if (textBlock.IsMouseOver)
                 {
-                    colorPicker.Foreground = GetMouseOverColor(colorPicker);
+                    textBlock.Foreground = GetMouseOverColor(textBlock);
                 }
                 else
                 {
-                    colorPicker.Foreground = Brushes.Black;
+                    textBlock.Foreground = Brushes.Black;
                 }
             }
         }
