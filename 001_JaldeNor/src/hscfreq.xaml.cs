@@ -404,7 +404,7 @@ namespace JaldeNor
 
         private void TextBlock_Drop(object sender, DragEventArgs e)
         {
-            string masterslave = (sender as TextBlock).Tag.ToString();
+            string operand = (sender as TextBlock).Tag.ToString();
             // All three fields are cleared, because the drop may land on a different block than
             // the one that was highlighted.
             txt_Source_AL.Background = Brushes.Transparent;
@@ -418,7 +418,7 @@ namespace JaldeNor
             // ignored, apart from the highlight reset above.
             if (e.Data.GetFormats()[0].ToString() == "DataPicker_Integer")
             {
-                if (masterslave == "A")
+                if (operand == "A")
                     Source_A = e.Data.GetData("DataPicker_Integer").ToString();
             }
         }
