@@ -476,13 +476,13 @@ namespace JaldeNor {
 
         private void TextBox_TextChanged_Preset(object sender, TextChangedEventArgs e) {
             int res;
-            if (int.TryParse(((TextBox)sender).Text, out res) && res >= 0 && res <= 32767) {
+            if (int.TryParse(((TextBox)sender).Text, out res) && res >= 0 && res <= short.MaxValue) {
                 ((TextBox)sender).Background = Brushes.Transparent;
                 return;
             }
             ((TextBox)sender).Background = Brushes.Orange;
             // 32767 is the largest value an Int16 can hold.
-            if (res > 32767) ((TextBox)sender).Text = "32767";
+            if (res > short.MaxValue) ((TextBox)sender).Text = "32767";
             if (res <= 0) ((TextBox)sender).Text = "0";
         }
 
