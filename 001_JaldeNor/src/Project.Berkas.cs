@@ -282,9 +282,9 @@ namespace JaldeNor
             string[] Bagian_2 = data_diagram.Substring(1, data_diagram.Length - 2).Split(Koleksi_DT_splitter);
 
             // The first diagram block becomes Initial_Diagram and the second becomes Main_Diagram.
-            // This matches the order ToDataString writes them, whatever the local names say.
-            string Info_Diagram_Utama_dan_Routine = Bagian_2[0];
-            string Info_Diagram_Initial = Bagian_2[1];
+            // This matches the order ToDataString writes them.
+            string Info_Diagram_Initial = Bagian_2[0];
+            string Info_Diagram_Main = Bagian_2[1];
             
             // Blocks from index 2 onward are sub-diagrams, and they are loaded before the two
             // fixed diagrams.
@@ -299,11 +299,11 @@ namespace JaldeNor
             }
 
             Diagram_Tangga diag_pertama = new Diagram_Tangga();
-            diag_pertama.LoadData(Info_Diagram_Utama_dan_Routine);
+            diag_pertama.LoadData(Info_Diagram_Initial);
             Initial_Diagram = diag_pertama;
 
             Diagram_Tangga diag_kedua = new Diagram_Tangga();
-            diag_kedua.LoadData(Info_Diagram_Initial);
+            diag_kedua.LoadData(Info_Diagram_Main);
             Main_Diagram = diag_kedua;
 
             // Forced on after loading, whatever the stored block holds.
@@ -907,7 +907,7 @@ namespace JaldeNor
             SP.DiscardInBuffer();
             SP.DiscardOutBuffer();
 
-            byte kode1 = 0;
+            byte alamat_slave = 0;
             for (byte i = 1; i < 255; i++)
             {
                 SP.DiscardInBuffer();
@@ -923,12 +923,12 @@ namespace JaldeNor
                 if (hit == 7)
                 {
                     //hardware ditemukan
-                    kode1 = i;
+                    alamat_slave = i;
                     break;
                 }
             }
 
-            if (kode1 == 0)
+            if (alamat_slave == 0)
             {
                 SP.Close();
                 return new Byte[1];
@@ -936,7 +936,7 @@ namespace JaldeNor
 
             SP.DiscardInBuffer();
             SP.DiscardOutBuffer();
-            byte[] Perintah = SIM.Perintah_modbus_alamat(120, kode1);
+            byte[] Perintah = SIM.Perintah_modbus_alamat(120, alamat_slave);
             SP.Write(Perintah, 0, 8);
             await Task.Delay(delay);
             int Hitung = SP.BytesToRead;

@@ -24,7 +24,7 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Binary = new System.Windows.Controls.MenuItem();
             Header_Binary.Header = "B";
-            for (int select_1 = jumlah_byte, index_byte = 0; index_byte < select_1; index_byte++)
+            for (int index_byte = 0; index_byte < jumlah_byte; index_byte++)
             {
                 // Offset of the first bit in this row: byte index 3 starts at 24, so its cells
                 // read B.25 to B.32.
@@ -92,52 +92,52 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_Timer.Children.Add(xdc);
 
-                DragContent AL = new DragContent();
-                AL.Text = ".EN";
-                AL.DragData = "T." + (mulai + index_Timer).ToString() + ".EN";
-                AL.DragFormat = "DataPicker_Timer_Bit";
-                AL.Lebar = 25;
-                AL.xTextAlignment = System.Windows.TextAlignment.Center;
-                AL.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(AL);
+                DragContent EN = new DragContent();
+                EN.Text = ".EN";
+                EN.DragData = "T." + (mulai + index_Timer).ToString() + ".EN";
+                EN.DragFormat = "DataPicker_Timer_Bit";
+                EN.Lebar = 25;
+                EN.xTextAlignment = System.Windows.TextAlignment.Center;
+                EN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(EN);
 
-                DragContent DP = new DragContent();
-                DP.Text = ".TT";
-                DP.DragData = "T." + (mulai + index_Timer).ToString() + ".TT";
-                DP.DragFormat = "DataPicker_Timer_Bit";
-                DP.Lebar = 25;
-                DP.xTextAlignment = System.Windows.TextAlignment.Center;
-                DP.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DP);
+                DragContent TT = new DragContent();
+                TT.Text = ".TT";
+                TT.DragData = "T." + (mulai + index_Timer).ToString() + ".TT";
+                TT.DragFormat = "DataPicker_Timer_Bit";
+                TT.Lebar = 25;
+                TT.xTextAlignment = System.Windows.TextAlignment.Center;
+                TT.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(TT);
 
-                DragContent DE = new DragContent();
-                DE.Text = ".DN";
-                DE.DragData = "T." + (mulai + index_Timer).ToString() + ".DN";
-                DE.DragFormat = "DataPicker_Timer_Bit";
-                DE.Lebar = 25;
-                DE.xTextAlignment = System.Windows.TextAlignment.Center;
-                DE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DE);
+                DragContent DN = new DragContent();
+                DN.Text = ".DN";
+                DN.DragData = "T." + (mulai + index_Timer).ToString() + ".DN";
+                DN.DragFormat = "DataPicker_Timer_Bit";
+                DN.Lebar = 25;
+                DN.xTextAlignment = System.Windows.TextAlignment.Center;
+                DN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(DN);
 
-                DragContent LI = new DragContent();
-                LI.Text = ".PRE";
-                LI.DragData = "T." + (mulai + index_Timer).ToString() + ".PRE";
+                DragContent PRE = new DragContent();
+                PRE.Text = ".PRE";
+                PRE.DragData = "T." + (mulai + index_Timer).ToString() + ".PRE";
                 // .PRE and .ACC use the register format and are wider (35) than the bit cells (25)
                 // to fit the four-letter suffix.
-                LI.DragFormat = "DataPicker_Timer_Reg";
-                LI.Lebar = 35;
-                LI.xTextAlignment = System.Windows.TextAlignment.Center;
-                LI.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(LI);
+                PRE.DragFormat = "DataPicker_Timer_Reg";
+                PRE.Lebar = 35;
+                PRE.xTextAlignment = System.Windows.TextAlignment.Center;
+                PRE.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(PRE);
 
-                DragContent DV = new DragContent();
-                DV.Text = ".ACC";
-                DV.DragData = "T." + (mulai + index_Timer).ToString() + ".ACC";
-                DV.DragFormat = "DataPicker_Timer_Reg";
-                DV.Lebar = 35;
-                DV.xTextAlignment = System.Windows.TextAlignment.Center;
-                DV.MouseUp += Xdc_MouseUp;
-                Stackpanel_Timer.Children.Add(DV);
+                DragContent ACC = new DragContent();
+                ACC.Text = ".ACC";
+                ACC.DragData = "T." + (mulai + index_Timer).ToString() + ".ACC";
+                ACC.DragFormat = "DataPicker_Timer_Reg";
+                ACC.Lebar = 35;
+                ACC.xTextAlignment = System.Windows.TextAlignment.Center;
+                ACC.MouseUp += Xdc_MouseUp;
+                Stackpanel_Timer.Children.Add(ACC);
 
                 Header_Timer.Items.Add(Stackpanel_Timer);
             }
@@ -171,17 +171,15 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_Counter.Children.Add(xdc);
 
-                // The variable names in this row do not match the suffixes they hold (CU holds
-                // .DN, LE holds .OV). The DragData string is what counts.
-                DragContent CE = new DragContent();
-                CE.Text = ".CU";
-                CE.DragData = "C." + (mulai + index_1).ToString() + ".CU";
-                CE.DragFormat = "DataPicker_Counter_Bit";
-                CE.Lebar = 25;
-                CE.Tebal_Font = System.Windows.FontWeights.Thin;
-                CE.xTextAlignment = System.Windows.TextAlignment.Center;
-                CE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(CE);
+                DragContent CU = new DragContent();
+                CU.Text = ".CU";
+                CU.DragData = "C." + (mulai + index_1).ToString() + ".CU";
+                CU.DragFormat = "DataPicker_Counter_Bit";
+                CU.Lebar = 25;
+                CU.Tebal_Font = System.Windows.FontWeights.Thin;
+                CU.xTextAlignment = System.Windows.TextAlignment.Center;
+                CU.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(CU);
 
                 DragContent CD = new DragContent();
                 CD.Text = ".CD";
@@ -193,35 +191,35 @@ namespace JaldeNor
                 CD.MouseUp += Xdc_MouseUp;
                 Stackpanel_Counter.Children.Add(CD);
 
-                DragContent CU = new DragContent();
-                CU.Text = ".DN";
-                CU.DragData = "C." + (mulai + index_1).ToString() + ".DN";
-                CU.DragFormat = "DataPicker_Counter_Bit";
-                CU.Lebar = 25;
-                CU.Tebal_Font = System.Windows.FontWeights.Thin;
-                CU.xTextAlignment = System.Windows.TextAlignment.Center;
-                CU.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(CU);
+                DragContent DN = new DragContent();
+                DN.Text = ".DN";
+                DN.DragData = "C." + (mulai + index_1).ToString() + ".DN";
+                DN.DragFormat = "DataPicker_Counter_Bit";
+                DN.Lebar = 25;
+                DN.Tebal_Font = System.Windows.FontWeights.Thin;
+                DN.xTextAlignment = System.Windows.TextAlignment.Center;
+                DN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(DN);
 
-                DragContent LE = new DragContent();
-                LE.Text = ".OV";
-                LE.DragData = "C." + (mulai + index_1).ToString() + ".OV";
-                LE.DragFormat = "DataPicker_Counter_Bit";
-                LE.Lebar = 25;
-                LE.Tebal_Font = System.Windows.FontWeights.Thin;
-                LE.xTextAlignment = System.Windows.TextAlignment.Center;
-                LE.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(LE);
+                DragContent OV = new DragContent();
+                OV.Text = ".OV";
+                OV.DragData = "C." + (mulai + index_1).ToString() + ".OV";
+                OV.DragFormat = "DataPicker_Counter_Bit";
+                OV.Lebar = 25;
+                OV.Tebal_Font = System.Windows.FontWeights.Thin;
+                OV.xTextAlignment = System.Windows.TextAlignment.Center;
+                OV.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(OV);
 
-                DragContent NL = new DragContent();
-                NL.Text = ".UN";
-                NL.DragData = "C." + (mulai + index_1).ToString() + ".UN";
-                NL.DragFormat = "DataPicker_Counter_Bit";
-                NL.Lebar = 25;
-                NL.Tebal_Font = System.Windows.FontWeights.Thin;
-                NL.xTextAlignment = System.Windows.TextAlignment.Center;
-                NL.MouseUp += Xdc_MouseUp;
-                Stackpanel_Counter.Children.Add(NL);
+                DragContent UN = new DragContent();
+                UN.Text = ".UN";
+                UN.DragData = "C." + (mulai + index_1).ToString() + ".UN";
+                UN.DragFormat = "DataPicker_Counter_Bit";
+                UN.Lebar = 25;
+                UN.Tebal_Font = System.Windows.FontWeights.Thin;
+                UN.xTextAlignment = System.Windows.TextAlignment.Center;
+                UN.MouseUp += Xdc_MouseUp;
+                Stackpanel_Counter.Children.Add(UN);
 
                 DragContent PRE = new DragContent();
                 PRE.Text = ".PRE";
@@ -272,51 +270,51 @@ namespace JaldeNor
                 xdc.MouseUp += Xdc_MouseUp;
                 Stackpanel_SPWM.Children.Add(xdc);
 
-                DragContent CE = new DragContent();
-                CE.Text = ".EN";
-                CE.DragData = "P." + (mulai + index_1).ToString() + ".EN";
-                CE.DragFormat = "DataPicker_SPWM_Bit";
-                CE.Lebar = 25;
-                CE.xTextAlignment = System.Windows.TextAlignment.Center;
-                CE.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CE);
+                DragContent EN = new DragContent();
+                EN.Text = ".EN";
+                EN.DragData = "P." + (mulai + index_1).ToString() + ".EN";
+                EN.DragFormat = "DataPicker_SPWM_Bit";
+                EN.Lebar = 25;
+                EN.xTextAlignment = System.Windows.TextAlignment.Center;
+                EN.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(EN);
 
-                DragContent CD = new DragContent();
-                CD.Text = ".ST";
-                CD.DragData = "P." + (mulai + index_1).ToString() + ".ST";
-                CD.DragFormat = "DataPicker_SPWM_Bit";
-                CD.Lebar = 25;
-                CD.xTextAlignment = System.Windows.TextAlignment.Center;
-                CD.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CD);
+                DragContent ST = new DragContent();
+                ST.Text = ".ST";
+                ST.DragData = "P." + (mulai + index_1).ToString() + ".ST";
+                ST.DragFormat = "DataPicker_SPWM_Bit";
+                ST.Lebar = 25;
+                ST.xTextAlignment = System.Windows.TextAlignment.Center;
+                ST.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ST);
 
-                DragContent CU = new DragContent();
-                CU.Text = ".ON";
-                CU.DragData = "P." + (mulai + index_1).ToString() + ".ON";
+                DragContent ON = new DragContent();
+                ON.Text = ".ON";
+                ON.DragData = "P." + (mulai + index_1).ToString() + ".ON";
                 // .ON is a register cell even though it keeps the narrow bit width of 25.
-                CU.DragFormat = "DataPicker_SPWM_Reg";
-                CU.Lebar = 25;
-                CU.xTextAlignment = System.Windows.TextAlignment.Center;
-                CU.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(CU);
+                ON.DragFormat = "DataPicker_SPWM_Reg";
+                ON.Lebar = 25;
+                ON.xTextAlignment = System.Windows.TextAlignment.Center;
+                ON.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ON);
 
-                DragContent LE = new DragContent();
-                LE.Text = ".OFF";
-                LE.DragData = "P." + (mulai + index_1).ToString() + ".OFF";
-                LE.DragFormat = "DataPicker_SPWM_Reg";
-                LE.Lebar = 35;
-                LE.xTextAlignment = System.Windows.TextAlignment.Center;
-                LE.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(LE);
+                DragContent OFF = new DragContent();
+                OFF.Text = ".OFF";
+                OFF.DragData = "P." + (mulai + index_1).ToString() + ".OFF";
+                OFF.DragFormat = "DataPicker_SPWM_Reg";
+                OFF.Lebar = 35;
+                OFF.xTextAlignment = System.Windows.TextAlignment.Center;
+                OFF.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(OFF);
 
-                DragContent NL = new DragContent();
-                NL.Text = ".ACC";
-                NL.DragData = "P." + (mulai + index_1).ToString() + ".ACC";
-                NL.DragFormat = "DataPicker_SPWM_Reg";
-                NL.Lebar = 35;
-                NL.xTextAlignment = System.Windows.TextAlignment.Center;
-                NL.MouseUp += Xdc_MouseUp;
-                Stackpanel_SPWM.Children.Add(NL);
+                DragContent ACC = new DragContent();
+                ACC.Text = ".ACC";
+                ACC.DragData = "P." + (mulai + index_1).ToString() + ".ACC";
+                ACC.DragFormat = "DataPicker_SPWM_Reg";
+                ACC.Lebar = 35;
+                ACC.xTextAlignment = System.Windows.TextAlignment.Center;
+                ACC.MouseUp += Xdc_MouseUp;
+                Stackpanel_SPWM.Children.Add(ACC);
 
                 Header_SPWM.Items.Add(Stackpanel_SPWM);
             }
@@ -332,16 +330,16 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Integer = new System.Windows.Controls.MenuItem();
             Header_Integer.Header = "I";
-            for (int index_nibble = jumlah_register / 5, index_byte = 0; index_byte < index_nibble; index_byte++)
+            for (int jumlah_baris = jumlah_register / 5, index_baris = 0; index_baris < jumlah_baris; index_baris++)
             {
                 // First register of the row minus one: row 12 gives c = 60, so that row shows I.61
                 // to I.65.
-                int c = index_byte * 5;
+                int c = index_baris * 5;
                 StackPanel Stackpanel_int = new StackPanel();
                 Stackpanel_int.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
                 DragContent xdc1 = new DragContent();
-                xdc1.Text = ("I." + (c + 1)).ToString();
+                xdc1.Text = "I." + (c + 1);
                 xdc1.DragData = "I." + (c + 1).ToString();
                 xdc1.DragFormat = "DataPicker_Integer";
                 xdc1.Lebar = 35;
@@ -358,7 +356,7 @@ namespace JaldeNor
 
 
                 DragContent xdc2 = new DragContent();
-                xdc2.Text = ("I." + (c + 2)).ToString();
+                xdc2.Text = "I." + (c + 2);
                 xdc2.DragData = "I." + (c + 2).ToString();
                 xdc2.DragFormat = "DataPicker_Integer";
                 xdc2.Lebar = 35;
@@ -371,7 +369,7 @@ namespace JaldeNor
                 xdc2.ToolTip = xdc2.DragData;
 
                 DragContent xdc3 = new DragContent();
-                xdc3.Text = ("I." + (c + 3)).ToString();
+                xdc3.Text = "I." + (c + 3);
                 xdc3.DragData = "I." + (c + 3).ToString();
                 xdc3.DragFormat = "DataPicker_Integer";
                 xdc3.Lebar = 35;
@@ -384,7 +382,7 @@ namespace JaldeNor
                 xdc3.ToolTip = xdc3.DragData;
 
                 DragContent xdc4 = new DragContent();
-                xdc4.Text = ("I." + (c + 4)).ToString();
+                xdc4.Text = "I." + (c + 4);
                 xdc4.DragData = "I." + (c + 4).ToString();
                 xdc4.DragFormat = "DataPicker_Integer";
                 xdc4.Lebar = 35;
@@ -397,7 +395,7 @@ namespace JaldeNor
                 xdc4.ToolTip = xdc4.DragData;
 
                 DragContent xdc5 = new DragContent();
-                xdc5.Text = ("I." + (c + 5)).ToString();
+                xdc5.Text = "I." + (c + 5);
                 xdc5.DragData = "I." + (c + 5).ToString();
                 xdc5.DragFormat = "DataPicker_Integer";
                 xdc5.Lebar = 35;
@@ -411,7 +409,7 @@ namespace JaldeNor
 
                 // Rows 12 to 15 cover I.61 to I.80 and are coloured Kuning. With the 100 rows that
                 // alias_clear creates for I, this band never goes past the end of the table.
-                if (index_byte > 11 && index_byte < 16) // Kuning
+                if (index_baris > 11 && index_baris < 16) // Kuning
                 {
                     xdc1.Warna = Warna.Kuning;
                     xdc2.Warna = Warna.Kuning;
@@ -425,7 +423,7 @@ namespace JaldeNor
                     xdc4.Warna_background_asal = Warna.Kuning;
                     xdc5.Warna_background_asal = Warna.Kuning;
                 }
-                else if (index_byte > 15 && index_byte < 20) // Orange
+                else if (index_baris > 15 && index_baris < 20) // Orange
                 {
                     xdc1.Warna = Warna.Orange;
                     xdc2.Warna = Warna.Orange;
@@ -454,14 +452,14 @@ namespace JaldeNor
         {
             System.Windows.Controls.MenuItem Header_Long = new System.Windows.Controls.MenuItem();
             Header_Long.Header = "L";
-            for (int index_nibble = jumlah_register / 5, index_byte = 0; index_byte < index_nibble; index_byte++)
+            for (int jumlah_baris = jumlah_register / 5, index_baris = 0; index_baris < jumlah_baris; index_baris++)
             {
-                int c = index_byte * 5;
+                int c = index_baris * 5;
                 StackPanel Stackpanel_Long = new StackPanel();
                 Stackpanel_Long.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
                 DragContent xdc1 = new DragContent();
-                xdc1.Text = ("L." + (c + 1)).ToString();
+                xdc1.Text = "L." + (c + 1);
                 xdc1.DragData = "L." + (c + 1).ToString();
                 xdc1.DragFormat = "DataPicker_Long";
                 xdc1.Lebar = 35;
@@ -475,7 +473,7 @@ namespace JaldeNor
 
 
                 DragContent xdc2 = new DragContent();
-                xdc2.Text = ("L." + (c + 2)).ToString();
+                xdc2.Text = "L." + (c + 2);
                 xdc2.DragData = "L." + (c + 2).ToString();
                 xdc2.DragFormat = "DataPicker_Long";
                 xdc2.Lebar = 35;
@@ -488,7 +486,7 @@ namespace JaldeNor
                 xdc2.ToolTip = xdc2.DragData;
 
                 DragContent xdc3 = new DragContent();
-                xdc3.Text = ("L." + (c + 3)).ToString();
+                xdc3.Text = "L." + (c + 3);
                 xdc3.DragData = "L." + (c + 3).ToString();
                 xdc3.DragFormat = "DataPicker_Long";
                 xdc3.Lebar = 35;
@@ -501,7 +499,7 @@ namespace JaldeNor
                 xdc3.ToolTip = xdc3.DragData;
 
                 DragContent xdc4 = new DragContent();
-                xdc4.Text = ("L." + (c + 4)).ToString();
+                xdc4.Text = "L." + (c + 4);
                 xdc4.DragData = "L." + (c + 4).ToString();
                 xdc4.DragFormat = "DataPicker_Long";
                 xdc4.Lebar = 35;
@@ -514,7 +512,7 @@ namespace JaldeNor
                 xdc4.ToolTip = xdc4.DragData;
 
                 DragContent xdc5 = new DragContent();
-                xdc5.Text = ("L." + (c + 5)).ToString();
+                xdc5.Text = "L." + (c + 5);
                 xdc5.DragData = "L." + (c + 5).ToString();
                 xdc5.DragFormat = "DataPicker_Long";
                 xdc5.Lebar = 35;
