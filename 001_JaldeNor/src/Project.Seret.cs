@@ -1410,7 +1410,7 @@ namespace JaldeNor
                 }
             }
             #endregion
-            #region Teensy
+            #region TWI dan SPI
             else if (Tangga.Selected_Object is TWIR)
             {
                 TWIR ob = Tangga.Selected_Object as TWIR;
@@ -1784,7 +1784,7 @@ namespace JaldeNor
                 }
             }
             #endregion
-            #region Mqtt Achine Learning
+            #region Modul I/O
             else if (Tangga.Selected_Object is EAI)
             {
                 EAI ob = Tangga.Selected_Object as EAI;
@@ -1795,7 +1795,7 @@ namespace JaldeNor
                     ob.Ubah_Property(ob.Source_A, ob.Source_B, xdc.DragData, ob.Keterangan);
                 }
             }
-            #region Bahu kejang
+            #region Rotary encoder
             else if (Tangga.Selected_Object is RENCODER)
             {
                 RENCODER ob = Tangga.Selected_Object as RENCODER;
