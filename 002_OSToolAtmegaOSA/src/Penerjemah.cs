@@ -246,7 +246,6 @@ namespace OSTool.Atmega.OSA
 
         public static bool TandaiInstruksi(ref List<AsmBaris> List_asm)
         {
-            bool return_value = false;
             foreach (AsmBaris baris in List_asm)
             {
                 // Every line, blank or not, first records the current PC, so a blank or label-only
@@ -285,7 +284,7 @@ namespace OSTool.Atmega.OSA
                     PC = PC + 1;
                 }
             }
-            return return_value;
+            return false;
         }
         #endregion fungsi_public
 
