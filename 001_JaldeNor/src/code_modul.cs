@@ -1647,7 +1647,7 @@ ii_skipC8:
 ;
 
 ii_reset_intr:
-	ldi		ac1, (1<<TWEN)|(1<<TWIE)|(1<<TWINT)|(1<<TWEA)|(1<<TWSTO)
+	ldi		ac1, (1<<TWEN)|(1<<TWIE)|(1<<TWINT)|(1<<TWEA)|(0<<TWSTO)
 	sts		TWCR,ac1
 ;
 ii_exit:
@@ -2097,7 +2097,7 @@ ii_skipC8:
 ;
 
 ii_reset_intr:
-	ldi		ac1, (1<<TWEN)|(1<<TWIE)|(1<<TWINT)|(1<<TWEA)|(1<<TWSTO)
+	ldi		ac1, (1<<TWEN)|(1<<TWIE)|(1<<TWINT)|(1<<TWEA)|(0<<TWSTO)
 	sts		TWCR,ac1
 ;
 ii_exit:
