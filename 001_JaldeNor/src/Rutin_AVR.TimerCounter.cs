@@ -525,7 +525,7 @@ namespace JaldeNor
 ";	sbrc ax2 , 3; ; jika EN = false, lanjut baca ST" + code.CrLF +
 ";	rjmp TON_End ; jika EN = true dan last_ST = true" + code.CrLF +
 "cbr ax1, 0B00000010		;Matikan TT" + code.CrLF +
-"cbr ax1, 0B00000100		;Matikan DN" + code.CrLF +
+";	cbr ax1, 0B00000100		;DN tetap sampai RST" + code.CrLF +
 ";	std Y+4, reg_zero		;Reset ACCL" + code.CrLF +
 ";	std Y+5, reg_zero		;Reset ACCH" + code.CrLF +
 "rjmp RTO_End" + code.CrLF +

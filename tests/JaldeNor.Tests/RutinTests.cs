@@ -76,6 +76,17 @@ namespace JaldeNor.Tests
                 "main:", "call Rutin_Analog", code_modul.Baca_selisish_waktu(),
                 m128 ? code_modul.main_code_mega() : code_modul.main_code_nano_V5(),
                 "jmp main", m128 ? code_modul.rutin_modul128() : code_modul.rutin_modul328()));
+            // ii_reset_intr answers every slave event: TWSTO there would leave the slave unaddressed.
+            Assert.DoesNotContain("1<<TWSTO", m128 ? code_modul.rutin_modul128() : code_modul.rutin_modul328());
+        }
+
+        [Fact]
+        public void RTO_tanpa_daya_menyimpan_DN()
+        {
+            // A retentive timer keeps DN (bit 2) while its rung is off, until RST.
+            string t = Rutin_AVR.Timer_Counter_SPWM();
+            t = t.Substring(t.IndexOf("RTO_EN_False:"));
+            Assert.DoesNotContain("\ncbr ax1, 0B00000100", t.Substring(0, t.IndexOf("rjmp RTO_End")));
         }
 
         [Fact]

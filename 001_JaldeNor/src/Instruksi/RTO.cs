@@ -2,7 +2,7 @@ namespace JaldeNor
 {
     /// <summary>
     /// Retentive timer: ACC counts up to PRE while the power stays on and keeps its value when
-    /// the power goes off, until RST (RTO_Tick).
+    /// the power goes off, and so does DN, until RST (RTO_Tick).
     /// </summary>
     public class RTO : KomponenBlok, ITimer
     {
@@ -14,7 +14,7 @@ namespace JaldeNor
 
         protected override int Tick(int s, bool on)
         {
-            return Tepi(ref s, on) && on ? Naik(s) : s & ~6;
+            return Tepi(ref s, on) && on ? Naik(s) : s & ~2;
         }
     }
 }
