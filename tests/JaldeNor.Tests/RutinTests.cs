@@ -68,6 +68,7 @@ namespace JaldeNor.Tests
         public void Firmware_modul_dirakit(int mcu)
         {
             bool m128 = mcu == 128;
+            string rutin = m128 ? code_modul.rutin_modul128() : code_modul.rutin_modul328();
             Assert.Equal(0, Rakit(true,
                 code.BacaResource(m128 ? "m128def.inc" : "m328Pdef.inc", "AVR"),
                 code_modul.Global_EQU(), code_modul.BOOKING_SRAM(), STARTUP_AVR.Definisi_Register(),
@@ -75,9 +76,9 @@ namespace JaldeNor.Tests
                 m128 ? code_modul.WDT_Mega_Seting() : code_modul.WDT_Nano_Seting(),
                 "main:", "call Rutin_Analog", code_modul.Baca_selisish_waktu(),
                 m128 ? code_modul.main_code_mega() : code_modul.main_code_nano_V5(),
-                "jmp main", m128 ? code_modul.rutin_modul128() : code_modul.rutin_modul328()));
+                "jmp main", rutin));
             // ii_reset_intr answers every slave event: TWSTO there would leave the slave unaddressed.
-            Assert.DoesNotContain("1<<TWSTO", m128 ? code_modul.rutin_modul128() : code_modul.rutin_modul328());
+            Assert.DoesNotContain("1<<TWSTO", rutin);
         }
 
         [Fact]
